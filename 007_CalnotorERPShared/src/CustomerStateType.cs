@@ -1,0 +1,11 @@
+namespace Calnotor.ERP.Shared
+{
+    public enum CustomerStateType
+    {
+        /// <summary>
+        /// 0 (Interested) is the default for a new record.
+        /// </summary>
+        Interested = 0,
+        Customer = 1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Calnotor.ERP.Shared {
+  /// <summary>
+  /// MobileApp is the only source, so it always has the value 0.
+  /// </summary>
+  public enum ExternalSourceType
+  {
+    MobileApp
+  }
+}

@@ -1,0 +1,27 @@
+using System;
+
+using Calnotor.Cloud.Cal;
+using Calnotor.Cloud.Utils;
+using Calnotor.BO.DbAccess;
+using Calnotor.BO.DbAccess.Query;
+using Calnotor.BO.Utils;
+using Calnotor.BO.DbAccess.Interfaces;
+using Calnotor.Common.QueryFilter;
+using Calnotor.Log;
+using Newtonsoft.Json;
+using Calnotor.BO.Core;
+
+namespace Calnotor.ERP.Shared {
+  /// <summary>
+  /// With Flags, None should stay 0 and further members need explicit powers of two; Mobile is 1
+  /// only by implicit numbering.
+  /// </summary>
+  [Flags]
+  public enum FileExportType
+  {
+    [Translation("")]
+    None,
+    [Translation("Mobiles Endgerät")]
+    Mobile
+  }
+}

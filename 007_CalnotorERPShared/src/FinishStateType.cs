@@ -1,0 +1,31 @@
+using Calnotor.Cloud.Cal;
+using Calnotor.Cloud.Utils;
+using Calnotor.BO.DbAccess;
+using Calnotor.BO.DbAccess.Query;
+using Calnotor.BO.Utils;
+using Calnotor.BO.DbAccess.Interfaces;
+using Calnotor.Common.QueryFilter;
+using Calnotor.Log;
+using Newtonsoft.Json;
+using Calnotor.BO.Core;
+
+namespace Calnotor.ERP.Shared {
+  /// <summary>
+  /// Abschluß Status der Rechnung
+  /// </summary>
+  public enum FinishStateType
+  {
+    /// <summary>
+    /// The values run from None=0 to Closed=3; Closed marks a manual finish, as distinct from
+    /// Final, which is fully invoiced.
+    /// </summary>
+    [Translation("Noch nicht verrechnet")]
+    None,
+    [Translation("Teilweise verrechnet")]
+    Partial,
+    [Translation("Voll verrechnet")]
+    Final,
+    [Translation("Manuell abgeschlossen")]
+    Closed
+  }
+}

@@ -1,0 +1,32 @@
+using Calnotor.Cloud.Cal;
+using Calnotor.Cloud.Utils;
+using Calnotor.BO.DbAccess;
+using Calnotor.BO.DbAccess.Query;
+using Calnotor.BO.Utils;
+using Calnotor.BO.DbAccess.Interfaces;
+using Calnotor.Common.QueryFilter;
+using Calnotor.Log;
+using Calnotor.BO.Core;
+
+namespace Calnotor.ERP.Shared {
+  /// <summary>
+  /// Only ClaimedHoliday and CorrectedOvertime carry a Translation; None=0 means no entry.
+  /// </summary>
+  public enum HandledAsTimeType
+  {
+    /// <summary>
+    /// Kein Eintrag
+    /// </summary>
+    None,
+    OSM,
+    PayedHoliday,
+    [Translation("Urlaubsanspruch")]
+    ClaimedHoliday,
+    Compensation,
+    [Translation("Überstundenkorrektur")]
+    CorrectedOvertime,
+    PublicHoliday,
+    SickDay,
+    Pause,
+  }
+}

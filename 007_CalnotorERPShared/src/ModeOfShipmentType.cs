@@ -1,0 +1,10 @@
+namespace Calnotor.ERP.Shared
+{
+  public enum ModeOfShipmentType
+  {
+    /// <summary>
+    /// Delivery is 0 and is the default.
+    /// </summary>
+    Delivery, Collection, Way
+  }
+}

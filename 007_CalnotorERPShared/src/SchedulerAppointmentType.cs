@@ -1,0 +1,43 @@
+using System;
+
+using Calnotor.Cloud.Cal;
+using Calnotor.Cloud.Utils;
+using Calnotor.BO.DbAccess;
+using Calnotor.BO.DbAccess.Query;
+using Calnotor.BO.Utils;
+using Calnotor.BO.DbAccess.Interfaces;
+using Calnotor.Common.QueryFilter;
+using Calnotor.Log;
+using Newtonsoft.Json;
+using Calnotor.BO.Core;
+using Calnotor.BO.Core.MetaEnv;
+
+namespace Calnotor.ERP.Shared 
+{
+  public enum SchedulerAppointmentType
+  {
+    /// <summary>
+    /// Normal (0) is a single appointment. Pattern holds the recurrence, and Occurrence entries are
+    /// derived from it. Changed and deleted entries are copies that keep a reference to their
+    /// occurrence, so that the pattern can be expanded again without losing edits.
+    /// </summary>
+    Normal,
+    /// <summary>
+    /// Hauptobjekt für wiederkehrende Termine
+    /// </summary>
+    Pattern,
+    //Occurrence für Termine und Aufgaben
+    /// <summary>
+    /// Einzelner wiederkehrender Termin entstanden aus SchedulerAppointment mit IsRecurring = 1
+    /// </summary>
+    Occurrence,
+    /// <summary>
+    /// Abgeänderter Kopie des Occurrences im Array iR, mit Referenz
+    /// </summary>
+    ChangedOccurrence,
+    /// <summary>
+    /// Gelöschter Kopie des Occurrences im Array iR, mit Referenz
+    /// </summary>
+    DeletedOccurrence
+  }
+}

@@ -1,0 +1,38 @@
+using Calnotor.Cloud.Cal;
+using Calnotor.Cloud.Utils;
+using Calnotor.BO.DbAccess;
+using Calnotor.BO.DbAccess.Query;
+using Calnotor.BO.Utils;
+using Calnotor.BO.DbAccess.Interfaces;
+using Calnotor.Common.QueryFilter;
+using Calnotor.Log;
+using Newtonsoft.Json;
+using Calnotor.BO.Core;
+using Calnotor.Common.Images;
+
+namespace Calnotor.ERP.Shared 
+{
+  /// <summary>
+  /// UIImageShowType makes each state show its UIImage. Canceled is displayed as "Ausgefallen"
+  /// while its doc text reads "Abgebrochen", and Undone is 0.
+  /// </summary>
+  [UIImageShowType]
+  public enum SchedulerCompletionStatusType 
+  {
+    /// <summary>
+    /// Aktiv
+    /// </summary>
+    [UIImage(ImagesType.lighting_bolt), Translation("Unerledigt")]
+    Undone,
+    /// <summary>
+    /// Erledigt
+    /// </summary>
+    [UIImage(ImagesType.accept), Translation("Erledigt")]
+    Done,
+    /// <summary>
+    /// Abgebrochen
+    /// </summary>
+    [UIImage(ImagesType.cancel), Translation("Ausgefallen")]
+    Canceled
+  }
+}

@@ -1,0 +1,28 @@
+using Calnotor.Cloud.Cal;
+using Calnotor.Cloud.Utils;
+using Calnotor.BO.DbAccess;
+using Calnotor.BO.DbAccess.Query;
+using Calnotor.BO.Utils;
+using Calnotor.BO.DbAccess.Interfaces;
+using Calnotor.Common.QueryFilter;
+using Calnotor.Log;
+using Newtonsoft.Json;
+using Calnotor.BO.Core;
+
+namespace Calnotor.ERP.Shared
+{
+  public enum TextTemplateType
+  {
+    /// <summary>
+    /// General is 0. CarriedOutWork and RoomLabel take over the obsolete template group values.
+    /// </summary>
+    [Translation("Allgemein")]
+    General,
+    [Translation("Mahnungstext")]
+    PaymentReminder,
+    [Translation("Arbeitstexte")]
+    CarriedOutWork,
+    [Translation("Räume")]
+    RoomLabel,
+  }
+}
