@@ -34,5 +34,15 @@ namespace Calnotor.BO.Core
         /// ist dieser Status danach aber unverträglich.
         /// </summary>
         Deleted = 5,
+
+        /// <summary>
+        /// Transfer states of a DTO: changed since the last sync, only referenced (the id is all
+        /// that counts), or to be deleted (sent without members).
+        /// </summary>
+        Modified = 6,
+
+        Unchanged = 7,
+
+        Deleting = 8,
     }
 }

@@ -14,6 +14,8 @@ namespace Calnotor.BO.Core
         Execute=8,
         Read=16,
         Write=32,
-        Get=64
+        Get=64,
+        List=128,
+        Modify=Edit
     }
 }

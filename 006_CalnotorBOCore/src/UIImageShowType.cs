@@ -13,6 +13,11 @@ namespace Calnotor.BO.Core
         /// <summary>
         /// dieses Image wird anstelle des Zustandbildes angezeigt
         /// </summary>
-        ShowInStateImageCell
+        ShowInStateImageCell,
+
+        /// <summary>
+        /// das Image wird von einer Methode bestimmt
+        /// </summary>
+        Method
     }
 }

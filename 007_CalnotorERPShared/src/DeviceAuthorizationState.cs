@@ -17,6 +17,18 @@ namespace Calnotor.ERP.Shared
         Authorized = 1,
         [Translation("Unberechtigt")]
         [UIImage(Common.Images.ImagesType.phone_delete)]
-        Unauthorized = 2
+        Unauthorized = 2,
+        WaitForAuthorization = 3,
+        NotYetRegistered = 4,
+        Blocked = 5,
+        OldVersion = 6,
+
+        /// <summary>
+        /// Other spellings read by the app for the same states.
+        /// </summary>
+        Registered = Authorized,
+        Ok = Authorized,
+        AUTHORIZED = Authorized,
+        NotAuthorized = Unauthorized
     }
 }

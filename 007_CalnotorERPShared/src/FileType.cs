@@ -1,14 +1,5 @@
-using Calnotor.Cloud.Cal;
-using Calnotor.Cloud.Utils;
-using Calnotor.BO.DbAccess;
-using Calnotor.BO.DbAccess.Query;
-using Calnotor.BO.Utils;
-using Calnotor.BO.DbAccess.Interfaces;
-using Calnotor.Common.QueryFilter;
-using Calnotor.Log;
+using Calnotor.Logging;
 using System.Xml.Serialization;
-using Calnotor.BO.Mime;
-using Calnotor.Cloud.IO;
 using Newtonsoft.Json;
 
 namespace Calnotor.ERP.Shared {

@@ -1,11 +1,4 @@
-using Calnotor.Cloud.Cal;
-using Calnotor.Cloud.Utils;
-using Calnotor.BO.DbAccess;
-using Calnotor.BO.DbAccess.Query;
-using Calnotor.BO.Utils;
-using Calnotor.BO.DbAccess.Interfaces;
-using Calnotor.Common.QueryFilter;
-using Calnotor.Log;
+using Calnotor.Logging;
 using Newtonsoft.Json;
 using Calnotor.BO.Core;
 

@@ -102,9 +102,14 @@ namespace Calnotor.Common
             return obj;
         }
 
-        public static T EnumParseName<T>(string value, bool ignoreCase = false) where T : struct
+        public static T EnumParseName<T>(this string value, bool ignoreCase = false) where T : struct
         {
             return (T)EnumParseName(typeof(T), value, ignoreCase);
+        }
+
+        public static bool IsEnum(this Type type)
+        {
+            return type.GetTypeInfo().IsEnum;
         }
 
         /// <summary>

@@ -1,6 +1,4 @@
 using Calnotor.Common;
-using Calnotor.Struct.Enums;
-using Calnotor.Struct.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;

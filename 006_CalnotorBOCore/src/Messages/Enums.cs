@@ -8,13 +8,16 @@ namespace Calnotor.BO.Core.Messages
         /// <summary>
         /// Value 3 equals the ToServer and ToClient bits combined (1|2).
         /// </summary>
-        Bidirectional=3
+        Bidirectional=3,
+        Request=ToServer,
+        Response=ToClient
     }
 
     public enum LocationType:int
     {
         AtServer=0,
-        AtClient=1
+        AtClient=1,
+        Client=AtClient
     }
 
     public enum SerializationContentType:int

@@ -1094,12 +1094,177 @@ namespace Calnotor.Common.Images
         [ImageFile("Print_Code_16x16")]
         PrintBarcode16,
 
-        /// <summary>
-        /// The last member currently has the highest implicit value. Appending after it keeps the
-        /// numbers of all existing members unchanged.
-        /// </summary>
         [ImageFile("auto_bookmark")]
         AutoBookmark16,
+
+        /// <summary>
+        /// The icons of the enum values shown by the shared ERP types; appended after the others
+        /// keeps the numbers of all existing members unchanged.
+        /// </summary>
+        [ImageFile("accept")]
+        accept,
+        [ImageFile("arrow_divide")]
+        arrow_divide,
+        [ImageFile("arrow_divide_sum")]
+        arrow_divide_sum,
+        [ImageFile("arrows_divide")]
+        arrows_divide,
+        [ImageFile("arrows_divide_single")]
+        arrows_divide_single,
+        [ImageFile("briefcase")]
+        briefcase,
+        [ImageFile("building")]
+        building,
+        [ImageFile("cancel")]
+        cancel,
+        [ImageFile("check")]
+        check,
+        [ImageFile("chip1")]
+        chip1,
+        [ImageFile("contact_email")]
+        contact_email,
+        [ImageFile("contact_fax")]
+        contact_fax,
+        [ImageFile("contact_mobile")]
+        contact_mobile,
+        [ImageFile("contact_phone")]
+        contact_phone,
+        [ImageFile("contact_url")]
+        contact_url,
+        [ImageFile("emoticon_grin")]
+        emoticon_grin,
+        [ImageFile("emoticon_unhappy")]
+        emoticon_unhappy,
+        [ImageFile("emoticon_wink")]
+        emoticon_wink,
+        [ImageFile("empty")]
+        empty,
+        [ImageFile("error")]
+        error,
+        [ImageFile("exclamation")]
+        exclamation,
+        [ImageFile("flag_AE")]
+        flag_AE,
+        [ImageFile("flag_AT")]
+        flag_AT,
+        [ImageFile("flag_BE")]
+        flag_BE,
+        [ImageFile("flag_BG")]
+        flag_BG,
+        [ImageFile("flag_CH")]
+        flag_CH,
+        [ImageFile("flag_CZ")]
+        flag_CZ,
+        [ImageFile("flag_DE")]
+        flag_DE,
+        [ImageFile("flag_DK")]
+        flag_DK,
+        [ImageFile("flag_ES")]
+        flag_ES,
+        [ImageFile("flag_FR")]
+        flag_FR,
+        [ImageFile("flag_GB")]
+        flag_GB,
+        [ImageFile("flag_GR")]
+        flag_GR,
+        [ImageFile("flag_HR")]
+        flag_HR,
+        [ImageFile("flag_HU")]
+        flag_HU,
+        [ImageFile("flag_IE")]
+        flag_IE,
+        [ImageFile("flag_IS")]
+        flag_IS,
+        [ImageFile("flag_IT")]
+        flag_IT,
+        [ImageFile("flag_LI")]
+        flag_LI,
+        [ImageFile("flag_LT")]
+        flag_LT,
+        [ImageFile("flag_LU")]
+        flag_LU,
+        [ImageFile("flag_LV")]
+        flag_LV,
+        [ImageFile("flag_NL")]
+        flag_NL,
+        [ImageFile("flag_NO")]
+        flag_NO,
+        [ImageFile("flag_PL")]
+        flag_PL,
+        [ImageFile("flag_PT")]
+        flag_PT,
+        [ImageFile("flag_RO")]
+        flag_RO,
+        [ImageFile("flag_RU")]
+        flag_RU,
+        [ImageFile("flag_SE")]
+        flag_SE,
+        [ImageFile("flag_SI")]
+        flag_SI,
+        [ImageFile("flag_SK")]
+        flag_SK,
+        [ImageFile("flag_TR")]
+        flag_TR,
+        [ImageFile("flag_UA")]
+        flag_UA,
+        [ImageFile("flag_US")]
+        flag_US,
+        [ImageFile("funnel")]
+        funnel,
+        [ImageFile("images_SingleArticle")]
+        images_SingleArticle,
+        [ImageFile("images_SingleArticleNotOrdered")]
+        images_SingleArticleNotOrdered,
+        [ImageFile("images_SingleTurnOver")]
+        images_SingleTurnOver,
+        [ImageFile("images_SingleTurnOverNotOrdered")]
+        images_SingleTurnOverNotOrdered,
+        [ImageFile("images_album28")]
+        images_album28,
+        [ImageFile("images_album29")]
+        images_album29,
+        [ImageFile("images_album30")]
+        images_album30,
+        [ImageFile("images_album31")]
+        images_album31,
+        [ImageFile("images_albums")]
+        images_albums,
+        [ImageFile("images_albums66")]
+        images_albums66,
+        [ImageFile("images_cost_note")]
+        images_cost_note,
+        [ImageFile("images_media_text")]
+        images_media_text,
+        [ImageFile("images_media_text_note")]
+        images_media_text_note,
+        [ImageFile("images_root")]
+        images_root,
+        [ImageFile("lighting_bolt")]
+        lighting_bolt,
+        [ImageFile("lorry")]
+        lorry,
+        [ImageFile("lorry_flatbed")]
+        lorry_flatbed,
+        [ImageFile("money")]
+        money,
+        [ImageFile("package")]
+        package,
+        [ImageFile("packages")]
+        packages,
+        [ImageFile("page_text_image")]
+        page_text_image,
+        [ImageFile("phone")]
+        phone,
+        [ImageFile("phone_delete")]
+        phone_delete,
+        [ImageFile("user")]
+        user,
+        [ImageFile("user_suit")]
+        user_suit,
+        [ImageFile("users")]
+        users,
+        [ImageFile("wrench")]
+        wrench,
 
     }
 }

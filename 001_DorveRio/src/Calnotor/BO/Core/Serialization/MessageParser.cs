@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using Calnotor.BO.Core.DTO;
 using Calnotor.BO.Core.Messages;
-using Calnotor.Common.Reflection;
 using Calnotor.Common.Serialization;
 
 namespace Calnotor.BO.Core.Serialization
