@@ -12,7 +12,6 @@ using Android.Webkit;
 using Android.Widget;
 using AndroidX.Core.Content;
 using Java.IO;
-using Java.Net;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using DorveRio.Common;
