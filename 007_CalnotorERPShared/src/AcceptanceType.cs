@@ -16,6 +16,16 @@ namespace Calnotor.ERP.Shared
         Accepted = 1,
         [Translation("Storniert / Abgelehnt")]
         [UIImage(Common.Images.ImagesType.cancel)]
-        Rejected = 2
+        Rejected = 2,
+
+        // Spellings the app reads for a not yet accepted (unconfirmed) state and for Accepted
+        ToAccept = Unknown,
+        to_accept = Unknown,
+        WAITING_FOR_ACCEPTENCE = Unknown,
+        NotAccepted = Unknown,
+        Open = Unknown,
+        Proposed = Unknown,
+        None = Unknown,
+        accepted = Accepted
     }
 }

@@ -17,5 +17,13 @@ namespace Calnotor.ERP.Shared
         delivery_address = 2,
         invoice_address = 3,
         postal_address = 4,
+        Normal = 5,
+
+        // Spellings the app reads for person and company
+        Person = person,
+        PERSON = person,
+        privat_person = person,
+        Company = company,
+        ORGANISATION = company,
     }
 }

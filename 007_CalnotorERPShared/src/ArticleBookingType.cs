@@ -12,5 +12,8 @@ namespace Calnotor.ERP.Shared
         IncidentReturn = 2,
         [BO.Core.Translation("Lieferantenrücklauf")]
         SupplierReturn = 3,
+
+        // The app's name for the stock pick slip
+        Stock = StockPickSlip,
     }
 }

@@ -11,5 +11,6 @@ namespace Calnotor.ERP.Shared
         N = 0,
         Y = 1,
         F = 2,
+        Article = 3,
     }
 }

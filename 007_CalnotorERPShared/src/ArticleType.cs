@@ -19,5 +19,14 @@ namespace Calnotor.ERP.Shared
         Set = 3,
         Charge = 4,
         Compensation = 5,
+        NarrativeTextArticle = 6,
+        Multiple = 7,
+        Variant = 8,
+
+        // Spellings the app reads for the same article kinds
+        article = Article,
+        MaterialArticle = Article,
+        service = Set,
+        travelcost = Cost,
     }
 }

@@ -14,5 +14,11 @@ namespace Calnotor.ERP.Shared
         LumpSum = 1,
         [Translation("Regie / Stunden / Material")]
         ByExpense = 2,
+        Member = 3,
+        ForeignBudget = 4,
+
+        // Unknown is the unset default; Helper is settled by expense
+        Unknown = Boq,
+        Helper = ByExpense,
     }
 }

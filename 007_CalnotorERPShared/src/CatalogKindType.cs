@@ -34,6 +34,12 @@ namespace Calnotor.ERP.Shared
         SetCatalog = 6,
         [Translation("Artikel")]
         [UIImage(Common.Images.ImagesType.package)]
-        ArticleCatalog = 7
+        ArticleCatalog = 7,
+
+        // Spellings the app reads for the same catalog kinds
+        Article = ArticleCatalog,
+        collectionMax = ArticleCatalog,
+        Plan = SetCatalog,
+        ArticleAdministration = TemplateCustomer
     }
 }

@@ -25,6 +25,9 @@ namespace Calnotor.ERP.Shared
         CH = 4,
         [UIImage(Common.Images.ImagesType.flag_CZ)]
         CZ = 5,
+        // The app's name for DE; with more than 32 names ToString finds a name by binary search,
+        // which lands on DE when Germany stands before it.
+        Germany = DE,
         [UIImage(Common.Images.ImagesType.flag_DE)]
         DE = 6,
         [UIImage(Common.Images.ImagesType.flag_DK)]

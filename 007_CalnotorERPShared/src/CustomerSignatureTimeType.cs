@@ -11,5 +11,9 @@ namespace Calnotor.ERP.Shared
         Optional = 1,
         [Calnotor.BO.Core.Translation("Benötigt")]
         Required = 2,
+
+        // Spellings the app reads for the same levels
+        forbidden = None,
+        required = Required,
     }
 }

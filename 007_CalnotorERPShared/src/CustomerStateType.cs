@@ -7,5 +7,8 @@ namespace Calnotor.ERP.Shared
         /// </summary>
         Interested = 0,
         Customer = 1,
+        inactive = 2,
+
+        active = Customer,
     }
 }

@@ -4,6 +4,9 @@ namespace Calnotor.ERP.Shared {
   /// </summary>
   public enum ExternalSourceType
   {
-    MobileApp
+    MobileApp,
+
+    // The app's own name for itself as the source
+    TELRIRIX = MobileApp
   }
 }

@@ -15,6 +15,8 @@ namespace Calnotor.ERP.Shared {
     [Translation("")]
     None,
     [Translation("Mobiles Endgerät")]
-    Mobile
+    Mobile,
+
+    Default = None
   }
 }

@@ -19,6 +19,12 @@ namespace Calnotor.ERP.Shared {
     [Translation("Voll verrechnet")]
     Final,
     [Translation("Manuell abgeschlossen")]
-    Closed
+    Closed,
+
+    // Spellings the app reads; a new (Unknown) incident is not invoiced yet, a repeat one partly
+    NONE = None,
+    Unknown = None,
+    PARTIAL = Partial,
+    repeat = Partial
   }
 }

@@ -6,12 +6,32 @@ namespace Calnotor.ERP.Shared {
   {
     None,
     GPSBackgroundStart,
+    // The app's other spellings follow the member they name and keep the members in value
+    // order; Enum.ToString then still returns the original name.
+    GpsStartUp = GPSBackgroundStart,
+    BGStart = GPSBackgroundStart,
+    Started = GPSBackgroundStart,
     GPSBackground,
+    UpdateGps = GPSBackground,
+    BG = GPSBackground,
+    Update = GPSBackground,
     GPSBackgroundEnd,
+    GpsBackgroundServiceDestroy = GPSBackgroundEnd,
+    BGEnd = GPSBackgroundEnd,
     TimeTrackingStart,
+    Time_collection_start = TimeTrackingStart,
     TimeTrackingEnd,
+    Time_collection_end = TimeTrackingEnd,
     TimeTrackingRecord,
+    Time_collection_save_entry = TimeTrackingRecord,
     TimeFlowSignature,
-    DeleteTimeFlowSignature
+    Customer_signature = TimeFlowSignature,
+    DeleteTimeFlowSignature,
+    Delete_signature = DeleteTimeFlowSignature,
+    Arrival,
+    Departure,
+    LoginFail,
+    LoginSuccess,
+    Logout
   }
 }

@@ -11,15 +11,25 @@ namespace Calnotor.ERP.Shared {
     /// Kein Eintrag
     /// </summary>
     None,
+    // The app's other spellings follow the member they name and keep the members in value
+    // order; Enum.ToString then still returns the original name.
+    regular_hour = None,
     OSM,
+    lump_sum = OSM,
     PayedHoliday,
+    vacation = PayedHoliday,
     [Translation("Urlaubsanspruch")]
     ClaimedHoliday,
     Compensation,
     [Translation("Überstundenkorrektur")]
     CorrectedOvertime,
     PublicHoliday,
+    holiday = PublicHoliday,
     SickDay,
+    illness = SickDay,
     Pause,
+    break_time = Pause,
+    RecordingInterruptPauseTime = Pause,
+    Absence,
   }
 }

@@ -17,6 +17,16 @@ namespace Calnotor.ERP.Shared
     [Translation("Optional")]
     Optional,
     [Translation("Ohne")]
-    None
+    None,
+    Undefined,
+    Emergency,
+    WorkTime,
+
+    // Spellings the app reads; Employee asks for the time types without an incident
+    required = Required,
+    IncidentOnSite = Required,
+    optional = Optional,
+    forbidden = None,
+    Employee = None
   }
 }

@@ -11,6 +11,7 @@ namespace Calnotor.ERP.Shared {
     /// <summary>
     /// Full is 0, so an unset value reads as fully invoicable.
     /// </summary>
-    Full,Quantity,None
+    Full,Quantity,None,
+    yes = Full, no = None, No = None
   }
 }

@@ -5,6 +5,8 @@ namespace Calnotor.ERP.Shared
     /// <summary>
     /// Delivery is 0 and is the default.
     /// </summary>
-    Delivery, Collection, Way
+    Delivery, Collection, Way,
+    None,
+    PickUp = Collection, Empty = None
   }
 }

@@ -12,6 +12,9 @@ namespace Calnotor.ERP.Shared
     [Translation("Mitarbeiter")]
     Employee,
     [Translation("Kunden")]
-    Customer
+    Customer,
+
+    internal_only = Employee,
+    external_only = Customer
   }
 }

@@ -12,6 +12,8 @@ namespace Calnotor.ERP.Shared
     [Translation("Lohnausgleich")]
     WithWage,
     [Translation("Zeitausgleich")]
-    WithTime
+    WithTime,
+
+    monetary = WithWage
   }
 }

@@ -21,6 +21,14 @@ namespace Calnotor.ERP.Shared
     //Überstuden periodisiert
     Customer2,
     //Überstuden periodisiert Gutschriftsstunden
-    Customer3
+    Customer3,
+    // Surcharge types of the demo data: employee overtime and surcharges 1-3, customer 25/50/100%
+    overtime,
+    overtime_surcharge_1,
+    overtime_surcharge_2,
+    overtime_surcharge_3,
+    surcharge_25,
+    surcharge_50,
+    surcharge_100
   }
 }

@@ -30,6 +30,8 @@ namespace Calnotor.ERP.Shared
     /// <summary>
     /// Gelöschter Kopie des Occurrences im Array iR, mit Referenz
     /// </summary>
-    DeletedOccurrence
+    DeletedOccurrence,
+
+    OneTimeEvent = Normal
   }
 }

@@ -8,6 +8,7 @@ namespace Calnotor.ERP.Shared
   /// </summary>
   public enum SchedulerTaskImportanceType 
   {
-    Low, Normal, High
+    Low, Normal, High,
+    low = Low, normal = Normal, high = High
   }
 }

@@ -17,5 +17,11 @@ namespace Calnotor.ERP.Shared
     CarriedOutWork,
     [Translation("Räume")]
     RoomLabel,
+
+    // Spellings the app reads for work texts and room names
+    Text = CarriedOutWork,
+    c_incident_workdone = CarriedOutWork,
+    Room = RoomLabel,
+    c_incident_line = RoomLabel,
   }
 }
