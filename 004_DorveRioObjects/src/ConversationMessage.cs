@@ -1,4 +1,3 @@
-using Calnotor.Objects.DataRepository.ObjectDataCore;
 
 namespace DorveRio.Objects
 {

@@ -98,7 +98,7 @@ namespace DorveRio.Do
 		{
 			get
 			{
-				return EnumParseName<BoqPosType>(this.pos_type_helper, false);
+				return Calnotor.Common.Types.EnumParseName<BoqPosType>(this.pos_type_helper, false);
 			}
 			set
 			{
@@ -122,7 +122,7 @@ namespace DorveRio.Do
 		{
 			get
 			{
-				return EnumParseName<BoqPosKindType>(this.pos_kind_helper, false);
+				return Calnotor.Common.Types.EnumParseName<BoqPosKindType>(this.pos_kind_helper, false);
 			}
 			set
 			{
@@ -139,7 +139,7 @@ namespace DorveRio.Do
 		{
 			get
 			{
-				return EnumParseName<ClosedStateType>(this.closed_state_helper, false);
+				return Calnotor.Common.Types.EnumParseName<ClosedStateType>(this.closed_state_helper, false);
 			}
 			set
 			{

@@ -4,6 +4,7 @@ using Calnotor.ERP.Shared;
 using Calnotor.TableObjects;
 using Calnotor;
 using Calnotor.Common;
+using Common = Calnotor.Common;
 using DorveRio.BaseObjects.Translation;
 using Realms;
 

@@ -72,7 +72,7 @@ using DorveRio.BaseObjects.Translation;
 				AcceptanceType enumValue;
 				// The success flag is discarded. Text that fails to parse yields whatever the
 				// parser leaves in enumValue instead of throwing.
-				Types.TryEnumParseName<AcceptanceType>(accept_state_helper, ignoreCase: true, result: out enumValue);
+				Types.TryEnumParseName<AcceptanceType>(accept_state_helper, ignoreCase: true, enumValue: out enumValue);
                 return enumValue;
             }
     		set {
@@ -191,7 +191,7 @@ using DorveRio.BaseObjects.Translation;
 				ClosedStateType enumValue;
 				// The parse result is ignored here as well. Unknown text falls back to the
 				// parser's out value rather than failing the read.
-				Types.TryEnumParseName<ClosedStateType>(closed_state_helper, ignoreCase: true, result: out enumValue);
+				Types.TryEnumParseName<ClosedStateType>(closed_state_helper, ignoreCase: true, enumValue: out enumValue);
                 return enumValue;
             }
     		set {

@@ -4,6 +4,7 @@ namespace DorveRio.Do
 	using System.Runtime.CompilerServices;
 
 	using Calnotor;
+	using Common = Calnotor.Common;
 	using Calnotor.ERP.Shared;
 	using Calnotor.TableObjects;
 

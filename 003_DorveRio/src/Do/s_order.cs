@@ -1,4 +1,3 @@
-using DorveRio.BaseObjects.Attributes;
 using DorveRio.BaseObjects.Base;
 using Realms;
 using Realms.Schema;
@@ -6,7 +5,6 @@ using System;
 using System.Linq;
 using Calnotor.TableObjects;
 using Calnotor.Common;
-using Calnotor.Common.Extensions;
 using Calnotor.ERP.Shared;
 
 namespace DorveRio.Do

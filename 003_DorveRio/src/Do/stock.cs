@@ -1,7 +1,6 @@
 using Realms;
 using DorveRio.BaseObjects.Base;
 using Calnotor.Common;
-using Calnotor.Common.Data;
 using Calnotor.TableObjects;
 
 namespace DorveRio.Do

@@ -2,7 +2,6 @@ using Realms;
 using System;
 using DorveRio.BaseObjects.Base;
 using Calnotor.Common;
-using Calnotor.Common.Data;
 using Calnotor.TableObjects;
 
 namespace DorveRio.Do

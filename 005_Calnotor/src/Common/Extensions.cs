@@ -18,5 +18,10 @@ namespace Calnotor.Common
             foreach (var item in items)
                 action(item);
         }
+
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
     }
 }

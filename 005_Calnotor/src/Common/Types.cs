@@ -39,7 +39,7 @@ namespace Calnotor.Common
         /// <summary>
         /// Unwraps Nullable&lt;T&gt; first so int? matches int.
         /// </summary>
-        public static bool IsEqualOrSubclassCheckNullable(Type type, Type expectedType)
+        public static bool IsEqualOrSubclassCheckNullable(this Type type, Type expectedType)
         {
             if (IsGenericNullable(type))
                 type = Nullable.GetUnderlyingType(type);

@@ -1,0 +1,153 @@
+// Stand-in for the query results of the Realm .NET database. Results are live: each enumeration or
+// execution runs over a fresh copy of the store's current rows (so rows may be removed while a
+// result is iterated), and a null link or null string inside a condition makes that condition not
+// match instead of throwing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace Realms
+{
+	internal interface IRealmRoot
+	{
+		/// <summary>The rows of the moment, as a LINQ-to-objects query.</summary>
+		Expression Snapshot();
+	}
+
+	internal class RealmQuery<T> : IOrderedQueryable<T>
+	{
+		public RealmQuery(Expression expression)
+		{
+			Expression = expression ?? Expression.Constant(this);
+		}
+
+		public Type ElementType => typeof(T);
+
+		public Expression Expression { get; }
+
+		public IQueryProvider Provider => RealmQueryProvider.Instance;
+
+		public virtual IEnumerator<T> GetEnumerator()
+		{
+			return RealmQueryProvider.Objects.CreateQuery<T>(RealmQueryProvider.Prepare(Expression)).GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+	}
+
+	/// <summary>All rows of one class.</summary>
+	internal sealed class RealmResults<T> : RealmQuery<T>, IRealmRoot
+	{
+		private readonly RealmStore m_Store;
+		private readonly Type m_Type;
+
+		public RealmResults(RealmStore store, Type type) : base(null)
+		{
+			m_Store = store;
+			m_Type = type;
+		}
+
+		public Expression Snapshot() => Expression.Constant(m_Store.Rows<T>(m_Type).AsQueryable(), typeof(IQueryable<T>));
+
+		public override IEnumerator<T> GetEnumerator() => m_Store.Rows<T>(m_Type).GetEnumerator();
+	}
+
+	internal sealed class RealmQueryProvider : IQueryProvider
+	{
+		public static readonly RealmQueryProvider Instance = new RealmQueryProvider();
+
+		/// <summary>LINQ to objects, which runs the prepared expressions.</summary>
+		public static readonly IQueryProvider Objects = Enumerable.Empty<object>().AsQueryable().Provider;
+
+		public IQueryable CreateQuery(Expression expression)
+		{
+			var elementType = expression.Type.GetInterfaces().Concat(new[] { expression.Type })
+				.First(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(IQueryable<>)).GetGenericArguments()[0];
+			return (IQueryable)Activator.CreateInstance(typeof(RealmQuery<>).MakeGenericType(elementType), expression);
+		}
+
+		public IQueryable<TElement> CreateQuery<TElement>(Expression expression) => new RealmQuery<TElement>(expression);
+
+		public object Execute(Expression expression) => Objects.Execute(Prepare(expression));
+
+		public TResult Execute<TResult>(Expression expression) => Objects.Execute<TResult>(Prepare(expression));
+
+		public static Expression Prepare(Expression expression)
+		{
+			return new NullSafeRewriter().Visit(new RootReplacer().Visit(expression));
+		}
+
+		private sealed class RootReplacer : ExpressionVisitor
+		{
+			protected override Expression VisitConstant(ConstantExpression node)
+			{
+				return node.Value is IRealmRoot root ? root.Snapshot() : node;
+			}
+		}
+
+		/// <summary>
+		/// Each condition in a lambda (the parts joined by &amp;&amp;, || and !) first checks that the
+		/// objects it reads members of or calls methods on are not null, and is false otherwise; a
+		/// value lambda (e.g. a sort key) gives the default value then.
+		/// </summary>
+		private sealed class NullSafeRewriter : ExpressionVisitor
+		{
+			protected override Expression VisitLambda<TDelegate>(Expression<TDelegate> node)
+			{
+				var body = Visit(node.Body);
+				return node.Update(body.Type == typeof(bool) ? GuardCondition(body) : Guard(body), node.Parameters);
+			}
+
+			private static Expression GuardCondition(Expression expression)
+			{
+				if (expression is BinaryExpression binary && binary.Method == null && (binary.NodeType == ExpressionType.AndAlso || binary.NodeType == ExpressionType.OrElse))
+					return binary.Update(GuardCondition(binary.Left), binary.Conversion, GuardCondition(binary.Right));
+				if (expression is UnaryExpression unary && unary.Method == null && unary.NodeType == ExpressionType.Not && unary.Type == typeof(bool))
+					return unary.Update(GuardCondition(unary.Operand));
+				return Guard(expression);
+			}
+
+			private static Expression Guard(Expression expression)
+			{
+				var targets = new TargetCollector();
+				targets.Visit(expression);
+				if (targets.Targets.Count == 0)
+					return expression;
+				var test = targets.Targets
+					.Select(t => (Expression)Expression.NotEqual(Expression.Convert(t, typeof(object)), Expression.Constant(null)))
+					.Aggregate(Expression.AndAlso);
+				return expression.Type == typeof(bool) ? Expression.AndAlso(test, expression) : Expression.Condition(test, expression, Expression.Default(expression.Type));
+			}
+		}
+
+		/// <summary>The objects whose members are read or methods called, innermost first; nested lambdas are left to themselves.</summary>
+		private sealed class TargetCollector : ExpressionVisitor
+		{
+			public readonly List<Expression> Targets = new List<Expression>();
+
+			protected override Expression VisitLambda<TDelegate>(Expression<TDelegate> node) => node;
+
+			protected override Expression VisitMember(MemberExpression node)
+			{
+				base.VisitMember(node);
+				Add(node.Expression);
+				return node;
+			}
+
+			protected override Expression VisitMethodCall(MethodCallExpression node)
+			{
+				base.VisitMethodCall(node);
+				Add(node.Object ?? (node.Method.DeclaringType == typeof(StringExtensions) ? node.Arguments[0] : null));
+				return node;
+			}
+
+			private void Add(Expression target)
+			{
+				if (target != null && !target.Type.IsValueType && !(target is ParameterExpression) && !(target is ConstantExpression))
+					Targets.Add(target);
+			}
+		}
+	}
+}
