@@ -70,9 +70,9 @@ namespace DorveRio
 
         protected override void OnResume()
         {
-            // Asks again only for a registered device with a user and the every-time setting;
+            // Asks again only for a registered device with a user and the login-required setting;
             // otherwise the current page stays.
-            if (DeviceConfig.RegistrationDate != null && !RepositoryItem.UserItem.IsEmpty() && DeviceConfig.LoginAfterAppResume == LoginAfterAppResume.EveryTime)
+            if (DeviceConfig.RegistrationDate != null && !RepositoryItem.UserItem.IsEmpty() && DeviceConfig.LoginAfterAppResume == LoginAfterAppResumeConfigurationType.Enabled)
             {
                 if (DeviceConfig.IsDemoModeActive)
                 {

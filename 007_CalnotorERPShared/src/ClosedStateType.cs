@@ -25,6 +25,7 @@ namespace Calnotor.ERP.Shared
         CLOSED_BY_COST_ACCOUNTING = Closed,
         Accepted = Closed,
         Committed = Closed,
-        Yes = Closed
+        Yes = Closed,
+        signatured = Closed
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DorveRio.BaseObjects.CommonType;
 using DorveRio.Do;
 using DorveRio.Repositories;
 using Calnotor;

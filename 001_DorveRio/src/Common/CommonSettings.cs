@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using DorveRio.BaseObjects.CommonType;
-using DorveRio.BaseObjects.Tools;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Do;
 using DorveRio.Repositories;

@@ -7,7 +7,6 @@ using System.Resources;
 using System.Collections.Generic;
 using DorveRio.Repositories;
 using Realms;
-using DorveRio.Graphics;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using DorveRio.BaseObjects.Translation;
@@ -41,7 +40,7 @@ namespace DorveRio.Common
         }
         #endregion
 
-        public static string MergeBoolean(bool value, TranslationType true_value, TranslationType false_value)
+        public static string MergeBoolean(this bool value, TranslationType true_value, TranslationType false_value)
         {
             if (value)
                 return TranslationManager.GetTranslation(true_value);
@@ -89,7 +88,7 @@ namespace DorveRio.Common
         /// <summary>
         /// A null array shows the camera icon as a placeholder.
         /// </summary>
-        public static Image MergeByteArrayToImage(byte[] array)
+        public static Image MergeByteArrayToImage(this byte[] array)
         {
             if (array == null)
                 return new Image() { Source = ImageSource.FromFile(Images.CameraButtonImage) };
@@ -230,7 +229,7 @@ namespace DorveRio.Common
         /// </summary>
         public static void ClearOldDBData()
         {
-            if (DeviceConfig.DeleteDatabaseTrash == DeleteDatabaseTrashConfigurationType.Off)
+            if (DeviceConfig.DeleteDatabaseTrash == DeleteDatabaseTrashConfigurationType.Never)
                 return;
             DateTime clear_date = DateTime.Now.AddMonths(-6);
             switch (DeviceConfig.DeleteDatabaseTrash)

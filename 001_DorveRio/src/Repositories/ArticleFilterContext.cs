@@ -3,11 +3,8 @@ using System.Linq;
 using Calnotor.Common;
 using DorveRio.Do;
 using DorveRio.Common;
-using DorveRio.Fo;
 using DorveRio.Ui.Utilities.HelpClass;
-using DorveRio.Ui.Utilities.SyncService;
 using Calnotor.ERP.Shared;
-using Calnotor.Extensions;
 
 namespace DorveRio.Repositories
 {

@@ -4,10 +4,7 @@ using System.Linq.Expressions;
 using Calnotor.Common;
 using DorveRio.Do;
 using DorveRio.Common;
-using DorveRio.Fo;
 using DorveRio.Ui.Utilities.HelpClass;
-using DorveRio.Ui.Utilities.SyncService;
-using Calnotor.Extensions;
 using Realms;
 
 namespace DorveRio.Repositories

@@ -4,10 +4,8 @@ using System.Linq.Expressions;
 using Calnotor.Common;
 using DorveRio.Do;
 using DorveRio.Common;
-using DorveRio.Fo;
 using DorveRio.Ui.Utilities.HelpClass;
 using System.Collections.Generic;
-using DorveRio.Ui.Utilities.SyncService;
 using Realms;
 using Calnotor.ERP.Shared;
 

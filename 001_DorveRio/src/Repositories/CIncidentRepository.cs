@@ -143,13 +143,13 @@ namespace DorveRio.Repositories
 		}
 
 		/// <summary>
-		/// Only incidents never synced (id 0) are deleted; others are left untouched. Dependent
-		/// time flows, service orders, stock bookings, osm items and orders are removed before the
-		/// incident itself.
+		/// Only incidents never synced (id 0) are deleted; others are left untouched unless
+		/// onlyNew is false. Dependent time flows, service orders, stock bookings, osm items and
+		/// orders are removed before the incident itself.
 		/// </summary>
-		public void DeleteCIncident(c_incident cIncidentObj)
+		public void DeleteCIncident(c_incident cIncidentObj, bool onlyNew = true)
 		{
-			if (cIncidentObj.id == 0)
+			if (cIncidentObj.id == 0 || !onlyNew)
 			{
 				TimeFlowRepository.DeleteTimeFlow(cIncidentObj);
 

@@ -1,4 +1,3 @@
-using DorveRio.BaseObjects.Interface;
 using System;
 using System.Linq;
 using DorveRio.Do;

@@ -21,7 +21,7 @@ namespace DorveRio.Repositories
         /// <param name="query">Query, auf die sich das Prädikat in der Where-Klausel bezieht.</param>
         /// <param name="values">Die Werte, auf die man in der Abfrage vergleichen will.</param>
         /// <param name="getPredicate">Liefert zu einem Wert das Prädikat.</param>
-        public static IQueryable<TObj> CreateOrFilter<TObj, TValue>(IQueryable<TObj> query, IEnumerable<TValue> values, GetPredicateExpr<TObj, TValue> getPredicate)
+        public static IQueryable<TObj> CreateOrFilter<TObj, TValue>(this IQueryable<TObj> query, IEnumerable<TValue> values, GetPredicateExpr<TObj, TValue> getPredicate)
         {
             Expression<Func<TObj, bool>> predicate = CreateOrExpression(values, getPredicate);
             if (predicate != null)

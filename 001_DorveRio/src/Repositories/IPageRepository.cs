@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Linq.Expressions;
 using Calnotor.TableObjects;
-using Calnotor.Tools;
-using Calnotor.Tools.Search;
 
 namespace DorveRio.Repositories
 {

@@ -1,4 +1,3 @@
-using DorveRio.BaseObjects.Enums;
 using DorveRio.Common;
 using DorveRio.Do;
 using System;

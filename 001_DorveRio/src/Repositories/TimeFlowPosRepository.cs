@@ -200,7 +200,7 @@ namespace DorveRio.Repositories
             return sum;
         }
 
-        public static void DeleteTimeFlowItems(time_flow timeFlowObj)
+        public static void DeleteTimeFlowItems(time_flow timeFlowObj = null)
         {
             var lst = All().Where(p => p.time_flow_id == timeFlowObj);
             if (lst.Any())

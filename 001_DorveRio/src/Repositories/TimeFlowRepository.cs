@@ -31,7 +31,7 @@ namespace DorveRio.Repositories
 		/// A record is selected when it has never been uploaded (id 0), or when it was edited after
 		/// the last push. Only records whose closed state matches the flag are selected.
 		/// </summary>
-		public static IQueryable<time_flow> NewOrModified(bool onlyClosed)
+		public static IQueryable<time_flow> NewOrModified(bool onlyClosed = false)
 		{
 			var lastPushDate = SyncDataRepository.GetLastPushDate(typeof(time_flow));
 			// With no push recorded yet, modified dates cannot be compared, so only new records

@@ -7,7 +7,6 @@ using System.Linq;
 using Calnotor;
 using Calnotor.ERP.Shared;
 using Calnotor.TableObjects;
-using Calnotor.TableObjects.Table;
 
 namespace DorveRio.Repositories
 {

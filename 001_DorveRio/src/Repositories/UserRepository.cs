@@ -14,7 +14,7 @@ namespace DorveRio.Repositories
             return CommonSettings.DbRepository.All<user>().Where(a=> a.delete_journal_id == null);
         }
 
-        public IQueryable<user> Search(Calnotor.BO.SearchContext context)
+        public IQueryable<user> Search(SearchContext context)
         {
             var query = this.All();
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Calnotor.BO.Core;
 using Calnotor.BO.Core.Messages;
 using Calnotor.ERP.Shared.Messages;
-using Calnotor.ERP.Printing;
 using Calnotor.ERP.Shared;
 using Acr.UserDialogs;
 using DtoCore = Calnotor.BO.Core.DTO;
@@ -14,9 +13,6 @@ using Calnotor.Common;
 using DorveRio.Do;
 using Realms;
 using Calnotor.TableObjects;
-using Calnotor.Printing;
-using Calnotor.BO.Core.DomainModel;
-using DorveRio.Common.AppControl;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 

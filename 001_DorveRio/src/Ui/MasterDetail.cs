@@ -7,7 +7,6 @@ using DorveRio.BaseObjects;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Pages;
 using DorveRio.Common;
-using Version = DorveRio.BaseObjects.Version;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Pages.SchedulerPage;
 

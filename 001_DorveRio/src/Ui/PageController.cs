@@ -2,10 +2,8 @@ using Xamarin.Forms;
 using System.Collections.Generic;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Pages;
-using DorveRio.Ui.ViewCells;
 using DorveRio.Common;
 using Plugin.Badge.Abstractions;
-using DorveRio.Services.SqlSyncService;
 using DorveRio.Repositories;
 using DorveRio.Ui.Utilities;
 
@@ -81,7 +79,7 @@ namespace DorveRio.Ui
                 // check.
                 if (page is AppointmentMainListPage)
                 {
-                    if (DeviceConfig.ShowAppointmentCalenderType == AppointmentCalenderConfigurationType.Enabled)
+                    if (DeviceConfig.ShowAppointmentCalenderType == AppointmentShowingType.Enabled)
                     {
                         CalendarPage calendarPage = new CalendarPage();
 

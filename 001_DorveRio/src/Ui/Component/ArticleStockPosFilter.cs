@@ -15,7 +15,7 @@ namespace DorveRio.Ui.Component
 			var stockPosCheckbox = filterObj.AddCheckBox(TELRIRIXFilterFrame.FilterState.StockPosPlace, TranslationManager.GetTranslation(TranslationConstant.SHOW_ONLY_PLACE));
 			stockPosCheckbox.GestureRecognizers.Add(new TapGestureRecognizer
 			{
-				Command = new Command(delegate { showArticleStockPosPlace(); })
+				Command = new Command(delegate () { showArticleStockPosPlace(); })
 			});
 		}
 
@@ -30,7 +30,7 @@ namespace DorveRio.Ui.Component
 			var stockPosCheckbox = filterObj.AddCheckBox(TELRIRIXFilterFrame.FilterState.StockPosPlace, TranslationManager.GetTranslation(TranslationConstant.SHOW_ONLY_PLACE));
 			stockPosCheckbox.GestureRecognizers.Add(new TapGestureRecognizer
 			{
-				Command = new Command(delegate { showArticleStockPosPlace(); })
+				Command = new Command(delegate () { showArticleStockPosPlace(); })
 			});
             
 			// The hide-record box is passed checked, matching its constructor default, so records
@@ -38,13 +38,13 @@ namespace DorveRio.Ui.Component
 			var stocktakePosHide = filterObj.AddCheckBox(TELRIRIXFilterFrame.FilterState.StocktakePosHideRecord, TranslationManager.GetTranslation(TranslationConstant.HIDE_RECORD), true);
 			stocktakePosHide.GestureRecognizers.Add(new TapGestureRecognizer
 			{
-				Command = new Command(delegate { stocktakePosHideRecord(); })
+				Command = new Command(delegate () { stocktakePosHideRecord(); })
 			});
             
 			var stocktakePosShow = filterObj.AddCheckBox(TELRIRIXFilterFrame.FilterState.StocktakePosShowRecord, TranslationManager.GetTranslation(TranslationConstant.SHOW_RECORD));
 			stocktakePosShow.GestureRecognizers.Add(new TapGestureRecognizer
 			{
-				Command = new Command(delegate { stocktakePosShowRecord(); })
+				Command = new Command(delegate () { stocktakePosShowRecord(); })
 			});
         }
 	}

@@ -21,19 +21,19 @@ namespace DorveRio.Ui.Component
 			var allTaskCheckbox = filterObj.AddImage(TELRIRIXFilterFrame.FilterState.All, TranslationManager.GetTranslation(TranslationConstant.ALL_TASK));
             allTaskCheckbox.GestureRecognizers.Add(new TapGestureRecognizer
             {
-                Command = new Command(delegate { showAllSchedulerTask(); })
+                Command = new Command(delegate () { showAllSchedulerTask(); })
             });
 
 			var cIncidentCheckbox = filterObj.AddCheckBox(TELRIRIXFilterFrame.FilterState.CIncidentOnly, TranslationManager.GetTranslation(TranslationConstant.CINCIDENT_ONLY));
 			cIncidentCheckbox.GestureRecognizers.Add(new TapGestureRecognizer
 			{
-				Command = new Command(delegate { showCIncident(); })
+				Command = new Command(delegate () { showCIncident(); })
 			});
 
 			var customerCheckbox = filterObj.AddCheckBox(TELRIRIXFilterFrame.FilterState.Customer, TranslationManager.GetTranslation(TranslationConstant.CUSTOMER));
 			customerCheckbox.GestureRecognizers.Add(new TapGestureRecognizer
 			{
-				Command = new Command(delegate { showCustomer(); })
+				Command = new Command(delegate () { showCustomer(); })
 			});
 
 			// The undone filter starts checked, so the first list shown is already narrowed to
@@ -41,7 +41,7 @@ namespace DorveRio.Ui.Component
 			var undoneCheckbox = filterObj.AddCheckBox(TELRIRIXFilterFrame.FilterState.UndoneFilter, TranslationManager.GetTranslation(TranslationConstant.UNDONE_TASK), true);
 			undoneCheckbox.GestureRecognizers.Add(new TapGestureRecognizer
 			{
-				Command = new Command(delegate { showUndone(); })
+				Command = new Command(delegate () { showUndone(); })
 			});
 		}
         

@@ -7,7 +7,6 @@ using Rg.Plugins.Popup.Services;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Do;
-using DorveRio.Objects.Utilities;
 using DorveRio.Repositories;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Layout.Template;

@@ -21,10 +21,13 @@ namespace DorveRio.Ui.Component
             Text = text;
         }
 
-        public void SetButtonColor(Color backcolor, Color textcolor)
+        /// <summary>
+        /// Without a text colour the text turns white, as on every action-coloured button.
+        /// </summary>
+        public void SetButtonColor(Color backcolor, Color? textcolor = null)
         {
             BackgroundColor = backcolor;
-            TextColor = textcolor;
+            TextColor = textcolor ?? Color.White;
         }
     }
 }

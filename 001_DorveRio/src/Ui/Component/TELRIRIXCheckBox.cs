@@ -89,7 +89,7 @@ namespace DorveRio.Ui.Component {
           m_Label.FontAttributes = FontAttributes.Bold;
         }
 
-        public void ChangeLabelText(string text, object textObj) {
+        public void ChangeLabelText(string text, object textObj = null) {
           if (m_Label != null) {
             m_Label.Text = text;
             m_Label.BindingContext = textObj;

@@ -13,7 +13,7 @@ namespace DorveRio.Ui.Component {
         private DateTime m_SelectedDate;
         public Action<DateTime> OnDateChange;
 
-        public TELRIRIXDatePickerLayout(string leftText, string rightText, bool withRightLayout = true) : base(leftText, rightText, withRightLayout) {
+        public TELRIRIXDatePickerLayout(string leftText, string rightText = "", bool withRightLayout = true) : base(leftText, rightText, withRightLayout) {
             // Defaults to now, so GetSelectedDate never returns an unset value even if no date is
             // set.
             m_SelectedDate = DateTime.Now;

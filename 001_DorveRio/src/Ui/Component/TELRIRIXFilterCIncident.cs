@@ -26,7 +26,7 @@ namespace DorveRio.Ui.Component
 
         #region Constructor
 
-        public TELRIRIXFilterCIncident(bool isVisible)
+        public TELRIRIXFilterCIncident(bool isVisible = false)
             :base(isVisible)
         {
             // init

@@ -23,7 +23,7 @@ namespace DorveRio.Ui.Component
 
         #region Constructor
 
-        public TELRIRIXFilterCustomer(bool isVisible)
+        public TELRIRIXFilterCustomer(bool isVisible = false)
             :base(isVisible)
         {
             m_InterestedBox = new TELRIRIXCheckBox(String.Empty);

@@ -285,7 +285,7 @@ namespace DorveRio.Ui.Component
             return null;
         }
 
-        public virtual void ChangeLabelText(string text, object textObj)
+        public virtual void ChangeLabelText(string text, object textObj = null)
         {
         }
                 

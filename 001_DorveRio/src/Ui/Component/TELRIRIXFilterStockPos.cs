@@ -122,7 +122,7 @@ namespace DorveRio.Ui.Component
 		/// Change the label text
 		/// </summary>
 		/// <param name="text">Text.</param>
-		public override void ChangeLabelText(string text, object textObj)
+		public override void ChangeLabelText(string text, object textObj = null)
 		{
 			// Only the stock-place box is relabelled, whatever state the text was meant for.
 			m_PosStockPlace.ChangeLabelText(text, textObj);

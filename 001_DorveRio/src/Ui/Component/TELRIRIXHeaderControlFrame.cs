@@ -23,9 +23,10 @@ namespace DorveRio.Ui.Component
         #region constructors
         /// <summary>
         /// textColor, when given, colours both the title and the divider lines; otherwise the
-        /// header line colour is used.
+        /// header line colour is used. hideContent keeps the body hidden until content is shown;
+        /// settingsConfig gives the title the plain label style of the setting rows beside it.
         /// </summary>
-        public TELRIRIXHeaderControlFrame(string headerText, Color? textColor = null, bool withSeparator = true)
+        public TELRIRIXHeaderControlFrame(string headerText, Color? textColor = null, bool withSeparator = true, bool hideContent = true, bool settingsConfig = false)
         {
             Color lineColor = textColor ?? Stylesheet.HeaderLineColor;
 
@@ -37,7 +38,7 @@ namespace DorveRio.Ui.Component
                 IsVisible = false
             };
 
-            m_LeftHeaderText = new TELRIRIXLabel(headerText, true, true)
+            m_LeftHeaderText = new TELRIRIXLabel(headerText, !settingsConfig, !settingsConfig)
             {
                 WidthRequest = Fontsheet.DefaultComponentHeaderLeftWidth,
                 TextColor = lineColor,
@@ -82,7 +83,7 @@ namespace DorveRio.Ui.Component
             {
                 Padding = 2,
                 Content = m_BodyStackLayout,
-                IsVisible = false
+                IsVisible = !hideContent
             };
 
             if (CommonSettings.IsIOS)

@@ -7,19 +7,25 @@ namespace DorveRio.Ui.Component
     {
         #region constructor
         /// <summary>
-        /// Empty or null text leaves Text unset. Title labels use the caption font size.
+        /// Empty or null text leaves Text unset. Title labels use the caption font size, small
+        /// labels the little label size.
         /// </summary>
-        public TELRIRIXLabel(string text = "", bool isBold = false, bool isTitel = false)
+        public TELRIRIXLabel(string text = "", bool isBold = false, bool isTitel = false, bool isItalic = false, bool isSmall = false)
         {
             FontFamily = Fontsheet.GetFontFamily();
 
             if (isTitel)
                 FontSize = Fontsheet.GetFontSize(FontSizeType.Caption);
+            else if (isSmall)
+                FontSize = Fontsheet.GetFontSize(FontSizeType.LittleLabel);
             else
                 FontSize = Fontsheet.GetFontSize(FontSizeType.Label);
 
             if (isBold)
                 FontAttributes = FontAttributes.Bold;
+
+            if (isItalic)
+                FontAttributes |= FontAttributes.Italic;
 
             if (!string.IsNullOrEmpty(text))
                 Text = text;

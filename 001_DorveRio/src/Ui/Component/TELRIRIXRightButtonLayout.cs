@@ -15,7 +15,7 @@ namespace DorveRio.Ui.Component
 
         protected bool m_IsEnabled = true;
 
-        public TELRIRIXRightButtonLayout(string leftText, string rightText, bool withRightLayout = true)
+        public TELRIRIXRightButtonLayout(string leftText, string rightText = "", bool withRightLayout = true)
         {
             m_LeftLabel = new TELRIRIXLabel { Text = leftText, VerticalOptions = LayoutOptions.Center, WidthRequest = Fontsheet.DefaultLeftWidth };
             m_RightLabel = new TELRIRIXLabel { Text = rightText, TextColor = Color.Black, FontAttributes = FontAttributes.Bold, VerticalOptions = LayoutOptions.Center };

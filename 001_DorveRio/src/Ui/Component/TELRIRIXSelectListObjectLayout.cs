@@ -41,7 +41,7 @@ namespace DorveRio.Ui.Component
         /// With a filter the user object travels inside a SearchContext; without one it is passed
         /// to the page directly.
         /// </summary>
-        public void SetSelectListPageInfo(IPageRepository<T> repository, DataTemplate template, object userObject,
+        public void SetSelectListPageInfo(IPageRepository<T> repository, DataTemplate template, object userObject = null,
                                           ListFilter filterObj = null)
         {
             m_Repository = repository;

@@ -12,7 +12,7 @@ namespace DorveRio.Ui.Component
         TELRIRIXLabel m_RightLabel;
         protected TELRIRIXLabel m_LeftLabel;
 
-        public TELRIRIXTextLayout(string leftText, string rightText, Color? bgColor = null)
+        public TELRIRIXTextLayout(string leftText, string rightText = "", Color? bgColor = null)
         {
             m_LeftLabel = new TELRIRIXLabel { Text = leftText, VerticalOptions = LayoutOptions.Center, WidthRequest = Fontsheet.DefaultLeftWidth };
             m_RightLabel = new TELRIRIXLabel { Text = rightText, TextColor = Color.Black, FontAttributes = FontAttributes.Bold, VerticalOptions = LayoutOptions.Center };

@@ -4,7 +4,6 @@ using DorveRio.Do;
 using DorveRio.Repositories;
 using Calnotor.Common;
 using Xamarin.Forms;
-using DorveRio.Objects.Utilities;
 
 namespace DorveRio.Ui.Component
 {

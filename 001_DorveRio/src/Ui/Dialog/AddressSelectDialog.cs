@@ -6,14 +6,10 @@ using Xamarin.Forms;
 using DorveRio.Common;
 using DorveRio.Objects;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Objects.Managers;
 using DorveRio.Ui.Utilities;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Extensions;
-using DorveRio.Ui.Bing;
 using DorveRio.Ui.Layout;
-using DorveRio.Services.WebApi;
-using DorveRio.Repositories.RepositoryItem;
 
 using Rg.Plugins.Popup.Extensions;
 

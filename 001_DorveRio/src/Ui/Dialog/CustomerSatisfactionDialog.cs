@@ -9,6 +9,7 @@ using DorveRio.Ui.Utilities;
 using DorveRio.Objects;
 using DorveRio.Repositories;
 using DorveRio.Ui.Component;
+using Image = Xamarin.Forms.Image;
 
 namespace DorveRio.Ui.Dialog
 {

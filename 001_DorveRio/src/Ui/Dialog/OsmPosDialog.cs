@@ -4,7 +4,6 @@ using Realms;
 using Xamarin.Forms;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Controller;
 using DorveRio.Do;
 using DorveRio.Repositories;
 using DorveRio.Ui.Layout;

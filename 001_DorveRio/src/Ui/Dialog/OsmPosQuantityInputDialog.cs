@@ -3,7 +3,6 @@ using Realms;
 using Xamarin.Forms;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Controller;
 using DorveRio.Ui.Component;
 using DorveRio.Do;
 using Calnotor.ERP.Shared;

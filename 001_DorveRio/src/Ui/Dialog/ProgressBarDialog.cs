@@ -5,7 +5,6 @@ using DorveRio.Ui.Component;
 using Rg.Plugins.Popup.Extensions;
 using Acr.UserDialogs;
 using DorveRio.Ui.Utilities;
-using DorveRio.ViewModels;
 
 using DorveRio.BaseObjects.Translation;
 
@@ -68,7 +67,7 @@ namespace DorveRio.Ui.Dialog
             {
                 Placeholder = "0"
             };
-            m_Text.SetBinding(Entry.TextProperty, nameof(ProgressBarViewModel.ProgressPercent));
+            m_Text.SetBinding(Entry.TextProperty, nameof(ProgressViewModel.ProgressPercent));
 
             var stackLayout = new Xamarin.Forms.StackLayout
             {

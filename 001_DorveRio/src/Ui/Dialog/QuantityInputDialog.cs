@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 
 
 
-using DorveRio.BaseObjects.Basis;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Repositories;
 
@@ -45,9 +44,10 @@ namespace DorveRio.Ui.Dialog
 
         /// <summary>
         /// minvalue and maxvalue bound what PushQuantity accepts. The stepper has its own minimum
-        /// of 1, which is separate from minvalue.
+        /// of 1, which is separate from minvalue; without subtraction it cannot step below the
+        /// start value. showMinusPlusButton false hides the stepper.
         /// </summary>
-        public QuantityInputDialog(String title, Double startvalue, bool deleteable = false, double minvalue = 0.01, double maxvalue = 999999, Xamarin.Forms.StackLayout thumbnail=null)
+        public QuantityInputDialog(String title, Double startvalue, bool deleteable = false, double minvalue = 0.01, double maxvalue = 999999, Xamarin.Forms.StackLayout thumbnail=null, bool showMinusPlusButton = true, bool enableSubtraction = true)
         {
             m_MinValue = minvalue;
             m_MaxValue = maxvalue;
@@ -112,10 +112,11 @@ namespace DorveRio.Ui.Dialog
             // Stepper steps are whole units, while the entry also accepts decimals such as 0.5.
             m_InputStepper = new Xamarin.Forms.Stepper
             {
-                Minimum = 1,
+                Minimum = enableSubtraction ? 1 : Math.Max(1, startvalue),
                 Maximum = maxvalue,
                 Increment = 1,
                 HorizontalOptions = Xamarin.Forms.LayoutOptions.Center,
+                IsVisible = showMinusPlusButton
             };
             m_InputStepper.Value = startvalue;
             m_InputStepper.ValueChanged += OnInputStepperValueChanged;
@@ -326,7 +327,7 @@ namespace DorveRio.Ui.Dialog
                 }
             }
 
-            var dialog = new SelectListObjectDialog<stock>(TranslationManager.GetTranslation(TranslationType.STOCK_SELECT), RepositoryItem.Stock, Layout.Template.StockTemplate.GetTemplate(true, false), false, this.m_CompanyObject);
+            var dialog = new SelectListObjectDialog<stock>(TranslationManager.GetTranslation(TranslationType.STOCK_SELECT), RepositoryItem.Stock, Ui.Layout.Template.StockTemplate.GetTemplate(true, false), false, this.m_CompanyObject);
             // The short delay lets the loading indicator appear before the popup is pushed.
             using (UserDialogs.Loading(TranslationType.LOADING_STRING))
             {

@@ -169,7 +169,7 @@ namespace DorveRio.Ui.Dialog
 			// Shows a fixed text for 3000 ms through Acr.UserDialogs.
 			var toastConfig = new ToastConfig("Toast");
 			toastConfig.SetDuration(3000);
-			UserDialogs.Instance.Toast(toastConfig);
+			Acr.UserDialogs.UserDialogs.Instance.Toast(toastConfig);
 		}
 	}
 	#endregion

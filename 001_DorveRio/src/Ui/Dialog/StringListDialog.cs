@@ -1,10 +1,7 @@
 #region Usings
 
 using DorveRio.Common;
-using DorveRio.Data;
-using DorveRio.Data.Utilities;
 using DorveRio.Ui.Component;
-using DorveRio.Ui.Core;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Layout;
 using DorveRio.Ui.Utilities;
@@ -13,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using TranslationManager = DorveRio.BaseObjects.Translation.TranslationManager;
+using TranslationType = DorveRio.BaseObjects.Translation.TranslationType;
 
 #endregion
 
@@ -152,8 +150,8 @@ namespace DorveRio.Ui.Dialog
                 SelectedItems = new List<string>();
                 foreach (var item in textList)
                 {
-                    // clickCheckBox is false, so every entry starts unchecked.
-                    var checkBox = new TELRIRIXCheckBox(item, clickCheckBox: false);
+                    // isChecked is false, so every entry starts unchecked.
+                    var checkBox = new TELRIRIXCheckBox(item, isChecked: false);
                     if(m_ContentLayout.Children.IndexOf(checkBox) < 0)
                         m_ContentLayout.Children.Add(checkBox);
                 }
@@ -474,7 +472,7 @@ namespace DorveRio.Ui.Dialog
             SetPopUpPadding(20);
             Content = new ScrollView
             {
-                Content = GetPopUpProviderLayout(titleFrame, verticalOptions: LayoutOptions.Center, horizontalOptions: LayoutOptions.Center, width: Width)
+                Content = GetPopUpProviderLayout(titleFrame, verticalPosition: LayoutOptions.Center, horizontalPosition: LayoutOptions.Center, popUpWidth: Width)
             };
         }
 
@@ -512,7 +510,7 @@ namespace DorveRio.Ui.Dialog
             SelectedItems = new List<string>();
             foreach (var item in textList)
             {
-                var checkBox = new TELRIRIXCheckBox(item, clickCheckBox: false);
+                var checkBox = new TELRIRIXCheckBox(item, isChecked: false);
                 if (m_ContentLayout.Children.IndexOf(checkBox) < 0)
                 {
                     m_ContentLayout.Children.Add(checkBox);

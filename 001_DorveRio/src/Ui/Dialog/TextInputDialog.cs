@@ -28,6 +28,10 @@ namespace DorveRio.Ui.Dialog
         public Action<string> DoGetText;
         public Action         DoDeleteText;
 
+        public TextInputDialog(string text) : this(text, Keyboard.Default)
+        {
+        }
+
         public TextInputDialog(string text, Keyboard keyboard, bool withDeleteBtn = false)
         {
             m_SaveButton = new TELRIRIXButton

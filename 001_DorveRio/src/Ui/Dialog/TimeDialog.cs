@@ -288,7 +288,7 @@ namespace DorveRio.Ui.Dialog
             {
                 string[] parts = m_TimeResult.Text.Split(':');
 
-                if (Count(parts) == 2)
+                if (parts.Count() == 2)
                 {
                     if (isHour) return ToInt16(parts[0]);
 
@@ -337,7 +337,7 @@ namespace DorveRio.Ui.Dialog
             {
                 string[] parts = m_TimeResult.Text.Split(':');
 
-                if (Count(parts) == 2)
+                if (parts.Count() == 2)
                 {
 
                     // Holds the current minutes despite its name; its tens digit is kept when a

@@ -1,11 +1,8 @@
 using Plugin.Badge.Abstractions;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Ui.Behaviors;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout;
-using DorveRio.Ui.Page;
-using DorveRio.Ui.Provider;
 using System;
 using Xamarin.Forms;
 

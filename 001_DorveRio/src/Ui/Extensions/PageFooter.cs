@@ -1,7 +1,6 @@
 using System;
 
 using DorveRio.Common;
-using DorveRio.Objects.Request;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Dialog;
 

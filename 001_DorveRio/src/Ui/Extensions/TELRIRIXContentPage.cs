@@ -85,13 +85,13 @@ namespace DorveRio.Ui.Extensions
         /// </summary>
         static bool s_UseAnimation => CommonSettings.IsIOS;
 
-        public static async Task<bool> PushPage(Page owner, Page page)
+        public static async Task<bool> PushPage(this Page owner, Page page)
         {            
             await owner.Navigation.PushAsync(page, s_UseAnimation);
             return true;
         }
 
-        public static async Task<bool> PopPage(Page owner)
+        public static async Task<bool> PopPage(this Page owner)
         {
             await owner.Navigation.PopAsync(s_UseAnimation);
             return true;

@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using DorveRio.Common;
 using DorveRio.Ui.Utilities;
 using DorveRio.Ui.Component;
-using DorveRio.Repositories.RepositoryItem;
+using static DorveRio.Repositories.RepositoryItem;
 using DorveRio.BaseObjects.Translation;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Animations;

@@ -1,8 +1,6 @@
 using System;
 using DorveRio.Common;
-using DorveRio.Ui.BaseObjects;
 using DorveRio.Ui.Component;
-using Calnotor.BO.Field;
 using Xamarin.Forms;
 using NCalc;
 using DorveRio.Objects;
@@ -10,6 +8,7 @@ using Realms;
 using DorveRio.Objects.Field;
 using static DorveRio.Common.CommonSettings;
 using Field = DorveRio.Objects.Field;
+using Image = Xamarin.Forms.Image;
 
 namespace DorveRio.Ui.Layout
 {

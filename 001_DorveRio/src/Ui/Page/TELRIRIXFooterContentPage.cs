@@ -1,18 +1,13 @@
-using DorveRio.BaseObjects.Settings;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Ui.Behaviors;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout;
 using Xamarin.Forms;
-using DorveRio.BaseObjects.Interfaces;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
 using Acr.UserDialogs;
-using DorveRio.Ui.NewItemPopup;
 using DorveRio.Ui.Extensions;
-using DorveRio.Ui.Tables;
 
-namespace DorveRio.Ui.Page
+namespace DorveRio.Ui.Extensions
 {
 	/// <summary>
 	/// Base page laid out top to bottom: sub-menu, scrollable content frame, and footer. Derived

@@ -5,7 +5,6 @@ using DorveRio.Repositories;
 using Xamarin.Forms;
 using static DorveRio.Common.Extensions;
 using static DorveRio.Repositories.RepositoryItem;
-using DorveRio.BaseObjects.Font;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Objects;
@@ -19,13 +18,13 @@ namespace DorveRio.Ui.Pages
         {
             if (cIncidentObj.accept_state == Calnotor.ERP.Shared.AcceptanceType.to_accept)
             {
-                if (await UserDialogs.Instance.ConfirmAsync(TranslationManager.GetTranslation(
+                if (await UserDialogs.ConfirmAsync(TranslationManager.GetTranslation(
                         TranslationType.DorveRio_CINCIDENT_MESSAGE_ACCEPT)
                       , TranslationManager.GetTranslation(TranslationType.DorveRio_GLOBAL_QUESTION),
                         TranslationManager.GetTranslation(TranslationType.DorveRio_GLOBAL_YES),
                         TranslationManager.GetTranslation(TranslationType.DorveRio_GLOBAL_NO)))
                 {
-                    CIncident.SetCIncidentStatus(cIncidentObj);
+                    RepositoryItem.CIncident.SetCIncidentStatus(cIncidentObj);
                     return true;
                 }
                 return false;

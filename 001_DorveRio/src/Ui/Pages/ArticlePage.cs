@@ -1,9 +1,6 @@
-using DorveRio.Abstraction;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Do;
-using DorveRio.Objects.Global;
-using DorveRio.StyleResource;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Extensions;
 using Xamarin.Forms;

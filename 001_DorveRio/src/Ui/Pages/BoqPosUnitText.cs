@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using DorveRio.BaseObjects;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Business;
 using DorveRio.Common;
 using DorveRio.Do;
 using DorveRio.Repositories;

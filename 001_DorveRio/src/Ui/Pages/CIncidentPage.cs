@@ -582,7 +582,7 @@ namespace DorveRio.Ui.Pages
 
 		private void ShowSOrderMask()
 		{
-			var select_page = new SelectListPage<supplier>(TranslationManager.GetTranslation(TranslationType.CIncidentShowOrderSupplierSelect), RepositoryItem.Supplier, SupplierTemplate.GetTemplate(false), companyId: m_CIncidentObject.company_id);
+			var select_page = new SelectListPage<supplier>(TranslationManager.GetTranslation(TranslationType.CIncidentShowOrderSupplierSelect), RepositoryItem.Supplier, SupplierTemplate.GetTemplate(false), additionalObj: m_CIncidentObject.company_id);
 			PushPage(select_page);
 			// waits until BackButton is pressed
 			select_page.PageClose = new Action(() =>
@@ -637,7 +637,7 @@ namespace DorveRio.Ui.Pages
 
 		private void ShowStockBookingMask()
 		{
-			var select_page = new SelectListPage<stock>(TranslationManager.GetTranslation(TranslationType.CIncidentShowStockSelect), RepositoryItem.Stock, StockTemplate.GetTemplate(true), companyId: m_CIncidentObject.company_id);
+			var select_page = new SelectListPage<stock>(TranslationManager.GetTranslation(TranslationType.CIncidentShowStockSelect), RepositoryItem.Stock, StockTemplate.GetTemplate(true), additionalObj: m_CIncidentObject.company_id);
 			PushPage(select_page);
 			// waits until BackButton is pressed
 			select_page.PageClose = new Action(() =>

@@ -1,5 +1,4 @@
 using System.Linq;
-using DorveRio.BaseObjects.Font;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Objects;
@@ -16,6 +15,7 @@ using DorveRio.Ui.Utilities.HelpClass;
 using Xamarin.Forms.Internals;
 using DorveRio.Ui.Layout.Template;
 using Field = DorveRio.Objects.Field;
+using Address = DorveRio.Objects.Address;
 
 namespace DorveRio.Ui.Pages
 {

@@ -1,5 +1,4 @@
 using System;
-using DorveRio.BaseObjects.Font;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Objects;

@@ -104,7 +104,7 @@ namespace DorveRio.Ui.Pages
 					// per pass, so each frame keeps its own incident.
 					component.GestureRecognizers.Add(new TapGestureRecognizer
 					{
-						Command = new Command(delegate
+						Command = new Command(delegate ()
 						{
 							PushPage(new CIncidentPage(current, null, null));
 						})

@@ -15,7 +15,6 @@ using DorveRio.Ui.Layout;
 using DorveRio.Ui.Pages.SchedulerPage;
 using DorveRio.Ui.Pages.TilePage;
 using DorveRio.Ui.Utilities.HelpClass;
-using DorveRio.Ui.Utilities.SubPages;
 
 namespace DorveRio.Ui.Pages
 {

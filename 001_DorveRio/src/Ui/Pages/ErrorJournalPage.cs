@@ -5,7 +5,6 @@ using DorveRio.BaseObjects.Translation;
 using DorveRio.Do;
 using DorveRio.Ui.Component;
 using TableEntity = DorveRio.Do.error_journal;
-using Calnotor.TableObjects.Database;
 using DorveRio.Ui.Extensions;
 using System.Collections.Generic;
 

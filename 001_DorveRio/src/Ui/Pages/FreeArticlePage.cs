@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
-using DorveRio.Common.Details;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Do;
 using DorveRio.Repositories;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Extensions;
-using Calnotor.TableObjects.Database;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Realms;

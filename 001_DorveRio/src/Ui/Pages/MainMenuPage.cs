@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Classes;
 using DorveRio.Common;
 using DorveRio.Do;
 using DorveRio.GPS;
@@ -50,7 +49,7 @@ namespace DorveRio.Ui.Pages
                 username = user.username;
             }
 
-            var userView = new TELRIRIXRoundImage("user_silhouette.png", imageSize: 30, text: username, roundedHalfed: true);
+            var userView = new TELRIRIXRoundImage("user_silhouette.png", heightWidth: 30, imageText: username);
 
             var userinfoStack = new StackLayout
             {
@@ -196,7 +195,7 @@ namespace DorveRio.Ui.Pages
             tableSection.Add(userNotes);
             // The error journal and history appear only when debug mode is off. The error journal
             // also requires CanMakeEvaluations.
-            if (DeviceConfig.DebugMode == DebugModeType.Off)
+            if (DeviceConfig.DebugMode == DebugModeConfigurationType.Disabled)
             {
                 if (PermissionManager.HasPermission(DeviceUserPermissions.CanMakeEvaluations))
                 {
@@ -358,7 +357,7 @@ namespace DorveRio.Ui.Pages
                                 {
                                     schedulerMainListPage.UpdateItemList();
                                 }
-                                else if (DeviceConfig.ShowAppointmentCalenderType == ShowAppointmentCalenderType.Calendar)
+                                else if (DeviceConfig.ShowAppointmentCalenderType == AppointmentShowingType.Enabled)
                                 {
                                     var calendarPage = navigationPage.RootPage as CalendarPage;
                                     if (calendarPage != null)

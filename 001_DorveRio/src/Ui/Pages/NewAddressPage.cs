@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using Calnotor.Common;
-using Calnotor.Common.Enums;
 using Calnotor.ERP.Shared;
 
 namespace DorveRio.Ui.Pages

@@ -1,4 +1,3 @@
-using DorveRio.BaseObjects.Font;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Do;

@@ -1,11 +1,6 @@
 using DorveRio.Common;
-using DorveRio.Data;
 using DorveRio.Ui.Component;
-using DorveRio.Ui.Core;
-using DorveRio.Ui.Element;
-using DorveRio.Ui.Event;
 using DorveRio.Ui.Extensions;
-using DorveRio.Ui.Helpers;
 using DorveRio.Ui.Layout;
 using DorveRio.Ui.Pages.SettingPage;
 using System;
@@ -17,10 +12,6 @@ using DorveRio.Sync;
 using DorveRio.Ui.Dialog;
 using Rg.Plugins.Popup.Extensions;
 using Forms9Patch;
-using BarcodeScanPage = DorveRio.Ui.Element.UIBarcodeScanner;
-using DorveRio.Ui.Pages.Integration;
-using DorveRio.Ui.Pages.NewSyncOrder;
-using DorveRio.Ui.Pages.ImportExport;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Repository.Default;
 

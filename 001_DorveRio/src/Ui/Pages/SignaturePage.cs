@@ -5,12 +5,10 @@ using Rg.Plugins.Popup.Extensions;
 using DorveRio.BaseObjects;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Common.Navigation;
 using DorveRio.Do;
 using DorveRio.Repositories;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Extensions;
-using DorveRio.Ui.Helper;
 using DorveRio.Ui.Utilities;
 using Calnotor.ERP.Shared;
 using Calnotor.TableObjects;
@@ -318,7 +316,7 @@ namespace DorveRio.Ui.Pages
         {
             bool showDialog = false;
 
-            if (PermissionManager.HasPermission(DeviceUserPermissions.App_tat_REPORTS_TIMEFLOW) && DeviceConfig.TimeFlowPrintPdfReport == Calnotor.ERP.Shared.Entities.CompanyPrintPDFType.RequestEveryBooking)
+            if (PermissionManager.HasPermission(DeviceUserPermissions.App_tat_REPORTS_TIMEFLOW) && DeviceConfig.TimeFlowPrintPdfReport == TimeFlowPrintPdfReportConfigurationType.Enabled)
             {
                 showDialog = await page.DisplayAlert(TranslationManager.GetTranslation(TranslationType.Information), "Wollen Sie den Arbeitsbericht jetzt erstellen?\nFür E-Mail-Versand bzw. Speichern.", TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.No));
             }
@@ -326,7 +324,7 @@ namespace DorveRio.Ui.Pages
             if (showDialog)
             {
                 // wir müssen hier den Stack aufbauen, da wir die Detailseiten ja schließen müssen.
-                TimeFlowDocReportPage prevPage = new TimeFlowDocReportPage(timeFlowObj, showPDFDialog: false, hasDeleteButton: true);
+                TimeFlowDocReportPage prevPage = new TimeFlowDocReportPage(timeFlowObj, isOldTimeFlow: false, saveToAnnexDoc: true);
                 // The report page goes on the current stack, and the detail pages close only from
                 // its OnClosePage callback.
                 page.PushPage(prevPage);

@@ -10,9 +10,7 @@ using DorveRio.Ui.Layout;
 using DorveRio.Ui.Dialog;
 using DorveRio.Sync;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Sync.DataTransfers;
 using DorveRio.Common;
-using DorveRio.Repositories.Manager;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Extensions;
 using DorveRio.Repository.Default;
@@ -20,6 +18,8 @@ using DorveRio.Objects;
 using Calnotor.TableObjects;
 using DorveRio.Do;
 using DorveRio.Repositories;
+using Image = Xamarin.Forms.Image;
+using DeviceConfig = DorveRio.Common.DeviceConfig;
 
 namespace DorveRio.Ui.Pages
 {
@@ -34,7 +34,7 @@ namespace DorveRio.Ui.Pages
 
         public Action<bool> AfterSync;
 
-        public SyncPage(bool isSyncAfterRegistration)
+        public SyncPage(bool isSyncAfterRegistration = false)
         {
             m_SubMenu = new SubMenuToolBar();
 

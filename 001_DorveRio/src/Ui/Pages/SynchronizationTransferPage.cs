@@ -1,8 +1,6 @@
 using Acr.UserDialogs;
 using DorveRio.Common;
-using DorveRio.Resources;
 using DorveRio.Sync;
-using DorveRio.Sync.Items;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout;
@@ -13,10 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using DorveRio.Do;
-using DorveRio.Common.Ui.Enums;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Views.Ui.Controls;
-using DorveRio.Repositories.Parameter;
 using Calnotor.ERP.Shared;
 
 namespace DorveRio.Ui.Pages

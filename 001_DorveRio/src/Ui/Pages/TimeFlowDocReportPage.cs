@@ -14,13 +14,13 @@ using DorveRio.Common;
 
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Component;
-using DorveRio.Ui.TELRIRIXTableView;
 using DorveRio.Ui.Dialog;
 
 using DorveRio.Do;
 using DorveRio.Repositories;
 using DorveRio.Ui.Utilities;
 using Calnotor.ERP.Shared;
+using DeviceConfig = DorveRio.Common.DeviceConfig;
 
 namespace DorveRio.Ui.Pages
 {
@@ -65,9 +65,9 @@ namespace DorveRio.Ui.Pages
             m_RecipientEMail = new TELRIRIXRightButtonLayout("E-Mail an",
                                                         TranslationManager.GetTranslation(TranslationType.Select), true);
 
-            // The email field can only be tapped in the default PDF print mode when saving to the
+            // The email field can only be tapped when the PDF report setting is Enabled and saving to the
             // documents is on. Otherwise it is hidden, and RenderToolbar adds no buttons either.
-            if (DeviceConfig.TimeFlowPrintPdfReport == AppBaseType.PdfPrintType.SCCASDefault && m_SaveToAnnexDoc)
+            if (DeviceConfig.TimeFlowPrintPdfReport == TimeFlowPrintPdfReportConfigurationType.Enabled && m_SaveToAnnexDoc)
             {
                 m_RecipientEMail.GestureRecognizers.Add(new TapGestureRecognizer
                 {
@@ -204,7 +204,7 @@ namespace DorveRio.Ui.Pages
 
         public override void RenderToolbar()
         {
-            if (DeviceConfig.TimeFlowPrintPdfReport == AppBaseType.PdfPrintType.SCCASDefault && m_SaveToAnnexDoc)
+            if (DeviceConfig.TimeFlowPrintPdfReport == TimeFlowPrintPdfReportConfigurationType.Enabled && m_SaveToAnnexDoc)
             {
                 ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.Save),
                                                     "control_save.png",

@@ -2,8 +2,6 @@ using Acr.UserDialogs;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Do;
-using DorveRio.Impl;
-using DorveRio.ObjectLayout;
 using DorveRio.Repositories;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Extensions;

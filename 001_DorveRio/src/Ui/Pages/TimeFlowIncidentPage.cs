@@ -6,7 +6,6 @@ using Calnotor.ERP.Shared;
 using Xamarin.Forms;
 using DorveRio.Do;
 using DorveRio.Repositories;
-using DorveRio.Resources.Languages;
 using DorveRio.Ui.Utilities;
 using DorveRio.Ui.Component;
 using DorveRio.BaseObjects.Translation;
@@ -591,7 +590,7 @@ namespace DorveRio.Ui.Pages
 
         async void ShowCopyTimeFlowPos(time_flow_pos tf_pos, List<employee> userList, string userNames)
         {
-            TimeFlowPosCopy dialog = new TimeFlowPosCopy(tf_pos, userNames, TimeFlowPosInfo.GetDuration(m_Duration.GetRightLabelText()), isDelete: false);
+            TimeFlowPosCopy dialog = new TimeFlowPosCopy(tf_pos, userNames, TimeFlowPosInfo.GetDuration(m_Duration.GetRightLabelText()), withDelete: false);
             await Navigation.PushPopupAsync(dialog);
             dialog.DoGetTimeFlowPos = new Action<time_flow_pos>(pos =>
             {
@@ -625,7 +624,7 @@ namespace DorveRio.Ui.Pages
                 // ClassId holds the index into m_EmployeeTimeList set in RenderUserList, which is
                 // rebuilt after every change.
                 var tempTimeFlowPosObj = m_EmployeeTimeList[index];
-                TimeFlowPosCopy dialog = new TimeFlowPosCopy(tempTimeFlowPosObj, tempTimeFlowPosObj.employee_id.address_id.full_name, tempTimeFlowPosObj.duration.GetValueOrDefault(), isDelete: true);
+                TimeFlowPosCopy dialog = new TimeFlowPosCopy(tempTimeFlowPosObj, tempTimeFlowPosObj.employee_id.address_id.full_name, tempTimeFlowPosObj.duration.GetValueOrDefault(), withDelete: true);
                 await Navigation.PushPopupAsync(dialog);
                 dialog.DoGetTimeFlowPos = new Action<time_flow_pos>(pos =>
                 {
@@ -777,7 +776,7 @@ namespace DorveRio.Ui.Pages
                             // In text mode the user may save anyway. In the other mode the hint
                             // only informs: takeOverData stays false, so the save is always
                             // abandoned.
-                            if (DeviceConfig.TimeFlowOverlapMode == TimeFlowOverlapType.Text)
+                            if (DeviceConfig.TimeFlowOverlapMode == TimeFlowOverlapType.Enabled)
                             {
                                 takeOverData = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Warning), msgText + "\n\nWollen Sie trotzdem speichern?", TranslationManager.GetTranslation(TranslationType.Cancel), TranslationManager.GetTranslation(TranslationType.Message_No));
                             }

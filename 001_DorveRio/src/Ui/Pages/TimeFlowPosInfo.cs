@@ -3,8 +3,6 @@ using System.Threading.Tasks;
 using DorveRio.BaseObjects;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Ui.Dialog;
-using DorveRio.Ui.Controls;
-using DorveRio.Ui.Settings;
 
 using Calnotor.Common;
 using Xamarin.Forms;

@@ -10,7 +10,6 @@ using DorveRio.Common;
 using DorveRio.Do;
 using DorveRio.Objects;
 using Rg.Plugins.Popup.Extensions;
-using DorveRio.BaseObjects.Setting;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Repositories;
 
@@ -306,7 +305,7 @@ namespace DorveRio.Ui.Pages
                     {
                         // Remove Connection to TimeFlowsServiceObject
                         m_DictKeysValues.Remove(IncidentServiceObj);
-                        CommonSettings.DbRepository.Remove<time_flow_service_object_measure>(tfServiceObjectMeasure);
+                        CommonSettings.DbRepository.Remove(tfServiceObjectMeasure);
                     }
                     else
                     {

@@ -67,7 +67,7 @@ namespace DorveRio.Ui.Pages
             }
 
             //Artikel hinzufügen
-            if (DeviceConfig.ShowArticlesInTimeFlowReport == ArticlesInTimeFlowReport.Yes)
+            if (DeviceConfig.ShowArticlesInTimeFlowReport == ShowArticlesInReportConfigurationType.Enabled)
             {
                 var timeFlowArticle = TimeFlowArticleRepository.ObjectsToPushSync(m_BookedTimeFlow);
                 if (timeFlowArticle.Any())

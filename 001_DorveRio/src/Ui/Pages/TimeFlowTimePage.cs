@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Common.Objects;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Layout.Template;

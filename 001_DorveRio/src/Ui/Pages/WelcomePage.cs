@@ -3,8 +3,6 @@ using System.IO;
 using Acr.UserDialogs;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Helper;
-using DorveRio.Resources;
 using DorveRio.Sync;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Extensions;
@@ -14,7 +12,6 @@ using DorveRio.Ui.Pages.TilePage;
 using DorveRio.Repository;
 using DorveRio.Repository.Default;
 using DorveRio.Repositories;
-using DorveRio.Repositories.Parameter;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -207,7 +204,7 @@ namespace DorveRio.Ui.Pages
                 DeviceConfig.IsDemoModeActive = true;
                 DefaultData.Create();
                 DefaultPermissions.Create();
-                PushPage(new CommonSettingsPage(isFirstUse: true, isDemoMode: true));
+                PushPage(new CommonSettingsPage(isSetupModeActive: true, isDemoModeActive: true));
             }
         }
     }

@@ -13,7 +13,7 @@ using DorveRio.Ui.Pages;
 using DorveRio.Ui.Pages.SchedulerPage;
 using DorveRio.Ui.Utilities;
 using Xamarin.Forms;
-using static DorveRio.Ui.Utilities.HelpClass;
+using DorveRio.Ui.Utilities.HelpClass;
 
 namespace DorveRio.Ui.Utilities
 {

@@ -10,8 +10,7 @@ using DorveRio.Repositories;
 using DorveRio.Do;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout.Template;
-using static DorveRio.Ui.Utilities.NavigationPageStack;
-using static DorveRio.Ui.Utilities.HelpClass;
+using DorveRio.Ui.Utilities.HelpClass;
 
 namespace DorveRio.Ui.Utilities
 {

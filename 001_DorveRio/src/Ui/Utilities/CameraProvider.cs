@@ -12,7 +12,6 @@ using DorveRio.Common;
 using Calnotor.ERP.Shared;
 using DorveRio.Do;
 using Rg.Plugins.Popup.Extensions;
-using DorveRio.Ui.Component.PopUp;
 using Plugin.Media.Abstractions;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Component;
@@ -296,9 +295,9 @@ namespace DorveRio.Ui.Utilities
             if (CrossMedia.Current.IsCameraAvailable && CrossMedia.Current.IsTakePhotoSupported)
             {
                 var save_in_album = false;
-                // The photo is copied to the album only for the ALWAYS setting. Every other value
+                // The photo is copied to the album only for the Enabled setting. Every other value
                 // keeps it out of the album.
-                if (DeviceConfig.SavePicturesInGalery == DeviceConfig.PictureOptions.ALWAYS)
+                if (DeviceConfig.SavePicturesInGalery == SavePicturesInGaleryConfigurationType.Enabled)
                 {
                     save_in_album = true;
                 }

@@ -12,7 +12,6 @@ using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout.Template;
 using Calnotor.ERP.Shared;
 using DorveRio.Ui.Dialog;
-using DorveRio.Ui.Component.Addresses;
 using Rg.Plugins.Popup.Extensions;
 
 namespace DorveRio.Ui.Utilities

@@ -2,10 +2,9 @@ using Xamarin.Forms;
 
 using DorveRio.Common;
 using DorveRio.Repositories;
-using static DorveRio.Ui.Utilities.NavigationPageStack;
 
 using DorveRio.BaseObjects.Translation;
-using static DorveRio.Ui.Utilities.HelpClass;
+using DorveRio.Ui.Utilities.HelpClass;
 
 namespace DorveRio.Ui.Utilities
 {

@@ -8,6 +8,7 @@ using DorveRio.Ui.Extensions;
 using DorveRio.Common;
 
 using DorveRio.Objects;
+using DorveRio.Do;
 
 using DorveRio.Repositories;
 
@@ -15,7 +16,6 @@ using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout;
 using Calnotor.ERP.Shared;
 using DorveRio.BaseObjects.Translation;
-using static DorveRio.Ui.Utilities.NavigationPageStack;
 
 namespace DorveRio.Ui.Utilities
 {

@@ -17,7 +17,7 @@ using DorveRio.Ui.Layout;
 using Calnotor.ERP.Shared;
 using Calnotor.TableObjects;
 using DorveRio.BaseObjects.Translation;
-using static DorveRio.Ui.Utilities.HelpClass;
+using DorveRio.Ui.Utilities.HelpClass;
 
 namespace DorveRio.Ui.Utilities
 {

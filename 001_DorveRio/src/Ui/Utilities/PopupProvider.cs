@@ -27,7 +27,7 @@ namespace DorveRio.Ui.Utilities
         /// ctor
         /// </summary>
         /// <param name="showCloseButton"></param>
-        public PopupProvider(bool showCloseButton)
+        public PopupProvider(bool showCloseButton = true)
         {
             CloseButton = new TELRIRIXButton
             {

@@ -55,7 +55,7 @@ namespace DorveRio.Ui.Utilities
             Result result = null;
             // The timer checks result once a second and turns the torch on each time until the
             // scan ends; returning false stops the timer.
-            if(DeviceConfig.ScanningTorchMode == TorchModeEnableType.Scanning)
+            if(DeviceConfig.ScanningTorchMode == ScanningTorchType.Enabled)
             {
                 //While scanning, the camera LED will turn on 1s later
                 Device.StartTimer(TimeSpan.FromSeconds(1), () => 
@@ -144,7 +144,7 @@ namespace DorveRio.Ui.Utilities
             Result result = null;
             // Same torch timer as ScanAsync: it keeps turning the torch on until a result or
             // cancel is set.
-            if (DeviceConfig.ScanningTorchMode == TorchModeEnableType.Scanning)
+            if (DeviceConfig.ScanningTorchMode == ScanningTorchType.Enabled)
             {
                 //While scanning, the camera LED will turn on 1s later
                 Device.StartTimer(TimeSpan.FromSeconds(1), () =>

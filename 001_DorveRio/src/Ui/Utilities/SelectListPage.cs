@@ -16,7 +16,6 @@ using System.Linq;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout.Template;
 using DorveRio.Do;
-using Calnotor.ERP.Model;
 using Calnotor.ERP.Shared;
 
 namespace DorveRio.Ui.Utilities
@@ -45,9 +44,16 @@ namespace DorveRio.Ui.Utilities
         {
         }
         
-        public SelectListPage(string titel, IPageRepository<T> repository, DataTemplate template, bool isMultiSelection, bool withQuantityDialog, bool isWithSaveButton, object additionalObj)
+        /// <summary>
+        /// isSearchEnabled false hides the search bar; isToolbarEnabled false removes the
+        /// toolbar items.
+        /// </summary>
+        public SelectListPage(string titel, IPageRepository<T> repository, DataTemplate template, bool isMultiSelection = false, bool withQuantityDialog = false, bool isWithSaveButton = false, object additionalObj = null, bool isSearchEnabled = true, bool isToolbarEnabled = true)
             : this(titel, repository, template, isMultiSelection, withQuantityDialog, isWithSaveButton, new SearchContext<T> { AdditionalObj = additionalObj })
         {
+            m_SearchBar.IsVisible = isSearchEnabled;
+            if (!isToolbarEnabled)
+                ToolbarItems.Clear();
         }
 
         public SelectListPage(string titel, IPageRepository<T> repository, DataTemplate template, bool isMultiSelection, bool withQuantityDialog, bool isWithSaveButton, SearchContext<T> searchContext)

@@ -20,7 +20,7 @@ namespace DorveRio.Ui.Utilities
 
             m_ListView.ItemTemplate = template;
             // The repository search result is shown as returned, with no paging.
-            m_ListView.ItemsSource = repository.Search();
+            m_ListView.ItemsSource = repository.Search(new SearchContext());
             m_ListView.ItemTapped += OnItemTapped;
 
             this.RenderTitle(title);

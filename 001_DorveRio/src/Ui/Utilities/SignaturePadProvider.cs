@@ -204,7 +204,7 @@ namespace DorveRio.Ui.Utilities
             SelectListPage<signature_failure_reason> select_page = new SelectListPage<signature_failure_reason>(
                 BaseObjects.Translation.TranslationManager.GetTranslation(BaseObjects.Translation.TranslationType.MasterDataSignatureFailureReason),
                 RepositoryItem.SignatureFailureReason,
-                Layout.Template.SignatureFailureReasonTemplate.GetTemplate()
+                Ui.Layout.Template.SignatureFailureReasonTemplate.GetTemplate()
                 );
 
             PushPage(select_page);
@@ -231,7 +231,7 @@ namespace DorveRio.Ui.Utilities
                 SelectListPage<address_rel> select_page = new SelectListPage<address_rel>(
                 TranslationManager.GetTranslation(TranslationType.SignatureTechnikerSelection),
                 RepositoryItem.AddressRel,
-                Layout.Template.AddressRelTemplate.GetTemplate(),
+                Ui.Layout.Template.AddressRelTemplate.GetTemplate(),
                 false,
                 false,
                 false,

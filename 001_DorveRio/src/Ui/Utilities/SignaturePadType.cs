@@ -7,5 +7,6 @@ namespace DorveRio.Ui.Utilities
     {
         Customer = 0,
         Employee = 1,
+        FromCustomer = Customer,
     }
 }

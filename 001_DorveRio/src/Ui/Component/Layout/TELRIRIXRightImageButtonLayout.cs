@@ -2,7 +2,6 @@ namespace DorveRio.Ui.Component.Layout
 {
     using global::DorveRio.Common;
     using global::DorveRio.Ui.Layout;
-    using global::DorveRio.Ui.Page;
     using Xamarin.Forms;
 
     /// <summary>

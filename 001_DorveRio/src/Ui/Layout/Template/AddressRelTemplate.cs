@@ -1,11 +1,7 @@
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Do;
-using DorveRio.BaseObjects.Field.Enum;
-using DorveRio.BaseObjects.Enums;
 using DorveRio.Objects;
-using DorveRio.Objects.Login;
-using DorveRio.Objects.UserData;
 using DorveRio.Ui.Component;
 using Xamarin.Forms;
 

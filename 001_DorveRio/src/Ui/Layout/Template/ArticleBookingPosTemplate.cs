@@ -1,10 +1,10 @@
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Do;
-using DorveRio.BaseObjects.Field.Enum;
 using DorveRio.Objects;
 using DorveRio.Ui.Component;
 using Xamarin.Forms;
+using Field = DorveRio.Objects.Field;
 
 namespace DorveRio.Ui.Layout.Template
 {

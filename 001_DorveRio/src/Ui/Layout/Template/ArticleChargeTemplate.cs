@@ -1,8 +1,6 @@
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
 using DorveRio.Do;
-using DorveRio.BaseObjects.Field.Enum;
-using DorveRio.BaseObjects.Enums;
 using DorveRio.Objects;
 using DorveRio.Ui.Component;
 using Xamarin.Forms;

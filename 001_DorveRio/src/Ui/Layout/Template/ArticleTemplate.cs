@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using DorveRio.Pages.Article;
 using DorveRio.Ui.Component;
 using DorveRio.Ui;
 using DorveRio.BaseObjects.Translation;

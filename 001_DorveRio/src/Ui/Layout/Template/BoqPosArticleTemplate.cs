@@ -2,6 +2,8 @@ using DorveRio.Common;
 using DorveRio.Objects;
 using DorveRio.Ui.Component;
 using Xamarin.Forms;
+using Image = Xamarin.Forms.Image;
+using Field = DorveRio.Objects.Field;
 
 namespace DorveRio.Ui.Layout.Template
 {

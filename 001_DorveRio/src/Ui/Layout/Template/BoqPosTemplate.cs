@@ -4,6 +4,7 @@ using DorveRio.Common;
 using DorveRio.Objects;
 using DorveRio.Ui.Component;
 using Xamarin.Forms;
+using Image = Xamarin.Forms.Image;
 
 namespace DorveRio.Ui.Layout.Template
 {

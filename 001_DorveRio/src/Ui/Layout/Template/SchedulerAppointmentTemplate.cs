@@ -2,6 +2,7 @@ namespace DorveRio.Ui.Layout.Template
 {
     using DorveRio.Common;
     using DorveRio.Objects;
+    using DorveRio.Objects.Field;
     using DorveRio.Ui.Component;
     using Xamarin.Forms;
 

@@ -1,11 +1,7 @@
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Manager;
-using DorveRio.Manager.Component;
 using DorveRio.Objects;
-using DorveRio.Objects.BaseObjects;
 using DorveRio.Objects.Field;
-using DorveRio.Objects.Helper;
 using DorveRio.Ui.Component;
 using Xamarin.Forms;
 

@@ -261,11 +261,11 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                               && time_flow.end_date.Value.Date > time_flow.start_date.Date)
                             {
                                 enddate = " - " + 
-                                          time_flow.end_date.Value.GetDayOfDate() +
+                                          HelperClass.GetDayOfDate(time_flow.end_date.Value) +
                                           time_flow.end_date.Value.ToDateFormat();
                             }
 
-                            var startdate = $@"{time_flow.start_date.GetDayOfDate()}{time_flow.start_date.ToDateFormat()}{enddate}";
+                            var startdate = $@"{HelperClass.GetDayOfDate(time_flow.start_date)}{time_flow.start_date.ToDateFormat()}{enddate}";
 
                             frameHeader_TimeFlow.AddLine(string.Empty,
                                                          startdate)

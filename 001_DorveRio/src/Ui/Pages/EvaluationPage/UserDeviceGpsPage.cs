@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Validation;
 using Xamarin.Forms;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Extensions;

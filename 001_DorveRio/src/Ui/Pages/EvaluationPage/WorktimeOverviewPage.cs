@@ -10,7 +10,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
     using Ui.Extensions;
     using Ui.Pages.Tile;
     using Xamarin.Forms;
-    using static Calnotor.Common;
+    using Calnotor.Common;
     using Calnotor.ERP.Shared;
     using Component = DorveRio.Ui.Component;
     using Utilities = Ui.Utilities;

@@ -1,6 +1,5 @@
 using DorveRio.BaseObjects;
 using DorveRio.BaseObjects.Translation;
-using DorveRio.Data;
 using DorveRio.Do;
 using DorveRio.Common;
 using DorveRio.Repositories;
@@ -78,7 +77,7 @@ namespace DorveRio.Ui.Pages.OsmPage
             m_OsmRoomListFrame.ShowFrameContent();
 
             //add HeaderImageGesture
-            TELRIRIXImage headerImage = m_OsmRoomListFrame.AddHeaderImage("control_add.png", TranslationManager.GetTranslation(TranslationType.New));
+            StackLayout headerImage = m_OsmRoomListFrame.AddHeaderImage("control_add.png", TranslationManager.GetTranslation(TranslationType.New));
             headerImage.GestureRecognizers.Add(new TapGestureRecognizer
             {
                 Command = new Command(() => { ShowAddOsmRoom(); })

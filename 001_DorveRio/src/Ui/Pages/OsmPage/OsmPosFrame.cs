@@ -13,6 +13,7 @@ using DorveRio.Ui.Dialog;
 using DorveRio.Common;
 using System.Collections.Generic;
 using Rg.Plugins.Popup.Extensions;
+using Template = DorveRio.Ui.Layout.Template;
 
 namespace DorveRio.Ui.Pages.OsmPage
 {

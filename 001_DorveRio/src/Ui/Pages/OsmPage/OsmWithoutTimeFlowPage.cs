@@ -41,7 +41,7 @@ namespace DorveRio.Ui.Pages.OsmPage
 
         bool IsNewOrDeletedObject = false;
 
-        public OsmWithoutTimeFlowPage(c_incident cincidentObject, osm osmObject)
+        public OsmWithoutTimeFlowPage(c_incident cincidentObject, osm osmObject = null)
         {
             m_CIncidentObject = cincidentObject;
             if (osmObject != null)

@@ -7,7 +7,6 @@ using DorveRio.BaseObjects.Translation;
 using DorveRio.Do;
 using DorveRio.Repositories;
 using DorveRio.Common;
-using DorveRio.Ui.Util;
 using System.Reflection;
 using Calnotor.TableObjects;
 using DorveRio.Ui.Layout.Template;

@@ -3,14 +3,12 @@ using Rg.Plugins.Popup.Extensions;
 using DorveRio.BaseObjects;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Data;
 using DorveRio.Do;
 using DorveRio.Repositories;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Layout;
 using DorveRio.Ui.Extensions;
-using DorveRio.Ui.Pages.IncidentPage;
 using DorveRio.Ui.Utilities;
 using DorveRio.Ui.Utilities.HelpClass;
 using Xamarin.Forms;
@@ -118,7 +116,7 @@ namespace DorveRio.Ui.Pages.SchedulerPage
         /// The handler is set after the popup is pushed, so a choice only counts if it is made
         /// after the push finishes.
         /// </summary>
-        public static async void ShowCompletionStatus(Page page, scheduler_task taskObj, Action refresh)
+        public static async void ShowCompletionStatus(Page page, scheduler_task taskObj, Action refresh = null)
         {
             StringListDialog stringSelect = new StringListDialog(new string[] { TranslationManager.GetTranslation(TranslationType.CompletionStatusNotStart),
             TranslationManager.GetTranslation(TranslationType.CompletionStatusInProgress),

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Data;
 using DorveRio.Do;
 using DorveRio.Repositories;
 using DorveRio.Ui.Component;

@@ -1,15 +1,14 @@
 using Xamarin.Forms;
 
 using DorveRio.Ui.Dialog;
-using static DorveRio.Ui.Dialog.ConfirmDialog;
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Objects;
 using DorveRio.Common;
-using DorveRio.Ui.Chart;
 using Rg.Plugins.Popup.Extensions;
 using DorveRio.Ui.Component;
 using System;
 using DorveRio.Ui.Layout;
+using DeviceConfig = DorveRio.Common.DeviceConfig;
 
 namespace DorveRio.Ui.Pages.SettingPage
 {

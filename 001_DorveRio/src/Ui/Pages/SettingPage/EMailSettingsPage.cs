@@ -6,7 +6,6 @@ using DorveRio.Common;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Extensions;
-using DorveRio.Ui.Helpers;
 using Xamarin.Forms;
 
 namespace DorveRio.Ui.Pages.SettingPage

@@ -55,7 +55,7 @@ namespace DorveRio.Ui.Pages.SettingPage
 
             m_GpsActiveModeLabel = new TELRIRIXLabel(ConfigurationManager.GetConfigurationTranslation(DeviceConfig.GpsActivMode),false,false);
             // The box starts checked only in the Enabled and EnabledSection modes.
-            m_UserSecurityInfo = new TELRIRIXCheckBox("Mitarbeiter ist unterwiesen und einverstanden", DeviceConfig.GpsActivMode == GpsActiveType.Enabled || DeviceConfig.GpsActivMode == GpsActiveType.EnabledSection , true ){Padding = 10};
+            m_UserSecurityInfo = new TELRIRIXCheckBox("Mitarbeiter ist unterwiesen und einverstanden", DeviceConfig.GpsActivMode == GpsActiveType.EnabledAuto || DeviceConfig.GpsActivMode == GpsActiveType.EnabledSection , true ){Padding = 10};
             m_UserSecurityInfo.SetTextToBold();
             m_ActiveSettingFrame = new TELRIRIXTitleFrame("Geotracking in Betrieb", TranslationManager.GetTranslation(TranslationType.Edit), "");
             m_SettingFrame = new TELRIRIXTitleFrame("Weitere Einstellungen", "","");
@@ -74,7 +74,7 @@ namespace DorveRio.Ui.Pages.SettingPage
 
             // Only the Enabled and EnabledSection modes have an explanatory text. For any other
             // mode the info label stays empty.
-            if(DeviceConfig.GpsActivMode == GpsActiveType.Enabled)
+            if(DeviceConfig.GpsActivMode == GpsActiveType.EnabledAuto)
             {
                 m_LabelInfo.Text = m_AutoGPSSetting;
             }else if(DeviceConfig.GpsActivMode == GpsActiveType.EnabledSection)
@@ -191,7 +191,7 @@ namespace DorveRio.Ui.Pages.SettingPage
                     // the later value could never be chosen.
                     DeviceConfig.GpsActivMode = (GpsActiveType)m_GpsActiveTypes.GetValue(m_GpsActiveModeList.IndexOf(txt));
 
-                    if(DeviceConfig.GpsActivMode == GpsActiveType.Enabled)
+                    if(DeviceConfig.GpsActivMode == GpsActiveType.EnabledAuto)
                     {
                         m_LabelInfo.Text = m_AutoGPSSetting;
                         TimeSpan trackingInterval = TimeSpan.FromMinutes(DeviceConfig.GpsTrackingInterval);

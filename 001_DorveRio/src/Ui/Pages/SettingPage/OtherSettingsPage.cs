@@ -8,7 +8,6 @@ using DorveRio.Ui.Component;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Extensions;
 using Xamarin.Forms;
-using DorveRio.BaseObjects.Extensions;
 using Calnotor.ERP.Shared;
 
 namespace DorveRio.Ui.Pages.SettingPage

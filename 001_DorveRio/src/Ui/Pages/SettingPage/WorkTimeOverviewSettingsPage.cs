@@ -221,7 +221,7 @@ namespace DorveRio.Ui.Pages.SettingPage
             // The company filter needs a company, so the employee list only opens once one is set.
             if (!await SetEmployeeFromLoggedUser()) return;
 
-            SelectListPage<employee> select_page = new SelectListPage<employee>(TranslationManager.GetTranslation(TranslationType.GeneralUI_Employee), RepositoryItem.Employee, Layout.Template.EmployeeTemplate.GetTemplate(false), false, false, false, new EmployeeRepository_SearchContext()
+            SelectListPage<employee> select_page = new SelectListPage<employee>(TranslationManager.GetTranslation(TranslationType.GeneralUI_Employee), RepositoryItem.Employee, Ui.Layout.Template.EmployeeTemplate.GetTemplate(false), false, false, false, new EmployeeRepository_SearchContext()
             {
                 Filters = new ListFilter()
                 {
@@ -250,7 +250,7 @@ namespace DorveRio.Ui.Pages.SettingPage
         {
             // Only work-time types are offered for selection.
             SelectListPage<time_type> select_page = new SelectListPage<time_type>(TranslationManager.GetTranslation(TranslationType.GeneralUI_TimeType), RepositoryItem.TimeType, 
-                                                                                  Layout.Template.TimeTypeTemplate.GetTemplate(false, false), false, false, false, 
+                                                                                  Ui.Layout.Template.TimeTypeTemplate.GetTemplate(false, false), false, false, false, 
                                                                                   Calnotor.ERP.Shared.IncidentTimeType.WorkTime);
             PushPage(select_page);
             select_page.PageClose = () =>

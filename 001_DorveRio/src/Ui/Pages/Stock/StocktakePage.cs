@@ -6,8 +6,6 @@ using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Layout.Template;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Dialog;
-using DorveRio.Ui.Helper;
-using DorveRio.Ui.Pages.ArticlePage;
 using DorveRio.Ui.Pages.StockPage;
 using DorveRio.Repository;
 using DorveRio.Ui.Utilities;
@@ -19,7 +17,6 @@ using static DorveRio.BaseObjects.Translation.TranslationManager;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Layout.Template;
 using DorveRio.Ui.Component;
-using DorveRio.Ui.Pages.ArticlePage;
 using DorveRio.Ui.Pages.StockPage;
 using System.Threading.Tasks;
 using DorveRio.Ui.Utilities;
@@ -257,7 +254,7 @@ namespace DorveRio.Ui.Pages.Stock
             }
 
             var select_page = new SelectListPage<stock_place>(GetTranslation(TranslationType.Stockplace), RepositoryItem.StockPlace, StockPlaceTemplate.GetTemplate(false, false),
-                 isMultiChoice: false, // _@lang: Mehrfaschauswahl
+                 isMultiSelection: false, // _@lang: Mehrfaschauswahl
                  isSearchEnabled: false,
                  isToolbarEnabled: false,
                  additionalObj: m_StockObject);
@@ -362,7 +359,7 @@ namespace DorveRio.Ui.Pages.Stock
             {
                 // The entered quantity replaces the counted quantity; it is not added to it. With
                 // subtraction disabled, the count is only entered, not reduced.
-                var dialog = new QuantityInputDialog(GetTranslation(TranslationType.StocktakingCounted), targetFixed: 1, enableSubtraction: false);
+                var dialog = new QuantityInputDialog(GetTranslation(TranslationType.StocktakingCounted), startvalue: 1, enableSubtraction: false);
                 dialog.SetInfoText(GetTranslation(TranslationType.Article), articleObj.rich_text_id2);
                 await Navigation.PushPopupAsync(dialog);
                 dialog.DoGetQuantity = (quantity) =>
@@ -414,7 +411,7 @@ namespace DorveRio.Ui.Pages.Stock
 
         private async void GetStocktakeQuantity(article articleId)
         {
-            var dialog = new QuantityInputDialog(GetTranslation(TranslationType.StocktakingCounted), targetFixed: 1, enableSubtraction: false);
+            var dialog = new QuantityInputDialog(GetTranslation(TranslationType.StocktakingCounted), startvalue: 1, enableSubtraction: false);
             await Navigation.PushPopupAsync(dialog);
             dialog.DoGetQuantity = (quantity) =>
             {

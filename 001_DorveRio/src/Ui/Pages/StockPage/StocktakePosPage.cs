@@ -15,7 +15,6 @@ using DorveRio.Ui.Utilities.HelpClass;
 using Calnotor.ERP.Shared;
 using DorveRio.Repository;
 using DorveRio.Ui.Utilities;
-using DorveRio.Common.Reports;
 using Calnotor.BO;
 
 namespace DorveRio.Ui.Pages.StockPage

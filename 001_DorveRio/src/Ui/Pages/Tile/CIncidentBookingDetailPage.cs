@@ -13,7 +13,6 @@ using DorveRio.Repositories;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Dialog;
 using DorveRio.Ui.Extensions;
-using DorveRio.Ui.Layout.CustomControl;
 using DorveRio.Ui.Layout.Template;
 using DorveRio.Ui.Pages.OsmPage;
 using DorveRio.Ui.Utilities;
@@ -501,12 +500,12 @@ namespace DorveRio.Ui.Pages.Tile
 				using (UserDialogs.LoadingWait())
 				{
 					// For a closed record this only shows the report again. When the setting is
-					// Ask, it offers a PDF only if no file with this name exists yet.
+					// Enabled, it offers a PDF only if no file with this name exists yet.
 					if (m_BookedTimeFlow.closed_state == ClosedStateType.abgeschlossen)
 					{
 						var pdfReport = false;
 						var fileName = Utils.GetValidFileName("Montagenachweis-" + m_BookedTimeFlow.number + ".pdf");
-						if (DeviceConfig.TimeFlowPrintPdfReport == DeviceConfig.TimeFlowPrintPdfOption.Ask && !(DependencyService.Get<INativeFunctions>().FileExists(fileName)))
+						if (DeviceConfig.TimeFlowPrintPdfReport == TimeFlowPrintPdfReportConfigurationType.Enabled && !(DependencyService.Get<INativeFunctions>().FileExists(fileName)))
 						{
 							pdfReport = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.GENERAL_Info), "Wollen Sie nachträglich einen Arbeitsbericht als PDF erstellen?", TranslationManager.GetTranslation(TranslationType.GENERAL_Yes), TranslationManager.GetTranslation(TranslationType.GENERAL_No));
 						}
@@ -1956,7 +1955,7 @@ namespace DorveRio.Ui.Pages.Tile
 			{
 				osm_pos current = (osm_pos)label.BindingContext;
 
-				OsmPosDialog osmPosDialog = new OsmPosDialog(m_CIncidentObject, m_BookedTimeFlow, current);
+				OsmPosDialog osmPosDialog = new OsmPosDialog(m_CIncidentObject, m_BookedTimeFlow, current, current.boq_pos_id);
 				await Navigation.PushPopupAsync(osmPosDialog);
 
 				osmPosDialog.GetOsmPos = (pos) =>

@@ -2,7 +2,6 @@ using System;
 using DorveRio.Ui.Component;
 using Xamarin.Forms;
 using DorveRio.Common;
-using DorveRio.Ui.Pages.Scan;
 using ZXing.Net.Mobile.Forms;
 namespace DorveRio.Ui.Pages.Tile
 {

@@ -8,13 +8,11 @@ using DorveRio.Ui.Component;
 using DorveRio.Common;
 using DorveRio.Ui.Layout.Template;
 using DorveRio.Ui.Dialog;
-using DorveRio.Ui.Handler;
 using DorveRio.BaseObjects.Translation;
 using Rg.Plugins.Popup.Extensions;
 using System.Threading.Tasks;
 using Calnotor.TableObjects;
 using Acr.UserDialogs;
-using DorveRio.Ui.Pages.TimeFlow;
 
 namespace DorveRio.Ui.Pages.Tile
 {
@@ -135,7 +133,7 @@ namespace DorveRio.Ui.Pages.Tile
             // only cleared and the method returns; picking new numbers needs another call.
             if (selectedValueLayout != null && !string.IsNullOrEmpty(selectedValueLayout.GetRightLabelText()))
             {
-                bool result = await UserDialogs.Instance.ConfirmAsync(TranslationManager.GetTranslation(TranslationType.ExistingDataWillBeReplacedByNewData),
+                bool result = await UserDialogs.ConfirmAsync(TranslationManager.GetTranslation(TranslationType.ExistingDataWillBeReplacedByNewData),
                    TranslationManager.GetTranslation(TranslationType.Information),
                    TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.No));
 

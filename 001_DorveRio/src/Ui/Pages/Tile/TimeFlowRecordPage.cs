@@ -467,11 +467,11 @@ namespace DorveRio.Ui.Pages.Tile
             // Only active incidents are offered. This is a single choice with no "not assigned"
             // option.
             SelectListPage<Do.c_incident> select_page =
-                new SelectListPage<Do.c_incident>(title: TranslationManager.GetTranslation(TranslationType.CIncident),
+                new SelectListPage<Do.c_incident>(titel: TranslationManager.GetTranslation(TranslationType.CIncident),
                     repository: RepositoryItem.CIncident,
                     template: CIncidentTemplate.GetTemplate(true),
-                    hasNotAssignOption: false, repeatSearchOnWillAppear: false, allowMultiselection: false,
-                    configureSearchContext: new SearchContext<Do.c_incident>
+                    isMultiSelection: false, withQuantityDialog: false, isWithSaveButton: false,
+                    searchContext: new SearchContext<Do.c_incident>
                     {
                         Filters = new CIncidentFilterContext { IsActiv = true }
                     });
@@ -495,11 +495,11 @@ namespace DorveRio.Ui.Pages.Tile
         private void OnTimeTypeFrameClicked()
         {
             SelectListPage<Do.time_type> select_page =
-                new SelectListPage<Do.time_type>(title: TranslationManager.GetTranslation(TranslationType.Timetype),
+                new SelectListPage<Do.time_type>(titel: TranslationManager.GetTranslation(TranslationType.Timetype),
                     repository: RepositoryItem.TimeType,
-                    template: TimeTypeTemplate.GetTemplate(hideTitle: false),
-                    hasNotAssignOption: false, repeatSearchOnWillAppear: false, allowMultiselection: false,
-                    configureSearchContext: new SearchContext<Do.time_type>
+                    template: TimeTypeTemplate.GetTemplate(),
+                    isMultiSelection: false, withQuantityDialog: false, isWithSaveButton: false,
+                    searchContext: new SearchContext<Do.time_type>
                     {
                         AdditionalObj = IncidentTimeType.Undefined,
                         Filters = new TimeTypeFilterContext
@@ -525,11 +525,11 @@ namespace DorveRio.Ui.Pages.Tile
         private void OnEmployeeFrameClicked()
         {
             SelectListPage<Do.employee> select_page =
-                new SelectListPage<Do.employee>(title: TranslationManager.GetTranslation(TranslationType.Employee),
+                new SelectListPage<Do.employee>(titel: TranslationManager.GetTranslation(TranslationType.Employee),
                     repository: RepositoryItem.Employee,
-                    template: EmployeeTemplate.GetTemplate(hideTitle: false),
-                    hasNotAssignOption: false, repeatSearchOnWillAppear: false, allowMultiselection: false,
-                    configureSearchContext: new EmployeeRepository_SearchContext()
+                    template: EmployeeTemplate.GetTemplate(),
+                    isMultiSelection: false, withQuantityDialog: false, isWithSaveButton: false,
+                    searchContext: new EmployeeRepository_SearchContext()
                     {
                         ExcludeEmployeeObj = null,
                         Filters = new ListFilter

@@ -1,7 +1,7 @@
 using DorveRio.BaseObjects.Translation;
 using DorveRio.Common;
-using DorveRio.Common.Extensions;
 using DorveRio.Do;
+using DorveRio.Repositories;
 using DorveRio.Ui.Component;
 using DorveRio.Ui.Extensions;
 using DorveRio.Ui.Layout.Template;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Calnotor;
-using Calnotor.ERP.Xml.ServicesReference;
 
 namespace DorveRio.Ui.Utilities.HelpClass
 {

@@ -6,7 +6,6 @@ using Calnotor.ERP.Shared;
 using Calnotor.BO.Core;
 using DorveRio.Do;
 using DorveRio.Common;
-using DorveRio.Repositories.RepositoryItem;
 using DorveRio.Ui.Extensions;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
@@ -293,7 +292,7 @@ namespace DorveRio.Ui.Utilities.HelpClass
         /// Anything other than high or low is shown as normal. The reverse method below likewise
         /// maps unknown text to normal.
         /// </summary>
-        public static string GetStringSchedulerTaskImportanceType(SchedulerTaskImportanceType importanceType)
+        public static string GetStringSchedulerTaskImportanceType(this SchedulerTaskImportanceType importanceType)
         {
             if (importanceType == SchedulerTaskImportanceType.high)
             {
@@ -356,7 +355,7 @@ namespace DorveRio.Ui.Utilities.HelpClass
         /// Reads the TranslationAttribute text from the enum member. It returns an empty string
         /// when there is no attribute or the lookup fails.
         /// </summary>
-        public static string GetEnumAttributeValue(Enum enumType)
+        public static string GetEnumAttributeValue(this Enum enumType)
         {
             Type type = enumType.GetType();
             // For a value that is not a defined member, such as combined flags, the name is null.

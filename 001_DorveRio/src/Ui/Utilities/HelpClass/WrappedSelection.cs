@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Xamarin.Forms;
 using Calnotor;
-using Calnotor.ERP.Xml.ServicesReference;
 using Calnotor.TableObjects;
 
 namespace DorveRio.Ui.Utilities.HelpClass
