@@ -20,6 +20,7 @@ using LogHelper = DorveRio.Droid.LogHelper;
 using Path = System.IO.Path;
 using File = System.IO.File;
 
+[assembly: Dependency(typeof(DorveRio.Droid.NativeFunctionsImpl))]
 namespace DorveRio.Droid
 {
     /// <summary>
