@@ -155,6 +155,13 @@ namespace Xamarin.Forms.Platform.Android
                             PrintQuestion(false);
                         else
                             PrintScreen(Loop.Outstanding > 0);
+                        // The prompt tells the user (or a program driving the screen) that the
+                        // next command is read now.
+                        lock (s_OutGate)
+                        {
+                            s_Out.Write("> ");
+                            s_Out.Flush();
+                        }
                     }
 
                     if (reader.TryTake(out var line, out var end))
@@ -163,7 +170,7 @@ namespace Xamarin.Forms.Platform.Android
                             break;
 
                         if (echo)
-                            Print("> " + line);
+                            Print(line);
 
                         try
                         {
