@@ -137,6 +137,17 @@ namespace DorveRio.Tests
             return Tap("Page_RegisterAgainTitle");
         }
 
+        /// <summary>
+        /// Starts the demo from the welcome page and logs in with the preselected demo user; ends
+        /// on the main screen.
+        /// </summary>
+        public string LoginDemo()
+        {
+            Tap("SetupAssistant_Demo");
+            Tap("Next");
+            return Tap("PIN_LOGIN");
+        }
+
         public void Dispose()
         {
             if (!m_Process.HasExited)
