@@ -165,7 +165,7 @@ namespace DorveRio.Ui.Pages
             {
                 // Cancel is passed as No and accept as Yes, so isOk is true only when the user
                 // chooses Yes.
-                var isOk = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.HeaderInfo), "Musterdaten: " + TranslationManager.GetTranslation(TranslationType.MessageInfoDataDeleted), TranslationManager.GetTranslation(TranslationType.No), TranslationManager.GetTranslation(TranslationType.Yes));
+                var isOk = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.HeaderInfo), "Musterdaten: " + TranslationManager.GetTranslation(TranslationType.MessageInfoDataDeleted), TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.No));
                 if (isOk == false)
                     return;
 
