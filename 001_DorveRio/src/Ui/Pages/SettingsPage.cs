@@ -71,8 +71,7 @@ namespace DorveRio.Ui.Pages
             var gPSFrame = new TELRIRIXTitleFrame(TranslationManager.GetTranslation(TranslationType.Page_Integration_Settings_Gps), "1");
             gPSFrame.AddLayout(layoutGPS);
             gPSFrame.AddSeparator();
-            // Built and visible only for Profi/Enterprise, but it is not added to the layout
-            // below, so it never appears.
+            // Visible only for Profi/Enterprise.
             gPSFrame.IsVisible = CommonSettings.FeatureManagerInstance.IsProfiOrEnterprise();
             gPSFrame.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() =>
             {
@@ -110,6 +109,7 @@ namespace DorveRio.Ui.Pages
                 {
                     settingFrame,
                     connectionFrame,
+                    gPSFrame,
                     otherFrame,
                     deleteFrame
                 }

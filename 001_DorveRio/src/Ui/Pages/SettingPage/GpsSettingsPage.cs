@@ -134,7 +134,7 @@ namespace DorveRio.Ui.Pages.SettingPage
             m_EndTimeFrame.AddView(m_EndTimeLabel);
             m_EndTimeFrame.AddSeparator();
 
-            m_SettingFrame.AddViews(m_StartTimeFrame,m_EndTimeFrame);
+            m_SettingFrame.AddViews(m_TimeIntervalFrame,m_StartTimeFrame,m_EndTimeFrame);
 
 
             // The start and end time frames are visible only in EnabledAuto mode. The same rule is
