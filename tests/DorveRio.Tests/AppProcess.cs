@@ -148,6 +148,33 @@ namespace DorveRio.Tests
             return Tap("PIN_LOGIN");
         }
 
+        /// <summary>
+        /// Registers a fresh device (Register), runs the first full download (with articles) the
+        /// sync page offers, confirms its messages and logs in as the server stand-in's user with
+        /// that PIN (1234 = user 1); ends on the main screen.
+        /// </summary>
+        public string RegisterAndLogin(string pin = "1234")
+        {
+            Register();
+            Tap("Mobile_SyncPage_Sync38");
+            while (Screen.Contains("[Alert]") && !Screen.Contains("(LoginPage)"))
+                Send("1");
+            Assert.True(Screen.Contains("(LoginPage)"), "the first download did not open the login page:\n" + Screen);
+            string name = null;
+            using (var data = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json"))))
+                foreach (var user in data.RootElement.GetProperty("users").EnumerateArray())
+                    if (user.GetProperty("pin").GetString() == pin)
+                        name = user.GetProperty("username").GetString();
+            Assert.True(name != null, "no user with PIN " + pin + " in the server's data");
+            Tap("Benutzername");
+            Tap(name);
+            Type("entry \"Pin\"", pin);
+            if (Screen.Contains("(LoginPage)") && !Screen.Contains("[Alert]"))
+                Tap("PIN_LOGIN");
+            Assert.True(Screen.Contains("tab: ") && !Screen.Contains("(LoginPage)"), "the login did not open the main screen:\n" + Screen);
+            return Screen;
+        }
+
         public void Dispose()
         {
             if (!m_Process.HasExited)
