@@ -165,7 +165,7 @@ namespace DorveRio.Ui.Pages
             if (m_AddressObject != null)
             {
                 m_RelType.SetText(RepositoryItem.AddressRel.GetAddressRelType(m_AddressObject));
-                m_Type.SetText(HelperClass.GetStringAddressType(m_AddressObject.type));
+                m_Type.SetText(TranslationManager.GetTranslation(m_AddressObject.type == AddressType.Person ? TranslationType.Person : TranslationType.Company));
                 m_Title.SetText(m_AddressObject.title);
                 m_Name.SetTextValue(m_AddressObject.name);
                 m_Name2.SetTextValue(m_AddressObject.name2);
@@ -665,6 +665,7 @@ namespace DorveRio.Ui.Pages
                 {
                     foreach (address_contact ac in m_AddressObject.address_contact_list)
                     {
+                        ac.address_id = addrObj;
                         addrObj.address_contact_list.Add(ac);
                     }
                 }

@@ -36,7 +36,7 @@ namespace DorveRio.Ui.Pages
                     }
                     else
                     {
-                        DisplayAlert(TranslationManager.GetTranslation(TranslationType.TELRIRIX_INFORMATION), TranslationManager.GetTranslation(TranslationType.TELRIRIX_ALERT_CONTACTPERSON_ALREADY_SELECTED) + contactPerson.number + ' ' + address.full_name, TranslationManager.GetTranslation(TranslationType.TELRIRIX_CONFIRM));
+                        CommonSettings.MasterDetailPage.DisplayAlert(TranslationManager.GetTranslation(TranslationType.TELRIRIX_INFORMATION), TranslationManager.GetTranslation(TranslationType.TELRIRIX_ALERT_CONTACTPERSON_ALREADY_SELECTED) + contactPerson.number + ' ' + address.full_name, TranslationManager.GetTranslation(TranslationType.TELRIRIX_CONFIRM));
                     }
                 }
             };
