@@ -97,6 +97,14 @@ namespace DorveRio.Tests
                 Assert.Contains("tap: anna@berger.example Berger", app.Screen);
 
                 app.Send("back");
+                app.Send("type " + app.Number("search \"Suche\"") + " ");
+                app.Tap("tap: Interessent");
+                Assert.Contains("Frau Anna Berger", app.Screen);
+                Assert.DoesNotContain("Maria Müller", app.Screen);
+                app.Tap("tap: Customer_only");
+                Assert.Contains("Frau Maria Müller", app.Screen);
+                Assert.DoesNotContain("Anna Berger", app.Screen);
+                app.Tap("tap: Show_all_cincidents");
                 app.Tap("tab: Termine");
                 app.Tap("ToolbarNewOtherRecord");
                 app.Tap("tap: NewCustomer");
