@@ -110,8 +110,9 @@ namespace DorveRio.Ui.Pages.Stock
                 });
 
                 // An empty result means the count has no positions yet, so they are seeded from
-                // the store's stock positions. A filter that matches nothing also lands here.
-                if (!stocktakeList.Any())
+                // the store's stock positions (asked without the filter, so a count whose lines
+                // are all recorded is not seeded twice).
+                if (!RepositoryItem.StocktakePos.GetStocktakePosList(m_StocktakeObject).Any())
                 {
                     stocktakeList = RepositoryItem.StocktakePos.CopyStockPosToStocktakePos(this.m_StockObject, m_StocktakeObject);
                 }
