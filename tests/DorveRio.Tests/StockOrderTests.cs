@@ -50,6 +50,29 @@ namespace DorveRio.Tests
         }
 
         [Fact]
+        public void WithoutLicenceFeaturesTheStocktakeTileDoesNothingAndTheOrderTilesAreHidden()
+        {
+            string home;
+            using (var app = new AppProcess())
+            {
+                app.Register();
+                home = app.Home;
+            }
+            using (var app = new AppProcess(home))
+            {
+                app.Tap("Benutzername");
+                app.Tap("row: Jonas Weber");
+                // the PIN entry logs in when it is completed
+                Assert.Contains("(AppointmentMainListPage)", app.Type("Pin", "1234"));
+                var tiles = app.Tap("ToolbarNewOtherRecord");
+                Assert.Contains("tap: StockTake", tiles);
+                Assert.DoesNotContain("SOrder_Managment", tiles);
+                Assert.DoesNotContain("Stocktake_new", tiles);
+                Assert.Contains("(RecordOverviewPage)", app.Tap("StockTake"));
+            }
+        }
+
+        [Fact]
         public void SupplierOrderFromTileTakesMasterFreeAndScannedArticlesThenIsBookedAndCorrected()
         {
             using (var app = StartOnTiles())
