@@ -1,0 +1,209 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace DorveRio.Tests
+{
+    /// <summary>
+    /// Jobs 16-20: incidents (Tab 3 list, incident page, note, work address, new incident), in
+    /// the app's demo mode, whose data has incidents and customers.
+    /// </summary>
+    public class IncidentTests
+    {
+        /// <summary>Types into the entry that follows the label line reading exactly label.</summary>
+        static string TypeAfter(AppProcess app, string label, string value)
+        {
+            var line = app.Screen.Split('\n').Last(l => l.EndsWith("] label: " + label));
+            return app.Send("type " + (int.Parse(Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value) + 1) + " " + value);
+        }
+
+        static string Rows(string screen) => string.Join("\n", screen.Split('\n').Where(l => l.Contains("] row: ")));
+
+        static void OpenIncident(AppProcess app, string number)
+        {
+            app.Tap("Tickets");
+            app.Tap("Show_all_cincidents");
+            app.Tap(number);
+            Assert.Contains("(CIncidentPage)", app.Screen);
+        }
+
+        [Fact]
+        public void Job16_TicketsTabFiltersSearchesAndOpensAnIncident()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                // Own incidents first: only the one the demo user manages
+                var rows = Rows(app.Tap("Tickets"));
+                Assert.Contains("V-2017/08/03", rows);
+                Assert.DoesNotContain("V-2017/08/01", rows);
+
+                Assert.Equal(5, Rows(app.Tap("Show_all_cincidents")).Split('\n').Length);
+                rows = Rows(app.Tap("Activ"));
+                Assert.Contains("V-2017/08/01", rows);
+                Assert.DoesNotContain("Abgeschlossen", rows);
+
+                app.Tap("Show_all_cincidents");
+                app.Tap("Suche");
+                rows = Rows(app.Type("search", "Müller"));
+                Assert.Equal(2, rows.Split('\n').Length);
+                Assert.DoesNotContain("V-2017", rows);
+
+                app.Tap("V-2015/04/12");
+                Assert.Contains("(CIncidentPage)", app.Screen);
+                Assert.Contains("label: TEST TELRIRIX Mobil", app.Screen);
+                Assert.Contains("label: 52078", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job17_IncidentAddressOpensTheMapAndAContactIsCalled()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                // A phone contact for the customer, entered on the customer page
+                app.Tap("Kunden");
+                app.Tap("52014");
+                app.Tap("Common_New");
+                app.Type("entry", "08651 999");
+                app.Tap("Speichern");
+                app.Send("back");
+
+                OpenIncident(app, "V-2017/08/03");
+                app.Tap("AddressText | VisualizeText");
+                Assert.Contains("[Browser] http://maps.google.com/?q=Hauptstraße 12c, 83435 Bad Reichenhall", app.Screen);
+                app.Tap("CIncidentContactText");
+                app.Tap("08651 999");
+                Assert.Contains("[Launcher] tel:08651 999", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job18_IncidentNoteIsEditedAndKept()
+        {
+            string home;
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                OpenIncident(app, "V-2017/08/03");
+                app.Tap("CIncidentDetails");
+                Assert.Contains("(TextEditorDialog)", app.Screen);
+                app.Type("editor", "Schlüssel beim Hausmeister");
+                Assert.Contains("CIncidentDetails | ShowText | Schlüssel beim Hausmeister", app.Tap("Ok"));
+                home = app.Home;
+            }
+            using (var app = new AppProcess(home))
+            {
+                app.Tap("SetupAssistant_Demo");
+                app.Tap("PIN_LOGIN");
+                OpenIncident(app, "V-2017/08/03");
+                Assert.Contains("CIncidentDetails | ShowText | Schlüssel beim Hausmeister", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job19_WorkAddressIsCreatedThenChosenFromTheCustomersAddresses()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                OpenIncident(app, "V-2017/08/03");
+                // The customer has no work address yet: a new one is entered in the dialog
+                app.Tap("CIncidentChangeDeliveryAddress");
+                Assert.Contains("CIncidentNewDeliveryAddress", app.Screen);
+                Assert.Contains("(DeliveryAddressDialog)", app.Send("1"));
+                app.Tap("Label_Address_Rel");
+                app.Tap("Lieferanschrift");
+                Assert.Contains("Message_Error_Field_EmptyName", app.Tap("Speichern"));
+                app.Send("1");
+                TypeAfter(app, "Name", "Lager Süd");
+                TypeAfter(app, "Straße", "Am Hafen 1");
+                TypeAfter(app, "Postleitzahl", "83451");
+                TypeAfter(app, "Ort", "Piding");
+                Assert.Contains("OperationText | VisualizeText | Lager Süd | Am Hafen 1 | DE-83451 Piding", app.Tap("Speichern"));
+                app.Tap("OperationText");
+                Assert.Contains("[Browser] http://maps.google.com/?q=Am Hafen 1, 83451 Piding", app.Screen);
+
+                // Now there is one: the customer's addresses are listed; another is added there
+                app.Tap("CIncidentChangeDeliveryAddress");
+                Assert.Contains("CIncidentNewDeliveryAddressRel", app.Screen);
+                Assert.Contains("row: Lieferanschrift | Lager Süd", app.Send("1"));
+                app.Tap("ToAdd");
+                app.Tap("Label_Address_Rel");
+                app.Tap("Lieferanschrift");
+                TypeAfter(app, "Name", "Halle 2");
+                Assert.Contains("OperationText | VisualizeText | Firma Halle 2 | Am Hafen 1", app.Tap("Speichern"));
+
+                // ... and an existing one is picked
+                app.Tap("CIncidentChangeDeliveryAddress");
+                app.Send("1");
+                Assert.Contains("Halle 2", app.Screen);
+                Assert.Contains("OperationText | VisualizeText | Lager Süd", app.Tap("Lager Süd"));
+            }
+        }
+
+        [Fact]
+        public void Job20_NewIncidentFromTheTicketsTabIsSavedAndDeletedWhileUnsynced()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("Tickets");
+                app.Tap("AddIncident");
+                app.Tap("52078");
+                Assert.Contains("(NewIncidentPage)", app.Screen);
+                Assert.Contains("label: Maria Müller", app.Screen);
+                Assert.Contains("DorveRio_CINCIDENT_MESSAGE_INVALIDDorveRio_CINCIDENT_PROBLEM", app.Tap("Speichern"));
+                app.Send("1");
+                TypeAfter(app, "DorveRio_CINCIDENT_REACHABLE", "0171 555");
+                app.Type("editor", "Heizung prüfen");
+                Assert.Contains("DorveRio_CINCIDENT_MESSAGE_CREATED", app.Tap("Speichern"));
+                app.Send("1");
+
+                app.Tap("Show_all_cincidents");
+                app.Tap("Heizung prüfen");
+                Assert.Contains("label: 0171 555", app.Screen);
+                Assert.Contains("label: 52078", app.Screen);
+                app.Tap("DeleteText");
+                Assert.Contains("RecordDeleteMessage", app.Screen);
+                app.Send("1");
+                Assert.DoesNotContain("Heizung prüfen", app.Tap("Show_all_cincidents"));
+            }
+        }
+
+        [Fact]
+        public void Job20_NewIncidentFromTileAndCustomerPageAndTheLocalFollowUp()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("ToolbarNewOtherRecord");
+                app.Tap("NewEntry_Btn");
+                app.Tap("10266");
+                Assert.Contains("(NewIncidentPage)", app.Screen);
+                Assert.Contains("label: Hauptstraße 45", app.Screen);
+                app.Send("back");
+                app.Send("back");
+
+                app.Tap("Kunden");
+                app.Tap("52014");
+                app.Tap("TELRIRIX_MENU_ADD_C_INCIDENT");
+                Assert.Contains("(NewIncidentPage)", app.Screen);
+                Assert.Contains("label: Maximilian Mustermann", app.Screen);
+                app.Send("back");
+                app.Send("back");
+
+                // An unsynced incident's follow-up opens the incident itself for editing
+                OpenIncident(app, "V-2017/08/01");
+                app.Tap("NewText");
+                Assert.Contains("editor \"\": Markisenbeleuchtung ohne Funktion", app.Screen);
+                app.Type("editor", "Markise tauschen");
+                app.Tap("Speichern");
+                app.Send("1");
+                app.Send("back");
+                Assert.Contains("Markise tauschen", Rows(app.Tap("Show_all_cincidents")));
+            }
+        }
+    }
+}
