@@ -72,14 +72,27 @@ namespace DorveRio.Tests
         [Fact]
         public void DeviceWaitsForApprovalThenSetsUpByQrCode()
         {
+            // The device is on the Wi-Fi "Werkstatt" (the stand-in reads it from the environment
+            // the app inherits), so it talks to the Wi-Fi host; the public host answers nothing.
+            Environment.SetEnvironmentVariable("DORVERIO_WIFI_SSID", "Werkstatt");
+            AppProcess started;
+            try { started = new AppProcess(); }
+            finally { Environment.SetEnvironmentVariable("DORVERIO_WIFI_SSID", null); }
             using (var server = StartServer(d => d["approve_all"] = false, out var host))
-            using (var app = new AppProcess())
+            using (var app = started)
             {
                 app.Tap("SetupAssistant_Start");
                 app.Tap("ManualSettings");
                 app.Tap("Next");
                 app.Tap("PublicServerHostName");
+                app.Type("entry", "127.0.0.1:9");
+                app.Tap("Ok");
+                app.Tap("Abweichende Verbindungsdaten");
+                app.Tap("PrivateServerHostName");
                 app.Type("entry", host);
+                app.Tap("Ok");
+                app.Tap("PrivateServerNetName");
+                Assert.Contains("entry \"\": Werkstatt", app.Screen);
                 app.Tap("Ok");
                 app.Tap("Next");
                 for (int i = 0; i < 2; i++)
@@ -102,7 +115,7 @@ namespace DorveRio.Tests
                     RequiredApiVersion = "1.5",
                     Server = host,
                     WifiServer = "192.168.10.5:8089",
-                    WifiName = "Werkstatt",
+                    WifiName = "Lager",
                     ApiKey = "KEY-7",
                     AuthToken = "DORVERIO-DEMO-TOKEN",
                 });
@@ -113,7 +126,7 @@ namespace DorveRio.Tests
                 var config = Config(app.Home);
                 Assert.Equal(host, config["PublicServerHost"]);
                 Assert.Equal("192.168.10.5:8089", config["PrivateServerHost"]);
-                Assert.Equal("Werkstatt", config["PrivateServerNetName"]);
+                Assert.Equal("Lager", config["PrivateServerNetName"]);
                 Assert.Equal("DORVERIO-DEMO-TOKEN", config["ServerAuthToken"]);
                 Assert.Equal("KEY-7", config["ServerApiKey"]);
                 Assert.NotNull(config["RegistrationDate"]);
