@@ -19,6 +19,17 @@ namespace DorveRio.Tests
 
         static string Rows(string screen) => string.Join("\n", screen.Split('\n').Where(l => l.Contains("] row: ")));
 
+        /// <summary>Logs in on the login page as the server's user with that PIN; ends on the main screen.</summary>
+        static void Login(AppProcess app, string user, string pin)
+        {
+            app.Send("tap " + (app.Number("entry \"Pin\"") - 1)); // the user chooser above the PIN
+            app.Tap(user);
+            app.Type("entry \"Pin\"", pin);
+            if (app.Screen.Contains("(LoginPage)"))
+                app.Tap("PIN_LOGIN");
+            Assert.Contains("tab: Tickets", app.Screen);
+        }
+
         static void OpenIncident(AppProcess app, string number)
         {
             app.Tap("Tickets");
@@ -203,6 +214,47 @@ namespace DorveRio.Tests
                 app.Send("1");
                 app.Send("back");
                 Assert.Contains("Markise tauschen", Rows(app.Tap("Show_all_cincidents")));
+            }
+        }
+
+        [Fact]
+        public void RegisteredDevice_ServerPermissionsGateTheIncidentActions()
+        {
+            string home;
+            using (var app = new AppProcess())
+            {
+                app.Register();
+                app.Tap("Mobile_SyncPage_Sync38");
+                while (app.Screen.Contains("[Alert]"))
+                    app.Send("1");
+                // Lukas Brandt may list and view incidents, nothing more
+                Login(app, "Lukas Brandt", "5678");
+                Assert.DoesNotContain("AddIncident", app.Tap("Tickets"));
+                Assert.Contains("V-2024/003", Rows(app.Screen));
+                Assert.DoesNotContain("V-2024/001", Rows(app.Screen));
+                OpenIncident(app, "V-2024/003");
+                Assert.Contains("label: CIncidentDetails", app.Screen);
+                foreach (var action in new[] { "CIncidentDetails | ShowText", "CIncidentChangeDeliveryAddress", "CIncidentDefaultAddress", "DeleteText" })
+                    Assert.DoesNotContain(action, app.Screen);
+                home = app.Home;
+            }
+            using (var app = new AppProcess(home))
+            {
+                // Jonas Weber has all: a synced incident offers the follow-up, not the delete
+                Login(app, "Jonas Weber", "1234");
+                OpenIncident(app, "V-2024/001");
+                Assert.Contains("CIncidentDetails | ShowText | Schlüssel beim Nachbarn", app.Screen);
+                Assert.Contains("CIncidentChangeDeliveryAddress", app.Screen);
+                Assert.DoesNotContain("DeleteText", app.Screen);
+                app.Tap("CIncidentDefaultAddress");
+                Assert.Contains("label: Maximilian Mustermann", app.Screen);
+                app.Type("editor", "Folgeauftrag Keller");
+                app.Tap("Speichern");
+                app.Send("1");
+                app.Send("back");
+                var rows = Rows(app.Tap("Show_all_cincidents"));
+                Assert.Contains("TELRIRIX-Mobil | Herr Maximilian Mustermann | Hauptstraße 12c | DE 83435 Bad Reichenhall | Folgeauftrag Keller", rows);
+                Assert.Contains("V-2024/001", rows);
             }
         }
     }
