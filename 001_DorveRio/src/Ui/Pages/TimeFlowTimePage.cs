@@ -468,8 +468,8 @@ namespace DorveRio.Ui.Pages
 
         async void OnDeleteButtonClicked()
         {
-            // The negative choice comes first, so true means the user picked Yes.
-            bool action = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Delete), TranslationManager.GetTranslation(TranslationType.Delete_Item_Really), TranslationManager.GetTranslation(TranslationType.No), TranslationManager.GetTranslation(TranslationType.Yes));
+            // Yes is the accept choice, so true means the user picked Yes.
+            bool action = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Delete), TranslationManager.GetTranslation(TranslationType.Delete_Item_Really), TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.No));
 
             if (action == true)
             {
