@@ -172,7 +172,8 @@ namespace DorveRio.Ui.Pages
 
         private void SetMaxEndDate()
         {
-            if (m_TimeFlowObject != null)
+            // The pickers follow the entries even before the record exists, so a new record is first
+            // saved with the range of its entries.
             {
                 if (m_TimeFlowPosList.Count > 0)
                 {
@@ -199,7 +200,7 @@ namespace DorveRio.Ui.Pages
 
                 // Only a record already in the database gets the new range written back; an
                 // unsaved record takes its dates when it is first saved.
-                if (m_TimeFlowObject.IsManaged)
+                if (m_TimeFlowObject != null && m_TimeFlowObject.IsManaged)
                 {
 
                     using (var transaction = CommonSettings.DbRepository.BeginWrite())
