@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace DorveRio.Tests
@@ -80,6 +83,37 @@ namespace DorveRio.Tests
         }
 
         [Fact]
+        public void AnEntryOverSeveralDaysGoesToEachWorkingDay()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("ToolbarNewOtherRecord");
+                app.Tap("Erfassung (A/M)");
+                app.Tap("Common_New");
+                app.Tap("Hinzufügen");
+                // A week from today: the demo employee works Monday to Friday only.
+                var last = DateTime.Today.AddDays(6);
+                app.Tap("Date_To");
+                if (last.Month != DateTime.Today.Month)
+                    app.Tap("button: >");
+                // Days of the months before and after are shown too; they are 23-31 and 1-14.
+                var days = Regex.Matches(app.Screen, @"^\[(\d+)\] button: " + last.Day + "$", RegexOptions.Multiline);
+                app.Send("tap " + days[last.Day <= 14 ? 0 : days.Count - 1].Groups[1].Value);
+                SetTime(app, "Beginn Uhrzeit", "08", "00");
+                SetTime(app, "Ende Uhrzeit", "12", "30");
+                var period = app.Tap("Speichern");
+                Assert.Contains("label: (5)", period);
+                var workdays = Enumerable.Range(0, 7).Select(d => DateTime.Today.AddDays(d))
+                    .Where(d => d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday).ToList();
+                Assert.Contains("Beginn | " + workdays.First().ToString("dd.MM.yyyy"), period);
+                Assert.Contains("Ende | " + workdays.Last().ToString("dd.MM.yyyy"), period);
+                app.Tap("Schließen");
+                Assert.Contains(workdays.Last().ToString("dd.MM.yyyy") + " | Flex_Closed", app.Send("Ok"));
+            }
+        }
+
+        [Fact]
         public void WorkTimeEvaluationListsTheRecordedTimeAndOpensItsPeriod()
         {
             using (var app = new AppProcess())
@@ -90,22 +124,40 @@ namespace DorveRio.Tests
                 app.Send("Ok");
                 app.Send("back");
                 app.Send("back");
+                // An A/M time on the demo incident, 13:00 to 14:30.
+                app.Tap("ToolbarNewOtherRecord");
+                app.Tap("CIncident_Booking");
+                app.Tap("Materialbestellung für Umbau");
+                app.Send("tap " + (app.Number("AM_Position") + 1));
+                app.Tap("Stundenart");
+                app.Tap("row: Verwaltung");
+                SetTime(app, "Beginn Uhrzeit", "13", "00");
+                SetTime(app, "Ende Uhrzeit", "14", "30");
+                Assert.Contains("(AM_Duration: 01:30) Verwaltung", app.Tap("Speichern"));
+                app.Send("back");
+                app.Send("back");
                 app.Tap("menu: open");
                 var settings = app.Tap("row: WorkTimeOverview");
                 Assert.Contains("(WorkTimeOverviewSettingsPage)", settings);
                 Assert.Contains("GeneralUI_Value | Herrn Lukas Brandt", settings);
 
-                // The day's entry and its sum row against the Monday-to-Sunday target.
+                // Both entries of the day and their sum row.
                 var overview = app.Tap("TableOverview_LoadData");
-                Assert.Matches(@"EffectiveWorkingTime\n\[\d+\] label: 04:30\n", overview);
+                Assert.Matches(@"EffectiveWorkingTime\n\[\d+\] label: 06:00\n", overview);
                 Assert.Contains("label: 04:30:00 (tap)", overview);
                 Assert.Contains("label: Projekt (Regie Std./Material) (tap)", overview);
-                Assert.Contains("label: 04:30 (tap)", overview);
+                Assert.Contains("label: 01:30:00 (tap)", overview);
+                Assert.Contains("label: V-2017/08/03 Herrn Maximilian Mustermann (tap)", overview);
+                Assert.Contains("label: 06:00 (tap)", overview);
 
-                // Tapping the row opens the employee's period.
+                // A row opens the employee's period or the incident's A/M.
                 var period = app.Tap("04:30:00 (tap)");
                 Assert.Contains("(TimeFlowEmployeePage)", period);
                 Assert.Contains("TimeFlow_Duration: 04:30", period);
+                app.Send("back");
+                var am = app.Tap("V-2017/08/03 Herrn Maximilian Mustermann (tap)");
+                Assert.Contains("(CIncidentBookingDetailPage)", am);
+                Assert.Contains("(AM_Duration: 01:30) Verwaltung", am);
                 app.Send("back");
                 app.Send("back");
 
