@@ -161,6 +161,14 @@ namespace DorveRio.Tests
                 app.Send("back");
                 app.Send("back");
 
+                // The time type narrows the list to the A/M time.
+                app.Tap("Stundenart | GeneralUI_Value");
+                app.Tap("row: Verwaltung");
+                overview = app.Tap("TableOverview_LoadData");
+                Assert.Contains("label: 01:30:00 (tap)", overview);
+                Assert.DoesNotContain("04:30:00", overview);
+                app.Send("back");
+
                 // Another employee has no times.
                 app.Tap("GeneralUI_Value | Herrn Lukas Brandt");
                 app.Tap("Herrn Jonas Weber");
