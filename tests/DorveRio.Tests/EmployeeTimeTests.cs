@@ -186,5 +186,51 @@ namespace DorveRio.Tests
                 Assert.Contains("(WorkTimeOverviewSettingsPage)", app.Send("Ok"));
             }
         }
+    
+
+        [Fact]
+        public void AbsencesOfTheServerAreEnteredAsAllDayEntries()
+        {
+            using (var app = new AppProcess())
+            {
+                app.RegisterAndLogin();
+                app.Tap("ToolbarNewOtherRecord");
+                app.Tap("Erfassung (A/M)");
+                app.Tap("Common_New");
+                // Picks a day on the calendar of a date field; it opens on the field's month.
+                Action<string, DateTime> pick = (field, date) =>
+                {
+                    app.Tap(field);
+                    if (!app.Screen.Contains("button: " + date.ToString("MMMM yyyy", System.Globalization.CultureInfo.InvariantCulture)))
+                        app.Tap("button: >");
+                    var days = Regex.Matches(app.Screen, @"^\[(\d+)\] button: " + date.Day + "$", RegexOptions.Multiline);
+                    app.Send("tap " + days[date.Day <= 14 ? 0 : days.Count - 1].Groups[1].Value);
+                };
+                var monday = Enumerable.Range(1, 7).Select(d => DateTime.Today.AddDays(d)).First(d => d.DayOfWeek == DayOfWeek.Monday);
+
+                // The server's sickness type comes first, all-day, and needs a description.
+                var sick = app.Tap("Hinzufügen");
+                Assert.Contains("Timeflow_Type | Krankheit", sick);
+                pick("Datum", monday);
+                Assert.Contains("Dauer | 08:00", app.Screen);
+                Assert.Contains("Mandatory_Field_Is_EmptyBeschreibung", app.Tap("Speichern"));
+                app.Send("Ok");
+                app.Type("editor", "Grippe");
+                Assert.Contains("Jonas Weber (TimeFlow_Duration: 08:00) Krankheit", app.Tap("Speichern"));
+
+                // Vacation from Tuesday to Friday gives one entry a day.
+                app.Tap("Hinzufügen");
+                Assert.Contains("row: Urlaub", app.Tap("Timeflow_Type"));
+                app.Tap("row: Urlaub");
+                pick("Datum", monday.AddDays(1));
+                pick("Date_To", monday.AddDays(4));
+                var period = app.Tap("Speichern");
+                Assert.Contains("label: (5)", period);
+                Assert.Equal(4, Regex.Matches(period, @"\(TimeFlow_Duration: 08:00\) Urlaub").Count);
+                Assert.Contains("Ende | " + monday.AddDays(4).ToString("dd.MM.yyyy"), period);
+                app.Send("back");
+                Assert.Contains(monday.AddDays(4).ToString("dd.MM.yyyy") + " | Flex_Open", app.Screen);
+            }
+        }
     }
 }
