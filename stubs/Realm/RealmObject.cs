@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace Realms
 {
-	public abstract class RealmObject : INotifyPropertyChanged
+	public abstract class RealmObject : INotifyPropertyChanged, IComparable
 	{
 		internal RealmStore Store;
 		internal Realm OwnerRealm;
@@ -19,6 +19,12 @@ namespace Realms
 		public Realm Realm => OwnerRealm;
 
 		public event PropertyChangedEventHandler PropertyChanged;
+
+		/// <summary>A sort by a link orders by the linked rows' place in their table (insertion order); null first.</summary>
+		int IComparable.CompareTo(object other)
+		{
+			return other is RealmObject row && IsManaged && row.IsManaged ? Store.IndexOf(this).CompareTo(Store.IndexOf(row)) : (other == null ? 1 : 0);
+		}
 
 		protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
 		{

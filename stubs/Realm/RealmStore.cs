@@ -82,6 +82,12 @@ namespace Realms
 				return m_Tables.TryGetValue(type, out List<RealmObject> rows) ? rows.Cast<T>().ToList() : new List<T>();
 		}
 
+		public int IndexOf(RealmObject obj)
+		{
+			lock (Sync)
+				return m_Tables.TryGetValue(obj.GetType(), out List<RealmObject> rows) ? rows.IndexOf(obj) : -1;
+		}
+
 		public IEnumerable<Type> Types()
 		{
 			lock (Sync)
