@@ -228,7 +228,7 @@ namespace DorveRio.Repository
                     // The company id list is wrapped in leading and trailing commas, so a lookup
                     // can match ",1," exactly. Without the delimiters, a search for 1 would also
                     // hit 12.
-                    repo.SaveObj(new catalog() {  address_id = address7, company_ids = string.Format(",{0},", repo.All<company>().First()) });
+                    repo.SaveObj(new catalog() {  address_id = address7, kind = CatalogKindType.ArticleCatalog, company_ids = string.Format(";{0};", repo.All<company>().First().id) });
                 }
 
                 // article
@@ -677,10 +677,10 @@ namespace DorveRio.Repository
                 if (!repo.All<stock>().Any())
                 {
                     // All stocks use the company address.
-                    repo.SaveObj(new stock() { name = "Hauptlager", address_id = address6 });
-                    repo.SaveObj(new stock() { name = "Lager - 1", address_id = address6 });
-                    repo.SaveObj(new stock() { name = "Lager - 2", address_id = address6 });
-                    repo.SaveObj(new stock() { name = "Fahrzeug", address_id = address6 });
+                    repo.SaveObj(new stock() { name = "Hauptlager", address_id = address6, company_id = repo.All<company>().First() });
+                    repo.SaveObj(new stock() { name = "Lager - 1", address_id = address6, company_id = repo.All<company>().First() });
+                    repo.SaveObj(new stock() { name = "Lager - 2", address_id = address6, company_id = repo.All<company>().First() });
+                    repo.SaveObj(new stock() { name = "Fahrzeug", address_id = address6, company_id = repo.All<company>().First() });
                 }
 
                 // stock_pos

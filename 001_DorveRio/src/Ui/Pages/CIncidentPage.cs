@@ -282,7 +282,7 @@ namespace DorveRio.Ui.Pages
 						CommonSettings.AutoTimeFrame.SetChangedCIncident(m_CIncidentObject);
 						if (!CommonSettings.AutoTimeFrame.IsShowing || CommonSettings.AutoTimeFrame.TimeTrackingObj == null)
 						{
-							CommonSettings.AutoTimeFrame.SetCIncident(m_CIncidentObject);
+							CommonSettings.AutoTimeFrame.SetCIncident(m_CIncidentObject, true);
 						}
 
 						if (CommonSettings.AutoTimeFrame.TimeTrackingObj != null)

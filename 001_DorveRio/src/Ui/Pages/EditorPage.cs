@@ -49,13 +49,13 @@ namespace DorveRio.Ui.Pages
             m_TextListPicker.HideRightLabel();
             // Both pickers use the same repository. The nameof argument picks which template type
             // each list shows.
-            m_TextListPicker.SetSelectListPageInfo(RepositoryItem.RichTextTemp, RichTextTemplateTemplate.GetTemplate(), nameof(TextTemplateType.Text), null);
+            m_TextListPicker.SetSelectListPageInfo(RepositoryItem.RichTextTemp, RichTextTemplateTemplate.GetTemplate(), TextTemplateType.Text.ToString(), null);
 
 
             m_RoomListPicker = new TELRIRIXSelectListObjectLayout<rich_text_template>(TranslationManager.GetTranslation(TranslationType.CIncident_RoomTemplate), string.Empty, TranslationManager.GetTranslation(TranslationType.CIncident_RoomTemplate), true);
             m_RoomListPicker.OnRightLabelChanged = SetTextFromRoomPicker;
             m_RoomListPicker.HideRightLabel();
-            m_RoomListPicker.SetSelectListPageInfo(RepositoryItem.RichTextTemp, RichTextTemplateTemplate.GetTemplate(), nameof(TextTemplateType.Room), null);
+            m_RoomListPicker.SetSelectListPageInfo(RepositoryItem.RichTextTemp, RichTextTemplateTemplate.GetTemplate(), TextTemplateType.Room.ToString(), null);
 
             RenderTitle(m_CIncidentObj.number);
             RenderToolbar();

@@ -76,8 +76,8 @@ namespace DorveRio.Ui.Utilities
                 // Repositories are compared by reference against the shared RepositoryItem
                 // instances, so a wrapped or second instance of the same repository would fall
                 // through to the generic path.
-                if (repository == (IPageRepository<T>)RepositoryItem.Article ||
-                    repository == (IPageRepository<T>)RepositoryItem.ArticleSet)
+                if (repository == (object)RepositoryItem.Article ||
+                    repository == (object)RepositoryItem.ArticleSet)
                 {
                     // The article branch adds a filter toolbar item at order 2, so the checklist
                     // item moves to order 3 to stay after it.
@@ -92,15 +92,15 @@ namespace DorveRio.Ui.Utilities
                     // Only Article opens the full filter at once. ArticleSet gets an empty
                     // ArticleFilterContext, so Search and the filter handlers can always cast
                     // Filters to ArticleFilterContext.
-                    if (repository == (IPageRepository<T>)RepositoryItem.Article)
+                    if (repository == (object)RepositoryItem.Article)
                         ShowArticleFilter(true);
                     else
                         m_ListView.SearchContext.Filters = new ArticleFilterContext();
 
                     // Each tap toggles the filter frame's visibility. It does not rebuild it.
-                    this.ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.ToFilter), "control_filter.png",()=> { ShowArticleFilter(repository == (IPageRepository<T>)RepositoryItem.Article); }, ToolbarItemOrder.Primary, 2));
+                    this.ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.ToFilter), "control_filter.png",()=> { ShowArticleFilter(repository == (object)RepositoryItem.Article); }, ToolbarItemOrder.Primary, 2));
                 }
-                else if(repository == (IPageRepository<T>)RepositoryItem.StockPos)
+                else if(repository == (object)RepositoryItem.StockPos)
                 {
                     // The stock position filter is rendered and shown at once. Unlike the article
                     // branch, no toolbar item is added to toggle it again.
@@ -109,7 +109,7 @@ namespace DorveRio.Ui.Utilities
 
                 this.ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.ToFilter), "control_checklist.png", ()=> { ShowCheckList() ; }, ToolbarItemOrder.Primary, menuIndex));
             }
-            else if(repository == (IPageRepository<T>)RepositoryItem.CIncident)
+            else if(repository == (object)RepositoryItem.CIncident)
             {
                 // Set the company callback before the first ShowCIncidentFilter, so the callback
                 // is in place when the filter is rendered.
@@ -117,19 +117,19 @@ namespace DorveRio.Ui.Utilities
                 ShowCIncidentFilter();
                 this.ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.ToFilter), "control_filter.png", ()=> { ShowCIncidentFilter(); }, ToolbarItemOrder.Primary, 2));
             }
-            else if(repository == (IPageRepository<T>)RepositoryItem.Customer)
+            else if(repository == (object)RepositoryItem.Customer)
             {
                 m_FilterCustomer.OnCompanySelected = () => { ShowCompanyCustomer(); };
                 ShowCustomerFilter();
                 this.ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.ToFilter), "control_filter.png", ()=> { ShowCustomerFilter(); }, ToolbarItemOrder.Primary, 2));
             }
-            else if(repository == (IPageRepository<T>)RepositoryItem.OsmRoom)
+            else if(repository == (object)RepositoryItem.OsmRoom)
             {
                 // The room is added for the c_incident passed as AdditionalObj. Any other object
                 // type there makes the cast throw when the button is tapped.
                 this.ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.ToAdd), "control_toolbar_add.png", () => { ShowAddNewOsmRoom((c_incident)searchContext.AdditionalObj); }, ToolbarItemOrder.Primary, 0));
             }
-            else if(repository == (IPageRepository<T>)RepositoryItem.AddressRel)
+            else if(repository == (object)RepositoryItem.AddressRel)
             {
                 this.ToolbarItems.Add(new ToolbarItem(TranslationManager.GetTranslation(TranslationType.ToAdd), "control_toolbar_add.png", () => { ShowAddNewAddressRel((customer)searchContext.AdditionalObj); }, ToolbarItemOrder.Primary, 0));
             }
@@ -244,8 +244,8 @@ namespace DorveRio.Ui.Utilities
             {
                 if (m_SelectionFields.SearchFields != ArticleSearchFields.None)
                 {
-                    if (m_Repository == (IPageRepository<T>)RepositoryItem.Article ||
-                    m_Repository == (IPageRepository<T>)RepositoryItem.ArticleSet)
+                    if (m_Repository == (object)RepositoryItem.Article ||
+                    m_Repository == (object)RepositoryItem.ArticleSet)
                     {
                         ((ArticleFilterContext)m_ListView.SearchContext.Filters).SearchFields = m_SelectionFields.SearchFields;
                     }
@@ -383,7 +383,7 @@ namespace DorveRio.Ui.Utilities
                                                                         Filters = new CatalogFilterContext()
                                                                         {
                                                                             FilterCompanyObj = (Do.company)m_Filter.CompanyObject,
-                                                                            KindType = m_Repository == (IPageRepository<T>)RepositoryItem.Article ?
+                                                                            KindType = m_Repository == (object)RepositoryItem.Article ?
                                                                                   CatalogKindType.Article :
                                                                                   CatalogKindType.Plan
                                                                         }
