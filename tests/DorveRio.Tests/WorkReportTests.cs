@@ -1,0 +1,287 @@
+// Jobs 25-31: browsing articles and the work report (A/M) with its text, working time, stopwatch
+// and material, run in the app's demo mode (Profi/Enterprise features on, demo data).
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace DorveRio.Tests
+{
+    public class WorkReportTests
+    {
+        /// <summary>Demo login, then Tiles, "CIncident_Booking" and the demo incident: its A/M.</summary>
+        static AppProcess OpenWorkReport()
+        {
+            var app = new AppProcess();
+            app.LoginDemo();
+            app.Tap("ToolbarNewOtherRecord");
+            app.Tap("CIncident_Booking");
+            app.Tap("V-2017/08/03");
+            Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
+            return app;
+        }
+
+        /// <summary>Number of the first item holding text that comes after the item holding header.</summary>
+        static int After(AppProcess app, string header, string text)
+        {
+            var lines = LastScreen(app).Split('\n').Where(l => l.StartsWith("[")).ToList();
+            int start = lines.FindIndex(l => l.Contains(header));
+            var line = lines.Skip(start + 1).FirstOrDefault(l => l.Contains(text));
+            Assert.True(start >= 0 && line != null, "no '" + text + "' after '" + header + "':\n" + app.Screen);
+            return int.Parse(Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
+        }
+
+        static string LastScreen(AppProcess app) => app.Screen.Substring(System.Math.Max(0, app.Screen.LastIndexOf("\n== ")));
+
+        /// <summary>Presses the (first or last) button whose text is exactly label; the time dialog
+        /// shows hours, then minutes, as "10 ".</summary>
+        static string Press(AppProcess app, string label, bool first = false)
+        {
+            var lines = LastScreen(app).Split('\n').Where(l => Regex.IsMatch(l, @"^\[\d+\] button: ") && l.Substring(l.IndexOf("button: ") + 8) == label);
+            var line = first ? lines.FirstOrDefault() : lines.LastOrDefault();
+            Assert.True(line != null, "no button '" + label + "':\n" + app.Screen);
+            return app.Send("tap " + Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
+        }
+
+        static void SetTime(AppProcess app, string field, string hour, string minute)
+        {
+            app.Tap(field);
+            Press(app, hour + " ", true);
+            Press(app, minute + " ");
+            Press(app, "Los");
+        }
+
+        [Fact]
+        public void Job25_ArticleTabShowsAfterDebugModeAndOpensTheReadOnlyArticle()
+        {
+            using (var app = new AppProcess())
+            {
+                Assert.DoesNotContain("tab: Artikel", app.LoginDemo());
+                app.Tap("menu: open");
+                app.Tap("MainMenuPage_UserSettingsButton");
+                app.Tap("OtherSettings");
+                app.Tap("Setting_DebugMode");
+                app.Tap("Aktiviert");
+                Assert.Contains("Setting_DebugMode | Money_Hint_Select | Aktiviert", app.Screen);
+                app.Send("back");
+                app.Send("back");
+                app.Tap("menu: open");
+                app.Tap("Ausloggen");
+                app.Tap("PIN_LOGIN");
+                app.Tap("tab: Artikel");
+                Assert.Contains("(ArticleMainListPage)", app.Screen);
+                Assert.Contains("Miele TWE 620", app.Screen);
+                app.Tap("Katalog");
+                app.Tap("row:");
+                Assert.Contains("tap: Meier GmbH", app.Screen);
+                app.Tap("Favorites_Module");
+                Assert.DoesNotContain("Miele TWE 620", app.Screen);
+                app.Tap("QIL110R10");
+                Assert.Contains("(ArticlePage)", app.Screen);
+                Assert.Contains("Langtext - Installationsleitung NYM-J 1x10 qmm 10m", app.Screen);
+                Assert.DoesNotContain("entry", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job26_WorkReportTextIsWrittenWithTemplatePickers()
+        {
+            using (var app = OpenWorkReport())
+            {
+                app.Send("tap " + After(app, "AM_Text", "Bearbeiten"));
+                Assert.Contains("(EditorPage`1)", app.Screen);
+                app.Tap("CIncident_TextTemplate");
+                Assert.Contains("row: Demontage", app.Screen);
+                Assert.DoesNotContain("Küche", app.Screen);
+                app.Tap("Montage Kabel");
+                app.Tap("CIncident_RoomTemplate");
+                Assert.Contains("row: Wohnzimmer", app.Screen);
+                Assert.DoesNotContain("Demontage", app.Screen);
+                app.Tap("Küche");
+                app.Tap("CIncident_Text");
+                Assert.Contains("editor \"\": Montage Kabel Küche Materialbestellung für Umbau", app.Screen);
+                app.Tap("Speichern");
+                Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
+                Assert.Contains("tap: Montage Kabel Küche Materialbestellung für Umbau", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job27_WorkingTimeIsRecordedWithOvertimeAndTagAndCopiedToAnotherEmployee()
+        {
+            using (var app = OpenWorkReport())
+            {
+                app.Send("tap " + After(app, "AM_Position", "Hinzufügen"));
+                Assert.Contains("(TimeFlowIncidentPage)", app.Screen);
+                app.Tap("Stundenart");
+                app.Tap("Verwaltung");
+                SetTime(app, "Beginn Uhrzeit", "07", "00");
+                SetTime(app, "Ende Uhrzeit", "09", "30");
+                Assert.Contains("Dauer | 02:30", app.Screen);
+                app.Tap("EmployeeOvertimeType");
+                app.Tap("Überstunden");
+                app.Tap("CustomerOvertimeType");
+                app.Tap("Zuschlag 25%");
+                app.Send("tap " + After(app, "Service_Tag", "Hinzufügen"));
+                app.Tap("AP Montage Schalter");
+                app.Tap("SecSave");
+                app.Tap("Kopieren");
+                app.Tap("Jonas Weber");
+                app.Tap("SecSave");
+                Assert.Contains("(TimeFlowPosCopy)", app.Screen);
+                Press(app, "Speichern");
+                Assert.Contains("tap: Jonas Weber", app.Screen);
+                app.Tap("toolbar: Speichern");
+                Assert.Contains("Jonas Weber (AM_Duration: 02:30) Verwaltung", app.Screen);
+                Assert.Contains("Lukas Brandt (AM_Duration: 02:30) Verwaltung", app.Screen);
+                app.Send("tap " + After(app, "Lukas Brandt", "control_edit_color.png"));
+                Assert.Contains("EmployeeOvertimeType | Überstunden", app.Screen);
+                Assert.Contains("CustomerOvertimeType | Zuschlag 25%", app.Screen);
+                Assert.Contains("214 AP Montage Schalter", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job27_WorkingTimeNeedsTimeTypeAndDurationAndRefusesOverlaps()
+        {
+            using (var app = OpenWorkReport())
+            {
+                app.Send("tap " + After(app, "AM_Position", "Hinzufügen"));
+                Assert.Contains("[Alert]", app.Tap("toolbar: Speichern"));
+                Assert.Contains("Missing_Time_Type", app.Screen);
+                app.Send("1");
+                app.Tap("Stundenart");
+                app.Tap("Verwaltung");
+                SetTime(app, "Beginn Uhrzeit", "08", "00");
+                SetTime(app, "Ende Uhrzeit", "08", "00");
+                Assert.Contains("Error_MissingDurationInfo", app.Tap("toolbar: Speichern"));
+                app.Send("1");
+                SetTime(app, "Ende Uhrzeit", "10", "00");
+                app.Tap("toolbar: Speichern");
+                Assert.Contains("Lukas Brandt (AM_Duration: 02:00) Verwaltung", app.Screen);
+                app.Send("tap " + After(app, "AM_Position", "Hinzufügen"));
+                app.Tap("Stundenart");
+                app.Tap("Verwaltung");
+                SetTime(app, "Beginn Uhrzeit", "09", "00");
+                SetTime(app, "Ende Uhrzeit", "11", "00");
+                Assert.Contains("(V-2017/08/03)", app.Tap("toolbar: Speichern"));
+                Assert.Contains("08:00 - 10:00", app.Screen);
+                app.Send("1");
+                Assert.Contains("(TimeFlowIncidentPage)", app.Screen);
+            }
+        }
+
+        /// <summary>Demo login, then the Tickets tab and the demo incident's page.</summary>
+        static AppProcess OpenIncident()
+        {
+            var app = new AppProcess();
+            app.LoginDemo();
+            app.Tap("tab: Tickets");
+            app.Tap("V-2017/08/03");
+            Assert.Contains("(CIncidentPage)", app.Screen);
+            return app;
+        }
+
+        static string Refresh(AppProcess app)
+        {
+            Thread.Sleep(1500);
+            return app.Send("show");
+        }
+
+        [Fact]
+        public void Job28_StopwatchRecordsWorkAndPauseAndOpensTheWorkReport()
+        {
+            using (var app = OpenIncident())
+            {
+                app.Tap("control_stopwatch_start.png");
+                app.Tap("Regiearbeit (Allgemein)");
+                Assert.Contains("button: control_stopwatch_pause.png", Refresh(app));
+                app.Tap("ArticleWorkTag");
+                app.Tap("AP Montage Schalter");
+                Assert.Contains("ArticleWorkTag:  | AP Montage Schalter", app.Screen);
+                app.Tap("control_stopwatch_pause.png");
+                Assert.Contains("button: Pause", Refresh(app));
+                app.Tap("control_stopwatch_stop.png");
+                app.Tap("Speichern");
+                Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
+                Assert.Contains("Lukas Brandt (AM_Duration: 00:00) Regiearbeit (Allgemein)", app.Screen);
+                Assert.Contains("Lukas Brandt (AM_Duration: 00:00) Pause", app.Screen);
+                // A running stopwatch keeps the A/M from being finalized.
+                app.Send("back");
+                app.Tap("control_stopwatch_start.png");
+                app.Tap("Verwaltung");
+                app.Send("tap " + After(app, "CIncidentTimeFlowList", "Common_New"));
+                Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
+                Assert.Contains("Der A/M kann nicht abgeschlossen werden", app.Tap("AM_Finalize"));
+                app.Send("1");
+            }
+        }
+
+        [Fact]
+        public void Job29_MaterialFromMasterArticlesScanAndFreePosition()
+        {
+            using (var app = OpenWorkReport())
+            {
+                app.Send("tap " + After(app, "AM_Artikel", "Hinzufügen"));
+                Assert.Contains("tap: Mobil Lagerantnahme", app.Screen);
+                app.Tap("Artikelstammdaten");
+                Assert.Contains("QIL110R10", app.Screen);
+                app.Tap("Overview");
+                app.Tap("Miele TWE 620");
+                app.Type("entry", "2");
+                app.Tap("SecSave");
+                Assert.Contains("label: 55703426 (tap)", app.Screen);
+                Assert.Equal(After(app, "55703426", "2 (tap)"), app.Number("55703426") + 1);
+                app.Tap("Scannen");
+                app.Send("4002515771266");
+                Assert.Contains("(QuantityInputDialog)", app.Screen);
+                app.Type("entry", "3");
+                Assert.Equal(After(app, "55703426", "5 (tap)"), app.Number("55703426") + 1);
+                app.Tap("Scannen");
+                app.Send("XYZ-99");
+                Assert.Contains("(FreeArticlePage`1)", app.Screen);
+                Assert.Contains("editor \"\": XYZ-99", app.Screen);
+                app.Send("type " + After(app, "Menge", "entry") + " 4");
+                app.Tap("ME");
+                app.Tap("Stk.");
+                app.Tap("toolbar: Speichern");
+                Assert.Contains("label: XYZ-99 (tap)", app.Screen);
+                Assert.Contains("AM_Artikel", app.Screen);
+                Assert.Equal(After(app, "AM_Artikel", "(2)"), After(app, "AM_Artikel", "Scannen") + 1);
+            }
+        }
+
+        [Fact]
+        public void Job29_MaterialFromStockKeepsTheStockAndChecksQuantities()
+        {
+            using (var app = OpenWorkReport())
+            {
+                app.Send("tap " + After(app, "AM_Artikel", "Hinzufügen"));
+                app.Tap("Lagerartikel");
+                app.Tap("Hauptlager");
+                app.Tap("NYIFJ5X15");
+                Press(app, "Speichern");
+                app.Tap("SecSave");
+                app.Send("tap " + After(app, "8554505", "control_edit_color.png"));
+                Assert.Contains("STOCK_ADAPT | Hauptlager", app.Screen);
+                app.Type("entry", "0");
+                Assert.Contains("INVALID_QUANTITY", Press(app, "Speichern"));
+                app.Send("1");
+                app.Type("entry", "6");
+                app.Tap("STOCK_ADAPT");
+                app.Send("2");
+                Refresh(app);
+                app.Tap("Lager - 1");
+                Assert.Contains("ARTICLE_NOT_IN_STOCK_LIST", app.Screen);
+                app.Send("1");
+                Assert.Contains("STOCK_ADAPT | Lager - 1", app.Screen);
+                Press(app, "Speichern");
+                app.Send("tap " + After(app, "AM_Artikel", "Hinzufügen"));
+                app.Tap("Indiv. Artikelposition");
+                app.Send("type " + After(app, "Beschreibung", "editor") + " Kleinmaterial");
+                Assert.Contains("MsgAmountNotZero", app.Tap("toolbar: Speichern"));
+                app.Send("1");
+            }
+        }
+    }
+}
