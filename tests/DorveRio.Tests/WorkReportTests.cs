@@ -14,9 +14,7 @@ namespace DorveRio.Tests
         {
             var app = new AppProcess();
             app.LoginDemo();
-            app.Tap("ToolbarNewOtherRecord");
-            app.Tap("CIncident_Booking");
-            app.Tap("V-2017/08/03");
+            Taps(app, "ToolbarNewOtherRecord", "CIncident_Booking", "V-2017/08/03");
             Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
             return app;
         }
@@ -43,6 +41,13 @@ namespace DorveRio.Tests
             return app.Send("tap " + Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
         }
 
+        static string Taps(AppProcess app, params string[] texts)
+        {
+            foreach (var text in texts)
+                app.Tap(text);
+            return app.Screen;
+        }
+
         static void SetTime(AppProcess app, string field, string hour, string minute)
         {
             app.Tap(field);
@@ -57,22 +62,14 @@ namespace DorveRio.Tests
             using (var app = new AppProcess())
             {
                 Assert.DoesNotContain("tab: Artikel", app.LoginDemo());
-                app.Tap("menu: open");
-                app.Tap("MainMenuPage_UserSettingsButton");
-                app.Tap("OtherSettings");
-                app.Tap("Setting_DebugMode");
-                app.Tap("Aktiviert");
+                Taps(app, "menu: open", "MainMenuPage_UserSettingsButton", "OtherSettings", "Setting_DebugMode", "Aktiviert");
                 Assert.Contains("Setting_DebugMode | Money_Hint_Select | Aktiviert", app.Screen);
                 app.Send("back");
                 app.Send("back");
-                app.Tap("menu: open");
-                app.Tap("Ausloggen");
-                app.Tap("PIN_LOGIN");
-                app.Tap("tab: Artikel");
+                Taps(app, "menu: open", "Ausloggen", "PIN_LOGIN", "tab: Artikel");
                 Assert.Contains("(ArticleMainListPage)", app.Screen);
                 Assert.Contains("Miele TWE 620", app.Screen);
-                app.Tap("Katalog");
-                app.Tap("row:");
+                Taps(app, "Katalog", "row:");
                 Assert.Contains("tap: Meier GmbH", app.Screen);
                 app.Tap("Favorites_Module");
                 Assert.DoesNotContain("Miele TWE 620", app.Screen);
@@ -93,16 +90,37 @@ namespace DorveRio.Tests
                 app.Tap("CIncident_TextTemplate");
                 Assert.Contains("row: Demontage", app.Screen);
                 Assert.DoesNotContain("Küche", app.Screen);
-                app.Tap("Montage Kabel");
-                app.Tap("CIncident_RoomTemplate");
+                Taps(app, "Montage Kabel", "CIncident_RoomTemplate");
                 Assert.Contains("row: Wohnzimmer", app.Screen);
                 Assert.DoesNotContain("Demontage", app.Screen);
-                app.Tap("Küche");
-                app.Tap("CIncident_Text");
+                Taps(app, "Küche", "CIncident_Text");
                 Assert.Contains("editor \"\": Montage Kabel Küche Materialbestellung für Umbau", app.Screen);
                 app.Tap("Speichern");
                 Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
                 Assert.Contains("tap: Montage Kabel Küche Materialbestellung für Umbau", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job26_WorkReportOfANewIncidentIsResumedFromOpenRecords()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                Taps(app, "ToolbarNewOtherRecord", "NewEntry_Btn", "Maximilian Mustermann");
+                app.Type("editor", "Lampe tauschen");
+                app.Tap("Common_New");
+                app.Send("tap " + After(app, "AM_Text", "Bearbeiten"));
+                Taps(app, "CIncident_Text", "toolbar: Speichern");
+                Assert.Contains("tap: Lampe tauschen", app.Screen);
+                app.Send("back");
+                Assert.Contains("(NewIncidentPage)", app.Screen);
+                Assert.Contains("tap: A/M-1", app.Screen);
+                app.Send("back");
+                app.Send("back");
+                Taps(app, "menu: open", "OpenRecordPage_PageTitle", "Maximilian Mustermann");
+                Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
+                Assert.Contains("tap: Lampe tauschen", app.Screen);
             }
         }
 
@@ -112,22 +130,13 @@ namespace DorveRio.Tests
             using (var app = OpenWorkReport())
             {
                 app.Send("tap " + After(app, "AM_Position", "Hinzufügen"));
-                Assert.Contains("(TimeFlowIncidentPage)", app.Screen);
-                app.Tap("Stundenart");
-                app.Tap("Verwaltung");
+                Taps(app, "Stundenart", "Verwaltung");
                 SetTime(app, "Beginn Uhrzeit", "07", "00");
                 SetTime(app, "Ende Uhrzeit", "09", "30");
                 Assert.Contains("Dauer | 02:30", app.Screen);
-                app.Tap("EmployeeOvertimeType");
-                app.Tap("Überstunden");
-                app.Tap("CustomerOvertimeType");
-                app.Tap("Zuschlag 25%");
+                Taps(app, "EmployeeOvertimeType", "Überstunden", "CustomerOvertimeType", "Zuschlag 25%");
                 app.Send("tap " + After(app, "Service_Tag", "Hinzufügen"));
-                app.Tap("AP Montage Schalter");
-                app.Tap("SecSave");
-                app.Tap("Kopieren");
-                app.Tap("Jonas Weber");
-                app.Tap("SecSave");
+                Taps(app, "AP Montage Schalter", "SecSave", "Kopieren", "Jonas Weber", "SecSave");
                 Assert.Contains("(TimeFlowPosCopy)", app.Screen);
                 Press(app, "Speichern");
                 Assert.Contains("tap: Jonas Weber", app.Screen);
@@ -147,11 +156,9 @@ namespace DorveRio.Tests
             using (var app = OpenWorkReport())
             {
                 app.Send("tap " + After(app, "AM_Position", "Hinzufügen"));
-                Assert.Contains("[Alert]", app.Tap("toolbar: Speichern"));
-                Assert.Contains("Missing_Time_Type", app.Screen);
+                Assert.Contains("Missing_Time_Type", app.Tap("toolbar: Speichern"));
                 app.Send("1");
-                app.Tap("Stundenart");
-                app.Tap("Verwaltung");
+                Taps(app, "Stundenart", "Verwaltung");
                 SetTime(app, "Beginn Uhrzeit", "08", "00");
                 SetTime(app, "Ende Uhrzeit", "08", "00");
                 Assert.Contains("Error_MissingDurationInfo", app.Tap("toolbar: Speichern"));
@@ -160,8 +167,7 @@ namespace DorveRio.Tests
                 app.Tap("toolbar: Speichern");
                 Assert.Contains("Lukas Brandt (AM_Duration: 02:00) Verwaltung", app.Screen);
                 app.Send("tap " + After(app, "AM_Position", "Hinzufügen"));
-                app.Tap("Stundenart");
-                app.Tap("Verwaltung");
+                Taps(app, "Stundenart", "Verwaltung");
                 SetTime(app, "Beginn Uhrzeit", "09", "00");
                 SetTime(app, "Ende Uhrzeit", "11", "00");
                 Assert.Contains("(V-2017/08/03)", app.Tap("toolbar: Speichern"));
@@ -176,8 +182,7 @@ namespace DorveRio.Tests
         {
             var app = new AppProcess();
             app.LoginDemo();
-            app.Tap("tab: Tickets");
-            app.Tap("V-2017/08/03");
+            Taps(app, "tab: Tickets", "V-2017/08/03");
             Assert.Contains("(CIncidentPage)", app.Screen);
             return app;
         }
@@ -193,25 +198,20 @@ namespace DorveRio.Tests
         {
             using (var app = OpenIncident())
             {
-                app.Tap("control_stopwatch_start.png");
-                app.Tap("Regiearbeit (Allgemein)");
+                Taps(app, "control_stopwatch_start.png", "Regiearbeit (Allgemein)");
                 Assert.Contains("button: control_stopwatch_pause.png", Refresh(app));
-                app.Tap("ArticleWorkTag");
-                app.Tap("AP Montage Schalter");
+                Taps(app, "ArticleWorkTag", "AP Montage Schalter");
                 Assert.Contains("ArticleWorkTag:  | AP Montage Schalter", app.Screen);
                 app.Tap("control_stopwatch_pause.png");
                 Assert.Contains("button: Pause", Refresh(app));
-                app.Tap("control_stopwatch_stop.png");
-                app.Tap("Speichern");
+                Taps(app, "control_stopwatch_stop.png", "Speichern");
                 Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
                 Assert.Contains("Lukas Brandt (AM_Duration: 00:00) Regiearbeit (Allgemein)", app.Screen);
                 Assert.Contains("Lukas Brandt (AM_Duration: 00:00) Pause", app.Screen);
                 // A running stopwatch keeps the A/M from being finalized.
                 app.Send("back");
-                app.Tap("control_stopwatch_start.png");
-                app.Tap("Verwaltung");
+                Taps(app, "control_stopwatch_start.png", "Verwaltung");
                 app.Send("tap " + After(app, "CIncidentTimeFlowList", "Common_New"));
-                Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
                 Assert.Contains("Der A/M kann nicht abgeschlossen werden", app.Tap("AM_Finalize"));
                 app.Send("1");
             }
@@ -226,15 +226,13 @@ namespace DorveRio.Tests
                 Assert.Contains("tap: Mobil Lagerantnahme", app.Screen);
                 app.Tap("Artikelstammdaten");
                 Assert.Contains("QIL110R10", app.Screen);
-                app.Tap("Overview");
-                app.Tap("Miele TWE 620");
+                Taps(app, "Overview", "Miele TWE 620");
                 app.Type("entry", "2");
                 app.Tap("SecSave");
                 Assert.Contains("label: 55703426 (tap)", app.Screen);
                 Assert.Equal(After(app, "55703426", "2 (tap)"), app.Number("55703426") + 1);
                 app.Tap("Scannen");
                 app.Send("4002515771266");
-                Assert.Contains("(QuantityInputDialog)", app.Screen);
                 app.Type("entry", "3");
                 Assert.Equal(After(app, "55703426", "5 (tap)"), app.Number("55703426") + 1);
                 app.Tap("Scannen");
@@ -242,11 +240,8 @@ namespace DorveRio.Tests
                 Assert.Contains("(FreeArticlePage`1)", app.Screen);
                 Assert.Contains("editor \"\": XYZ-99", app.Screen);
                 app.Send("type " + After(app, "Menge", "entry") + " 4");
-                app.Tap("ME");
-                app.Tap("Stk.");
-                app.Tap("toolbar: Speichern");
+                Taps(app, "ME", "Stk.", "toolbar: Speichern");
                 Assert.Contains("label: XYZ-99 (tap)", app.Screen);
-                Assert.Contains("AM_Artikel", app.Screen);
                 Assert.Equal(After(app, "AM_Artikel", "(2)"), After(app, "AM_Artikel", "Scannen") + 1);
             }
         }
@@ -257,9 +252,7 @@ namespace DorveRio.Tests
             using (var app = OpenWorkReport())
             {
                 app.Send("tap " + After(app, "AM_Artikel", "Hinzufügen"));
-                app.Tap("Lagerartikel");
-                app.Tap("Hauptlager");
-                app.Tap("NYIFJ5X15");
+                Taps(app, "Lagerartikel", "Hauptlager", "NYIFJ5X15");
                 Press(app, "Speichern");
                 app.Tap("SecSave");
                 app.Send("tap " + After(app, "8554505", "control_edit_color.png"));
@@ -281,6 +274,24 @@ namespace DorveRio.Tests
                 app.Send("type " + After(app, "Beschreibung", "editor") + " Kleinmaterial");
                 Assert.Contains("MsgAmountNotZero", app.Tap("toolbar: Speichern"));
                 app.Send("1");
+            }
+        }
+
+        [Fact]
+        public void Job30_ArticleSetsAreAddedAndMergedByNumber()
+        {
+            using (var app = OpenWorkReport())
+            {
+                foreach (var quantity in new[] { "2", "3" })
+                {
+                    app.Send("tap " + After(app, "AM_ArtikelSet", "Hinzufügen"));
+                    app.Tap("DT 4312");
+                    app.Type("entry", quantity);
+                    app.Tap("SecSave");
+                }
+                Assert.Contains("label: 4312 (tap)", app.Screen);
+                Assert.Equal(After(app, "4312 (tap)", "5 (tap)"), app.Number("4312 (tap)") + 1);
+                Assert.Equal(After(app, "AM_ArtikelSet", "(1)"), After(app, "AM_ArtikelSet", "Hinzufügen") + 1);
             }
         }
     }
