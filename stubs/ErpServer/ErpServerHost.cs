@@ -13,6 +13,7 @@ namespace ErpServer
         readonly HttpListener m_Listener = new HttpListener();
         readonly DataStore m_Store;
         Thread m_Thread;
+        volatile bool m_Stopping;
 
         public ErpServerHost(int port, string dataFile)
         {
@@ -29,6 +30,7 @@ namespace ErpServer
 
         public void Stop()
         {
+            m_Stopping = true;
             if (m_Listener.IsListening)
                 m_Listener.Stop();
         }
@@ -48,7 +50,7 @@ namespace ErpServer
                 {
                     context = m_Listener.GetContext();
                 }
-                catch (Exception) when (!m_Listener.IsListening)
+                catch (Exception) when (m_Stopping || !m_Listener.IsListening)
                 {
                     return;
                 }

@@ -86,7 +86,7 @@ namespace DorveRio.Sync
 				trgObj.id = src_dto.id;
 				// The new record is saved before its members are mapped, so nested references that
 				// point back to it find it by id.
-				MB.Common.CommonSettings.DbRepository.SaveObj(trgObj);
+				MB.Common.CommonSettings.DbRepository.SaveObj(trgObj, false);
 			}
 			targetObj = trgObj;
 			// Unchanged DTOs only resolve the reference; their members are not copied, so local

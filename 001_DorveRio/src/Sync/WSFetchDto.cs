@@ -36,7 +36,7 @@ namespace DorveRio.Sync
                 for (var i = 0; i < Objects.Count; i++)
                 {
                     var dto = Objects[i];                   
-                    mapper.Map(dto, m_ObjectType);
+                    mapper.Map((object)dto, m_ObjectType);
                 }
                 tx.Commit();
             }
