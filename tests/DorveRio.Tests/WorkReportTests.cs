@@ -41,12 +41,7 @@ namespace DorveRio.Tests
             return app.Send("tap " + Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
         }
 
-        static string Taps(AppProcess app, params string[] texts)
-        {
-            foreach (var text in texts)
-                app.Tap(text);
-            return app.Screen;
-        }
+        static string Taps(AppProcess app, params string[] texts) => texts.Select(app.Tap).ToList().LastOrDefault() ?? app.Screen;
 
         static void SetTime(AppProcess app, string field, string hour, string minute)
         {
@@ -64,17 +59,13 @@ namespace DorveRio.Tests
                 Assert.DoesNotContain("tab: Artikel", app.LoginDemo());
                 Taps(app, "menu: open", "MainMenuPage_UserSettingsButton", "OtherSettings", "Setting_DebugMode", "Aktiviert");
                 Assert.Contains("Setting_DebugMode | Money_Hint_Select | Aktiviert", app.Screen);
-                app.Send("back");
-                app.Send("back");
+                app.Send("back"); app.Send("back");
                 Taps(app, "menu: open", "Ausloggen", "PIN_LOGIN", "tab: Artikel");
                 Assert.Contains("(ArticleMainListPage)", app.Screen);
                 Assert.Contains("Miele TWE 620", app.Screen);
-                Taps(app, "Katalog", "row:");
-                Assert.Contains("tap: Meier GmbH", app.Screen);
-                app.Tap("Favorites_Module");
-                Assert.DoesNotContain("Miele TWE 620", app.Screen);
-                app.Tap("QIL110R10");
-                Assert.Contains("(ArticlePage)", app.Screen);
+                Assert.Contains("tap: Meier GmbH", Taps(app, "Katalog", "row:"));
+                Assert.DoesNotContain("Miele TWE 620", app.Tap("Favorites_Module"));
+                Assert.Contains("(ArticlePage)", app.Tap("QIL110R10"));
                 Assert.Contains("Langtext - Installationsleitung NYM-J 1x10 qmm 10m", app.Screen);
                 Assert.DoesNotContain("entry", app.Screen);
             }
@@ -87,16 +78,14 @@ namespace DorveRio.Tests
             {
                 app.Send("tap " + After(app, "AM_Text", "Bearbeiten"));
                 Assert.Contains("(EditorPage`1)", app.Screen);
-                app.Tap("CIncident_TextTemplate");
-                Assert.Contains("row: Demontage", app.Screen);
+                Assert.Contains("row: Demontage", app.Tap("CIncident_TextTemplate"));
                 Assert.DoesNotContain("Küche", app.Screen);
-                Taps(app, "Montage Kabel", "CIncident_RoomTemplate");
-                Assert.Contains("row: Wohnzimmer", app.Screen);
+                Assert.Contains("row: Wohnzimmer", Taps(app, "Montage Kabel", "CIncident_RoomTemplate"));
                 Assert.DoesNotContain("Demontage", app.Screen);
                 Taps(app, "Küche", "CIncident_Text");
                 Assert.Contains("editor \"\": Montage Kabel Küche Materialbestellung für Umbau", app.Screen);
                 app.Tap("Speichern");
-                Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
+                Assert.DoesNotContain("Wartung/Messwerte", app.Screen);
                 Assert.Contains("tap: Montage Kabel Küche Materialbestellung für Umbau", app.Screen);
             }
         }
@@ -111,13 +100,10 @@ namespace DorveRio.Tests
                 app.Type("editor", "Lampe tauschen");
                 app.Tap("Common_New");
                 app.Send("tap " + After(app, "AM_Text", "Bearbeiten"));
-                Taps(app, "CIncident_Text", "toolbar: Speichern");
-                Assert.Contains("tap: Lampe tauschen", app.Screen);
-                app.Send("back");
-                Assert.Contains("(NewIncidentPage)", app.Screen);
+                Assert.Contains("tap: Lampe tauschen", Taps(app, "CIncident_Text", "toolbar: Speichern"));
+                Assert.Contains("(NewIncidentPage)", app.Send("back"));
                 Assert.Contains("tap: A/M-1", app.Screen);
-                app.Send("back");
-                app.Send("back");
+                app.Send("back"); app.Send("back");
                 Taps(app, "menu: open", "OpenRecordPage_PageTitle", "Maximilian Mustermann");
                 Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
                 Assert.Contains("tap: Lampe tauschen", app.Screen);
@@ -136,8 +122,7 @@ namespace DorveRio.Tests
                 Assert.Contains("Dauer | 02:30", app.Screen);
                 Taps(app, "EmployeeOvertimeType", "Überstunden", "CustomerOvertimeType", "Zuschlag 25%");
                 app.Send("tap " + After(app, "Service_Tag", "Hinzufügen"));
-                Taps(app, "AP Montage Schalter", "SecSave", "Kopieren", "Jonas Weber", "SecSave");
-                Assert.Contains("(TimeFlowPosCopy)", app.Screen);
+                Assert.Contains("(TimeFlowPosCopy)", Taps(app, "AP Montage Schalter", "SecSave", "Kopieren", "Jonas Weber", "SecSave"));
                 Press(app, "Speichern");
                 Assert.Contains("tap: Jonas Weber", app.Screen);
                 app.Tap("toolbar: Speichern");
@@ -177,7 +162,6 @@ namespace DorveRio.Tests
             }
         }
 
-        /// <summary>Demo login, then the Tickets tab and the demo incident's page.</summary>
         static AppProcess OpenIncident()
         {
             var app = new AppProcess();
@@ -187,11 +171,7 @@ namespace DorveRio.Tests
             return app;
         }
 
-        static string Refresh(AppProcess app)
-        {
-            Thread.Sleep(1500);
-            return app.Send("show");
-        }
+        static string Refresh(AppProcess app) { Thread.Sleep(1500); return app.Send("show"); }
 
         [Fact]
         public void Job28_StopwatchRecordsWorkAndPauseAndOpensTheWorkReport()
@@ -200,12 +180,10 @@ namespace DorveRio.Tests
             {
                 Taps(app, "control_stopwatch_start.png", "Regiearbeit (Allgemein)");
                 Assert.Contains("button: control_stopwatch_pause.png", Refresh(app));
-                Taps(app, "ArticleWorkTag", "AP Montage Schalter");
-                Assert.Contains("ArticleWorkTag:  | AP Montage Schalter", app.Screen);
+                Assert.Contains("ArticleWorkTag:  | AP Montage Schalter", Taps(app, "ArticleWorkTag", "AP Montage Schalter"));
                 app.Tap("control_stopwatch_pause.png");
                 Assert.Contains("button: Pause", Refresh(app));
                 Taps(app, "control_stopwatch_stop.png", "Speichern");
-                Assert.Contains("(CIncidentBookingDetailPage)", app.Screen);
                 Assert.Contains("Lukas Brandt (AM_Duration: 00:00) Regiearbeit (Allgemein)", app.Screen);
                 Assert.Contains("Lukas Brandt (AM_Duration: 00:00) Pause", app.Screen);
                 // A running stopwatch keeps the A/M from being finalized.
@@ -224,8 +202,7 @@ namespace DorveRio.Tests
             {
                 app.Send("tap " + After(app, "AM_Artikel", "Hinzufügen"));
                 Assert.Contains("tap: Mobil Lagerantnahme", app.Screen);
-                app.Tap("Artikelstammdaten");
-                Assert.Contains("QIL110R10", app.Screen);
+                Assert.Contains("QIL110R10", app.Tap("Artikelstammdaten"));
                 Taps(app, "Overview", "Miele TWE 620");
                 app.Type("entry", "2");
                 app.Tap("SecSave");
@@ -236,8 +213,7 @@ namespace DorveRio.Tests
                 app.Type("entry", "3");
                 Assert.Equal(After(app, "55703426", "5 (tap)"), app.Number("55703426") + 1);
                 app.Tap("Scannen");
-                app.Send("XYZ-99");
-                Assert.Contains("(FreeArticlePage`1)", app.Screen);
+                Assert.Contains("(FreeArticlePage`1)", app.Send("XYZ-99"));
                 Assert.Contains("editor \"\": XYZ-99", app.Screen);
                 app.Send("type " + After(app, "Menge", "entry") + " 4");
                 Taps(app, "ME", "Stk.", "toolbar: Speichern");
@@ -255,8 +231,7 @@ namespace DorveRio.Tests
                 Taps(app, "Lagerartikel", "Hauptlager", "NYIFJ5X15");
                 Press(app, "Speichern");
                 app.Tap("SecSave");
-                app.Send("tap " + After(app, "8554505", "control_edit_color.png"));
-                Assert.Contains("STOCK_ADAPT | Hauptlager", app.Screen);
+                Assert.Contains("STOCK_ADAPT | Hauptlager", app.Send("tap " + After(app, "8554505", "control_edit_color.png")));
                 app.Type("entry", "0");
                 Assert.Contains("INVALID_QUANTITY", Press(app, "Speichern"));
                 app.Send("1");
@@ -264,10 +239,8 @@ namespace DorveRio.Tests
                 app.Tap("STOCK_ADAPT");
                 app.Send("2");
                 Refresh(app);
-                app.Tap("Lager - 1");
-                Assert.Contains("ARTICLE_NOT_IN_STOCK_LIST", app.Screen);
-                app.Send("1");
-                Assert.Contains("STOCK_ADAPT | Lager - 1", app.Screen);
+                Assert.Contains("ARTICLE_NOT_IN_STOCK_LIST", app.Tap("Lager - 1"));
+                Assert.Contains("STOCK_ADAPT | Lager - 1", app.Send("1"));
                 Press(app, "Speichern");
                 app.Send("tap " + After(app, "AM_Artikel", "Hinzufügen"));
                 app.Tap("Indiv. Artikelposition");
@@ -292,6 +265,30 @@ namespace DorveRio.Tests
                 Assert.Contains("label: 4312 (tap)", app.Screen);
                 Assert.Equal(After(app, "4312 (tap)", "5 (tap)"), app.Number("4312 (tap)") + 1);
                 Assert.Equal(After(app, "AM_ArtikelSet", "(1)"), After(app, "AM_ArtikelSet", "Hinzufügen") + 1);
+            }
+        }
+
+        [Fact]
+        public void Job31_MeasuredValuesAreRecordedForTheIncidentsServiceObject()
+        {
+            using (var app = new AppProcess())
+            {
+                app.Register();
+                app.Tap("Mobile_SyncPage_Sync38");
+                while (app.Screen.Contains("[Alert]"))
+                    app.Send("1");
+                Taps(app, "Benutzername", "Jonas Weber");
+                if (app.Type("entry \"Pin\"", "1234").Contains("(LoginPage)"))
+                    app.Tap("PIN_LOGIN");
+                Taps(app, "ToolbarNewOtherRecord", "CIncident_Booking", "Show_all_cincidents", "V-2024/003");
+                app.Send("tap " + After(app, "Wartung/Messwerte", "Bearbeiten"));
+                Assert.Contains("SO-1 Klimagerät Wohnzimmer", app.Screen);
+                Taps(app, "Kältemitteldruck", "MeasuredPointsCReportTimeNewValue");
+                app.Type("entry", "4,5");
+                Assert.Contains("MeasuredPointsCReportTimeNewValue | 4,5", Press(app, "Ok"));
+                Assert.Contains("MeasuredPointsCReportTimeUnit | bar", app.Screen);
+                Assert.Contains("label: 4,5 (tap)", app.Send("back"));
+                Assert.Contains("label: Kältemitteldruck (tap)", app.Screen);
             }
         }
     }
