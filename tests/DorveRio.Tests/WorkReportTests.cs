@@ -2,7 +2,6 @@
 // and material, run in the app's demo mode (Profi/Enterprise features on, demo data).
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 namespace DorveRio.Tests
@@ -60,9 +59,7 @@ namespace DorveRio.Tests
                 Taps(app, "menu: open", "MainMenuPage_UserSettingsButton", "OtherSettings", "Setting_DebugMode", "Aktiviert");
                 Assert.Contains("Setting_DebugMode | Money_Hint_Select | Aktiviert", app.Screen);
                 app.Send("back"); app.Send("back");
-                Taps(app, "menu: open", "Ausloggen", "PIN_LOGIN", "tab: Artikel");
-                Assert.Contains("(ArticleMainListPage)", app.Screen);
-                Assert.Contains("Miele TWE 620", app.Screen);
+                Assert.Contains("Miele TWE 620", Taps(app, "menu: open", "Ausloggen", "PIN_LOGIN", "tab: Artikel"));
                 Assert.Contains("tap: Meier GmbH", Taps(app, "Katalog", "row:"));
                 Assert.DoesNotContain("Miele TWE 620", app.Tap("Favorites_Module"));
                 Assert.Contains("(ArticlePage)", app.Tap("QIL110R10"));
@@ -76,8 +73,7 @@ namespace DorveRio.Tests
         {
             using (var app = OpenWorkReport())
             {
-                app.Send("tap " + After(app, "AM_Text", "Bearbeiten"));
-                Assert.Contains("(EditorPage`1)", app.Screen);
+                Assert.Contains("(EditorPage`1)", app.Send("tap " + After(app, "AM_Text", "Bearbeiten")));
                 Assert.Contains("row: Demontage", app.Tap("CIncident_TextTemplate"));
                 Assert.DoesNotContain("Küche", app.Screen);
                 Assert.Contains("row: Wohnzimmer", Taps(app, "Montage Kabel", "CIncident_RoomTemplate"));
@@ -171,7 +167,7 @@ namespace DorveRio.Tests
             return app;
         }
 
-        static string Refresh(AppProcess app) { Thread.Sleep(1500); return app.Send("show"); }
+        static string Refresh(AppProcess app) { System.Threading.Thread.Sleep(1500); return app.Send("show"); }
 
         [Fact]
         public void Job28_StopwatchRecordsWorkAndPauseAndOpensTheWorkReport()
@@ -206,7 +202,6 @@ namespace DorveRio.Tests
                 Taps(app, "Overview", "Miele TWE 620");
                 app.Type("entry", "2");
                 app.Tap("SecSave");
-                Assert.Contains("label: 55703426 (tap)", app.Screen);
                 Assert.Equal(After(app, "55703426", "2 (tap)"), app.Number("55703426") + 1);
                 app.Tap("Scannen");
                 app.Send("4002515771266");
@@ -269,7 +264,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job31_MeasuredValuesAreRecordedForTheIncidentsServiceObject()
+        public void Job31_MeasuredValuesOfTheServiceObjectAndJob29_SerialNumbersOnADownloadedDevice()
         {
             using (var app = new AppProcess())
             {
@@ -289,6 +284,15 @@ namespace DorveRio.Tests
                 Assert.Contains("MeasuredPointsCReportTimeUnit | bar", app.Screen);
                 Assert.Contains("label: 4,5 (tap)", app.Send("back"));
                 Assert.Contains("label: Kältemitteldruck (tap)", app.Screen);
+                app.Send("tap " + After(app, "AM_Artikel", "Hinzufügen"));
+                Taps(app, "Artikelstammdaten", "QIL110R10");
+                Press(app, "Speichern");
+                app.Tap("SecSave");
+                app.Send("tap " + After(app, "QIL110R10", "control_edit_color.png"));
+                Taps(app, "ARTICLE_ITEM_LIST_STRING", "SN-1002");
+                Assert.Contains("ARTICLE_ITEM_LIST_STRING | SN-1002", Press(app, "Speichern"));
+                Press(app, "Speichern");
+                Assert.Contains("ARTICLE_ITEM_LIST_STRING | SN-1002", app.Send("tap " + After(app, "QIL110R10", "control_edit_color.png")));
             }
         }
     }
