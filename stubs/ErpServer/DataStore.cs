@@ -51,7 +51,7 @@ namespace ErpServer
         static readonly HashSet<Type> s_NotReturnedWhenSaved = new HashSet<Type>
         {
             typeof(CustomerDto), typeof(UserDeviceGpsDto), typeof(ConversationUserDto),
-            typeof(ConversationMessageDto), typeof(TimeFlowSetDto), typeof(TimeFlowPosWorkTagDto),
+            typeof(TimeFlowSetDto), typeof(TimeFlowPosWorkTagDto),
         };
 
         // DTO class by table name without underscores, e.g. "cincident" -> CIncidentDto

@@ -10,7 +10,7 @@ namespace DorveRio.Do
     /// Realm-persisted chat message; computed properties without setters are read-only and are not
     /// stored, so they are derived again on each read.
     /// </summary>
-    public class conversation_message : RealmObject, IPublicTable
+    public class conversation_message : RealmObject, IPublicTable, ITableWithCreatorId
     {
         [Ignored]
         public ITableRepository Repository { get; internal set; }

@@ -593,6 +593,10 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var element in page.Descendants())
                 Hook(element);
             page.IsPlatformEnabled = true;
+            // The renderer gives the page the size of the screen (DORVERIO_SCREEN, "width x height"
+            // in device-independent units; unset: 360x640).
+            var size = (System.Environment.GetEnvironmentVariable("DORVERIO_SCREEN") ?? "360x640").Split('x');
+            Guarded(() => page.Layout(new Rectangle(0, 0, double.Parse(size[0], CultureInfo.InvariantCulture), double.Parse(size[1], CultureInfo.InvariantCulture))));
         }
 
         /// <summary>

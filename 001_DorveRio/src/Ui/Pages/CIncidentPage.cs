@@ -364,6 +364,8 @@ namespace DorveRio.Ui.Pages
 			}
 			count = RepositoryItem.SchedulerAppointment.AllForCIncident(m_CIncidentObject).Count();
 			m_SubMenu.AddSubMenu(TranslationManager.GetTranslation(TranslationType.CIncidentSchedulerApp), ShowShedulerMask, count);
+			m_SubMenu.AddSubMenu(TranslationManager.GetTranslation(TranslationType.CIncidentPage_Menu_TakePhoto), ShowUsePhotoMask);
+			m_SubMenu.AddSubMenu("Chats", ShowChatMask);
 
 			if (CommonSettings.FeatureManagerInstance.IsProfiOrEnterprise())
 			{
