@@ -31,7 +31,7 @@ namespace DorveRio.Tests
                 Assert.Contains("row: Foto-V-2017_08_03-1.png", app.Tap("CIncidentAnnex"));
             }
         }
-    
+
         /// <summary>Opens the chats of incident V-2024/001, starts one with the other user and sends text.</summary>
         static string StartChat(AppProcess app, string other, string text)
         {
@@ -56,6 +56,8 @@ namespace DorveRio.Tests
                 var screen = StartChat(jonas, "Lukas Brandt", "Bitte Material mitbringen");
                 // sent and synchronized: shown once, as the user's own message
                 Assert.Single(screen.Split('\n'), l => l.Contains("row: Bitte Material mitbringen | Herr Jonas Weber"));
+                // an empty editor sends nothing
+                Assert.Single(jonas.Tap("control_chat_send.png").Split('\n'), l => l.Contains("row: "));
             }
             using (var lukas = new AppProcess())
             {
