@@ -1739,7 +1739,7 @@ namespace DorveRio.Ui.Pages.Tile
 			var select_page = new SelectListPage<article>(
 				TranslationManager.GetTranslation(TranslationType.AM_Charge),
 				RepositoryItem.ArticleCharge,
-				ArticleChargeTemplate.GetTemplate(),
+				ArticleChargeTemplate.GetTemplate(true),
 				true, false, true,
 				new SearchContext<article>()
 				{
