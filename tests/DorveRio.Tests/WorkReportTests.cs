@@ -295,5 +295,23 @@ namespace DorveRio.Tests
                 Assert.Contains("ARTICLE_ITEM_LIST_STRING | SN-1002", app.Send("tap " + After(app, "QIL110R10", "control_edit_color.png")));
             }
         }
+
+        [Fact]
+        public void Job30_PurchasesOnTheWorkReportOfARegisteredDevice()
+        {
+            using (var app = new AppProcess())
+            {
+                app.RegisterAndLogin();
+                Taps(app, "ToolbarNewOtherRecord", "CIncident_Booking", "Show_all_cincidents", "V-2024/003");
+                app.Send("tap " + After(app, "AM_Purchase", "Hinzufügen"));
+                Taps(app, "EK-1", "SecSave");
+                app.Send("tap " + After(app, "AM_Purchase", "Hinzufügen"));
+                Taps(app, "EK-1", "SecSave");
+                Assert.Equal(After(app, "AM_Purchase", "2 (tap)"), app.Number("EK-1 Einkauf") - 2);
+                app.Send("tap " + After(app, "EK-1", "control_edit_color.png"));
+                app.Type("entry", "5");
+                Assert.Equal(After(app, "AM_Purchase", "5 (tap)"), app.Number("EK-1 Einkauf") - 2);
+            }
+        }
     }
 }
