@@ -8,7 +8,7 @@ using Calnotor.Common;
 namespace DorveRio.Do
 {
     /// <summary>
-    /// An article catalog; company_ids lists the companies that may use it as ",id," entries.
+    /// An article catalog; company_ids lists the companies that may use it as ";id;" entries.
     /// </summary>
     [Preserve(AllMembers = true)]
     public class catalog : RealmObject, IPublicTable, ITableWithID, ITableObject
