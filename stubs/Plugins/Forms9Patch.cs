@@ -1,5 +1,5 @@
 // Stand-in for the NuGet package Forms9Patch (not served here): its PDF service and MIME items.
-// ToPdfAsync writes the text of the web view's HTML (tags dropped, entities decoded) as a plain
+// ToPdfAsync (after the current UI work, as a print job) writes the text of the web view's HTML (tags dropped, entities decoded) as a plain
 // PDF (Helvetica 10 pt, A4, long lines wrapped, as many pages as needed) into the cache folder and
 // returns the file's path. MimeItemCollection.AddBytesFromFile reads a file's bytes.
 using System;
@@ -66,13 +66,15 @@ namespace Forms9Patch
 
         public static bool IsAvailable => true;
 
-        public static Task<ToFileResult> ToPdfAsync(this WebView webView, string fileName)
+        public static async Task<ToFileResult> ToPdfAsync(this WebView webView, string fileName)
         {
+            // The page is printed after the current UI work, as a native print job runs later.
+            await Task.Yield();
             if (!(webView.Source is HtmlWebViewSource html))
-                return Task.FromResult(new ToFileResult(true, "The web view shows no HTML."));
+                return new ToFileResult(true, "The web view shows no HTML.");
             var path = Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, fileName);
             File.WriteAllBytes(path, WritePdf(Wrap(HtmlToLines(html.Html ?? string.Empty))));
-            return Task.FromResult(new ToFileResult(false, path));
+            return new ToFileResult(false, path);
         }
 
         /// <summary>

@@ -3,7 +3,8 @@
 // commands read line by line:
 //   show                print the screen again
 //   tap N               tap item N (button, row, cell, tab, toolbar item, switch, checkbox,
-//                       tappable view; pickers open their choice dialog)
+//                       tappable view; pickers open their choice dialog; on a signature pad it
+//                       draws one stroke across the pad)
 //   type N text         type text into entry/editor/search bar N (date/time pickers, steppers and
 //                       sliders take their value the same way)
 //   pick N item         choose an item of picker N (its text, or its number counted from 1)
@@ -50,6 +51,12 @@ namespace Xamarin.Forms.Platform.Android
         /// Pops the top popup; used by the back button when a popup is open.
         /// </summary>
         public static Func<Task> PopPopup { get; set; }
+
+        /// <summary>
+        /// For a drawing surface (the signature pad plugin's pad), what a finger stroke across it
+        /// does; null for other views. Set by the start program; `tap N` on the pad draws one stroke.
+        /// </summary>
+        public static Func<View, Action> PadStroke { get; set; }
 
         /// <summary>
         /// How long the loop waits for running async handlers before it takes the next command

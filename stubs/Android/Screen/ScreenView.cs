@@ -130,6 +130,9 @@ namespace Xamarin.Forms.Platform.Android
             var taps = view?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList() ?? new List<TapGestureRecognizer>();
             Action tapGesture = taps.Count > 0 ? () => { foreach (var tap in taps) tap.SendTapped(view); } : (Action)null;
             bool enabled = !(element is VisualElement ve) || ve.IsEnabled;
+            var stroke = view != null ? Screen.PadStroke?.Invoke(view) : null;
+            if (stroke != null)
+                Add("signature pad (tap to draw a stroke)", enabled, stroke);
 
             switch (element)
             {

@@ -1,0 +1,143 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace DorveRio.Tests
+{
+    /// <summary>
+    /// Jobs 32-34: finalize and sign a work report (A/M), its PDF report and e-mail, and reopening
+    /// or deleting it, in the app's demo mode (all permissions, every feature).
+    /// </summary>
+    public class SignReportTests
+    {
+        /// <summary>Taps the first numbered line holding text (AppProcess.Tap takes the last).</summary>
+        static string TapFirst(AppProcess app, string text)
+        {
+            var line = app.Screen.Split('\n').First(l => l.StartsWith("[") && l.Contains(text));
+            return app.Send("tap " + Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
+        }
+
+        static void SetTime(AppProcess app, string field, string hour)
+        {
+            app.Tap(field);
+            app.Tap("button: " + hour + " ");
+            app.Tap("button: 00 ");
+            app.Tap("button: Los");
+        }
+
+        /// <summary>Demo login, optionally the PDF report setting, then a new A/M on incident
+        /// V-2017/08/03 (refused while empty) with one working-time position (07:00-09:00).</summary>
+        static void NewAmWithPosition(AppProcess app, bool pdfReport)
+        {
+            app.LoginDemo();
+            if (pdfReport)
+            {
+                app.Tap("menu: open");
+                app.Tap("MainMenuPage_UserSettingsButton");
+                app.Tap("OtherSettings");
+                app.Tap("Setting_TimeFlowPrintPdfReport");
+                app.Tap("Aktiviert");
+                app.Send("back");
+                app.Send("back");
+            }
+            app.Tap("Tickets");
+            app.Tap("V-2017/08/03");
+            TapFirst(app, "Common_New");
+            // an A/M without rows is not finalized
+            Assert.Contains("AM_TIMEFLOW_IsEmptyMsg", app.Tap("AM_Finalize"));
+            app.Send("1");
+            TapFirst(app, "Hinzufügen");
+            app.Tap("Stundenart");
+            app.Tap("Verwaltung");
+            SetTime(app, "Beginn Uhrzeit", "07");
+            SetTime(app, "Ende Uhrzeit", "09");
+            app.Tap("Speichern");
+            Assert.Contains("Lukas Brandt (AM_Duration: 02:00) Verwaltung", app.Screen);
+        }
+
+        /// <summary>From the A/M: report, work done, both signatures and the satisfaction.</summary>
+        static void FinalizeAndSign(AppProcess app)
+        {
+            app.Tap("AM_Finalize");
+            Assert.Contains("(HtmlReportPage)", app.Screen);
+            Assert.Contains("SignTimeFlowWorkDoneText", app.Tap("Signatur"));
+            Assert.Contains("(SignaturePadProvider)", app.Send("1"));
+            // a blank pad is refused with the code's message
+            Assert.Contains("SignaturePadEmpty", app.Tap("ButtonApply"));
+            app.Send("1");
+            app.Tap("signature pad");
+            Assert.Contains("(CustomerSatisfactionDialog)", app.Tap("ButtonApply"));
+            app.Tap("Excellentservice");
+            Assert.Contains("SignaturePadCustomer", app.Tap("Speichern"));
+            app.Tap("signature pad");
+            app.Tap("ButtonApply");
+        }
+
+        [Fact]
+        public void Job32_FinalizeChecksRowsThenSignsAndClosesTheAm()
+        {
+            using (var app = new AppProcess())
+            {
+                NewAmWithPosition(app, false);
+                FinalizeAndSign(app);
+                // without the PDF setting no report is offered; the detail pages close
+                Assert.Contains("(CIncidentMainListPage)", app.Screen);
+                app.Tap("V-2017/08/03");
+                app.Tap("V-2017/08/03-001-001");
+                Assert.Contains("AM_TIMEFLOW_View_TimeFlow", app.Screen);
+                Assert.DoesNotContain("Hinzufügen", app.Screen);
+                Assert.Contains("toolbar: Bearbeiten", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job33_And34_PdfReportIsMailedStoredAndDeletedWhenTheAmIsReopened()
+        {
+            using (var app = new AppProcess())
+            {
+                NewAmWithPosition(app, true);
+                FinalizeAndSign(app);
+                Assert.Contains("Wollen Sie den Arbeitsbericht jetzt erstellen?", app.Screen);
+                Assert.Contains("(TimeFlowDocReportPage)", app.Send("1"));
+                // no recipient yet: the code's message
+                Assert.Contains("Bitte wählen Sie eine E-Mail aus", app.Tap("SendTo"));
+                app.Send("1");
+                app.Tap("E-Mail an");
+                app.Type("entry", "kunde@example.com");
+                app.Tap("Ok");
+                app.Tap("SendTo");
+                var pdf = Path.Combine(app.Home, "Documents", "cache", "Montagenachweis-V-2017_08_03-001-001.pdf");
+                Assert.Contains("[E-Mail] To: kunde@example.com", app.Screen);
+                Assert.Contains("[E-Mail] Attachment: " + pdf, app.Screen);
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+                // sending closes the detail pages
+                Assert.Contains("(CIncidentMainListPage)", app.Screen);
+                app.Tap("V-2017/08/03");
+                app.Tap("CIncidentAnnex");
+                Assert.Contains("row: Montagenachweis-V-2017_08_03-001-001.pdf", app.Screen);
+                app.Send("back");
+
+                // job 34: reopen only with the word "löschen"; that also deletes the PDF annex
+                app.Tap("V-2017/08/03-001-001");
+                app.Tap("toolbar: Bearbeiten");
+                app.Type("entry", "nein");
+                Assert.Contains("AM_TIMEFLOW_View_TimeFlow", app.Tap("Ok"));
+                app.Tap("toolbar: Bearbeiten");
+                app.Type("entry", "löschen");
+                Assert.Contains("AM_TIMEFLOW_New_TimeFlow", app.Tap("Ok"));
+                Assert.Contains("toolbar: AM_EmployeeSatisfaction", app.Screen);
+                app.Tap("AM_EmployeeSatisfaction");
+                app.Tap("Normalservice");
+                app.Tap("Speichern");
+                Assert.Matches("\"employee_satisfaction_helper\":\"\\w", File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm")));
+                // an open A/M with positions cannot be deleted
+                Assert.Contains("AM_IncidentItems_InProgressMsgAM_Position", app.Tap("toolbar: Löschen"));
+                app.Send("1");
+                app.Send("back");
+                app.Tap("CIncidentAnnex");
+                Assert.Contains("(empty list)", app.Screen);
+            }
+        }
+    }
+}
