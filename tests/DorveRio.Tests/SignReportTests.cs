@@ -92,6 +92,77 @@ namespace DorveRio.Tests
         }
 
         [Fact]
+        public void Job32_FromAnAppointmentCompletesItAndTakesAFailureReason()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("Steckdosen - Keller");
+                TapFirst(app, "Common_New");
+                TapFirst(app, "Hinzufügen");
+                app.Tap("Stundenart");
+                app.Tap("Verwaltung");
+                SetTime(app, "Beginn Uhrzeit", "07");
+                SetTime(app, "Ende Uhrzeit", "09");
+                app.Tap("Speichern");
+                app.Tap("AM_Finalize");
+                Assert.Contains("IncidentFinishedAppointmentComplete", app.Tap("Signatur"));
+                app.Tap("IncidentFinishedAppointmentComplete");
+                app.Tap("Speichern");
+                app.Tap("signature pad");
+                app.Tap("ButtonApply");
+                app.Tap("Excellentservice");
+                app.Tap("Speichern");
+                Assert.Contains("(SelectListPage`1)", app.Tap("ButtonNoSignature"));
+                app.Tap("Kunde nicht im Hause");
+                Assert.Contains("Steckdosen - Keller | Erledigt", app.Screen);
+                app.Tap("Steckdosen - Keller");
+                app.Tap("V-2017/08/03-001-001");
+                Assert.Contains("GUI_SignTimeFlow_ClickFailureReason Keine Unterschrift da Kunde nicht im Hause", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job32_And34_RegisteredUserSignsWithoutReportAndSeesTheSignatures()
+        {
+            // user 5678 of the server stand-in lacks AM_CustomerSignaturePreferred; no licence
+            // features, so no satisfaction dialog
+            using (var app = new AppProcess())
+            {
+                app.RegisterAndLogin("5678");
+                app.Tap("Tickets");
+                app.Tap("V-2024/003");
+                TapFirst(app, "Common_New");
+                TapFirst(app, "Hinzufügen");
+                app.Tap("Stundenart");
+                app.Tap("Kundendienst");
+                SetTime(app, "Beginn Uhrzeit", "07");
+                SetTime(app, "Ende Uhrzeit", "09");
+                app.Tap("Speichern");
+                Assert.Contains("SignTimeFlowWorkDoneText", app.Tap("AM_Finalize"));
+                app.Send("1");
+                app.Tap("signature pad");
+                Assert.Contains("SignaturePadCustomer", app.Tap("ButtonApply"));
+                app.Tap("signature pad");
+                Assert.Contains("(CIncidentMainListPage)", app.Tap("ButtonApply"));
+                app.Tap("V-2024/003");
+                Assert.Contains("toolbar: Bearbeiten", app.Tap("V-2024/003-001-001"));
+                Assert.Contains("(ShowSignaturePage)", app.Tap("AM_Finalize"));
+                // once synced (id > 0) the A/M can no longer be corrected
+                app.Send("back");
+                app.Send("back");
+                app.Send("back");
+                app.Tap("menu: open");
+                app.Tap("MainMenuPage_SyncButton");
+                app.Tap("Mobile_SyncPage_Sync38");
+                app.Send("1");
+                app.Tap("V-2024/003");
+                Assert.Contains("AM_TIMEFLOW_View_TimeFlow", app.Tap("V-2024/003-001-001"));
+                Assert.DoesNotContain("toolbar: Bearbeiten", app.Screen);
+            }
+        }
+
+        [Fact]
         public void Job33_And34_PdfReportIsMailedStoredAndDeletedWhenTheAmIsReopened()
         {
             using (var app = new AppProcess())
