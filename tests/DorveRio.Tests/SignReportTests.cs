@@ -159,6 +159,18 @@ namespace DorveRio.Tests
                 app.Tap("V-2024/003");
                 Assert.Contains("AM_TIMEFLOW_View_TimeFlow", app.Tap("V-2024/003-001-001"));
                 Assert.DoesNotContain("toolbar: Bearbeiten", app.Screen);
+
+                // an article that needs an ident number blocks finalizing until it is set
+                app.Send("back");
+                TapFirst(app, "Common_New");
+                app.Send("tap " + (app.Number("AM_Artikel") + 1));
+                app.Tap("Artikelstammdaten");
+                app.Tap("Favorites_Module");
+                app.Tap("10727190 / Schalter");
+                app.Tap("Speichern");
+                app.Tap("SecSave");
+                Assert.Contains("Seriennummern erfassen", app.Tap("AM_Finalize"));
+                Assert.DoesNotContain("SignTimeFlowWorkDoneText", app.Screen);
             }
         }
 
