@@ -146,7 +146,7 @@ namespace DorveRio.Tests
                 app.Tap("signature pad");
                 Assert.Contains("(CIncidentMainListPage)", app.Tap("ButtonApply"));
                 app.Tap("V-2024/003");
-                Assert.Contains("toolbar: Bearbeiten", app.Tap("V-2024/003-001-001"));
+                Assert.Contains("toolbar: Bearbeiten", app.Tap("SettlementDone"));
                 Assert.Contains("(ShowSignaturePage)", app.Tap("AM_Finalize"));
                 // once synced (id > 0) the A/M can no longer be corrected
                 app.Send("back");
@@ -157,7 +157,7 @@ namespace DorveRio.Tests
                 app.Tap("Mobile_SyncPage_Sync38");
                 app.Send("1");
                 app.Tap("V-2024/003");
-                Assert.Contains("AM_TIMEFLOW_View_TimeFlow", app.Tap("V-2024/003-001-001"));
+                Assert.Contains("AM_TIMEFLOW_View_TimeFlow", app.Tap("SettlementDone"));
                 Assert.DoesNotContain("toolbar: Bearbeiten", app.Screen);
 
                 // an article that needs an ident number blocks finalizing until it is set
@@ -194,6 +194,7 @@ namespace DorveRio.Tests
                 Assert.Contains("[E-Mail] To: kunde@example.com", app.Screen);
                 Assert.Contains("[E-Mail] Attachment: " + pdf, app.Screen);
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+                Assert.Contains("Von 07:00   Bis 09:00   Lukas Brandt", File.ReadAllText(pdf));
                 // sending closes the detail pages
                 Assert.Contains("(CIncidentMainListPage)", app.Screen);
                 app.Tap("V-2017/08/03");
