@@ -50,7 +50,7 @@ namespace ErpServer
         /// </summary>
         static readonly HashSet<Type> s_NotReturnedWhenSaved = new HashSet<Type>
         {
-            typeof(CustomerDto), typeof(UserDeviceGpsDto), typeof(ConversationUserDto),
+            typeof(UserDeviceGpsDto), typeof(ConversationUserDto),
             typeof(ConversationMessageDto), typeof(TimeFlowSetDto), typeof(TimeFlowPosWorkTagDto),
         };
 

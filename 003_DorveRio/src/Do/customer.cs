@@ -11,7 +11,7 @@ namespace DorveRio.Do
 {
     [Preserve(AllMembers = true)]
     [Woven(typeof(customer.RealmHelper))]
-    public class customer : RealmObject, ICompanyTable
+    public class customer : RealmObject, ICompanyTable, ITableWithCreatorId
     {
         /// <summary>
         /// The repository is not stored in Realm and is lost whenever the object is read back from
