@@ -13,6 +13,9 @@ namespace ErpServer
         readonly HttpListener m_Listener = new HttpListener();
         readonly DataStore m_Store;
         Thread m_Thread;
+        // Set before the listener stops: a GetContext that fails from then on ends the loop, even
+        // while the listener still reports that it is listening.
+        volatile bool m_Stopping;
 
         public ErpServerHost(int port, string dataFile)
         {
@@ -29,6 +32,7 @@ namespace ErpServer
 
         public void Stop()
         {
+            m_Stopping = true;
             if (m_Listener.IsListening)
                 m_Listener.Stop();
         }
@@ -48,7 +52,7 @@ namespace ErpServer
                 {
                     context = m_Listener.GetContext();
                 }
-                catch (Exception) when (!m_Listener.IsListening)
+                catch (Exception) when (m_Stopping || !m_Listener.IsListening)
                 {
                     return;
                 }

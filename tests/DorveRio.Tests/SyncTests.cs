@@ -68,11 +68,10 @@ namespace DorveRio.Tests
                     Assert.Contains("Wollen Sie die Synchronisation neu starten?", app.Tap(button));
                     Assert.Contains("Mobile_Syncing_SynchronizeDataCorrectly_End_Title153", app.Send("1"));
                     app.Send("1");
+                    // Only deleting first removes the customer that was never sent.
+                    Assert.Equal(button == "Neu synchronisieren", Search(app, "Holzbau Resync").Contains("row: "));
+                    Assert.Contains("Frau Maria Müller", Search(app, "Müller"));
                 }
-                // Only deleting first removes the customer that was never sent.
-                var found = Search(app, "Holzbau Resync");
-                Assert.DoesNotContain("row: ", found);
-                Assert.Contains("Frau Maria Müller", Search(app, "Müller"));
             }
         }
 
