@@ -216,6 +216,32 @@ namespace DorveRio.Tests
             }
         }
 
+        [Fact]
+        public void AnExecutedStocktakeIsListedAmongTheRecordsAndReopens()
+        {
+            // The stocktake needs a licence feature, so it is tried in demo mode.
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("ToolbarNewOtherRecord");
+                app.Tap("StockTake");
+                app.Tap("Common_New");
+                app.Tap("row: Hauptlager");
+                app.Tap("row: QIL110R10");
+                app.Type("entry", "7");
+                app.Tap("toolbar: Speichern");
+                app.Tap("toolbar: ExecuteStocktaking");
+                app.Send("1");
+                app.Send("back");
+                app.Send("back");
+                app.Tap("menu: open");
+                var open = app.Tap("OpenRecordPage_PageTitle");
+                Assert.Contains("tap: Stocktake", open);
+                Assert.Contains("(StocktakePage)", app.Tap("Hauptlager"));
+                Assert.Contains("toolbar: Annul", app.Screen);
+            }
+        }
+
         static string CopyOfRegistered()
         {
             var home = AppProcess.NewHome();
