@@ -13,6 +13,8 @@ namespace ErpServer
         readonly HttpListener m_Listener = new HttpListener();
         readonly DataStore m_Store;
         Thread m_Thread;
+        // Set before the listener stops: a GetContext that fails from then on ends the loop, even
+        // while the listener still reports that it is listening.
         volatile bool m_Stopping;
 
         public ErpServerHost(int port, string dataFile)
