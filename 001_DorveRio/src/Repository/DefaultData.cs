@@ -717,9 +717,13 @@ namespace DorveRio.Repository
                     });
                 }
 
-                // boq_pos
+                // boq_pos; the two positions of the first order hang below the root of its boq
+                var boq0 = new boq { company_id = repo.All<company>().First(), number = "LV-2017/08/01" };
+                var boq_root = new boq_pos { boq_id = boq0, pos_number = "1", pos_type = Calnotor.ERP.Shared.BoqPosType.Root };
                 var boq_pos0 = new boq_pos
                 {
+                    boq_id = boq0,
+                    parent_boq_pos_id = boq_root,
                     pos_number = "1.1.001",
                     short_rich_text_id = "Muster1 - Freiartikel\nTest",
                     long_rich_text_id = "Muster1 Langtext - Freiartikel\nTest",
@@ -731,6 +735,8 @@ namespace DorveRio.Repository
 
                 var boq_pos1 = new boq_pos
                 {
+                    boq_id = boq0,
+                    parent_boq_pos_id = boq_root,
                     pos_number = "1.1.002",
                     short_rich_text_id = "Muster2 - Freiartikel\nTest",
                     long_rich_text_id = "Muster2 Langtext - Freiartikel\nTest",
@@ -762,6 +768,7 @@ namespace DorveRio.Repository
                 var c_order0 = new c_order()
                 {
                     number = "A-2017/08/01",
+                    boq_id = boq0,
                     subject = "Steckdosen im Keller montieren",
                     note = "Im Keller gibt es kein Licht"
                 };

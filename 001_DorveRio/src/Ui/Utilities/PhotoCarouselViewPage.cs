@@ -231,11 +231,10 @@ namespace DorveRio.Ui.Utilities
         /// </summary>
         private async void OnDeleteClicked()
         {
-            // The cancel text is passed as the accept button and the other way round, so a true
-            // result means the user picked YES.
+            // A true result means the user picked YES.
             if (await DisplayAlert(TranslationManager.GetTranslation(TranslationType.DELETE), TranslationManager.GetTranslation(TranslationType.DELETE_PHOTO_CONFIRM),
-                TranslationManager.GetTranslation(TranslationType.NO),
-                TranslationManager.GetTranslation(TranslationType.YES)))
+                TranslationManager.GetTranslation(TranslationType.YES),
+                TranslationManager.GetTranslation(TranslationType.NO)))
 
             {
                 OnDelete?.Invoke(m_FileRefObject);

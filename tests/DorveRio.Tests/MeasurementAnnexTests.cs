@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace DorveRio.Tests
+{
+    /// <summary>
+    /// Jobs 38 (measurement / OSM) and 39 (incident attachments), run in the app's demo mode,
+    /// where the licence features CanOsm and CanAnnex are on.
+    /// </summary>
+    public class MeasurementAnnexTests
+    {
+        const string Incident = "row: Bestätigt | V-2017/08/03";
+
+        /// <summary>
+        /// Answers the open alert with the choice whose text is answer.
+        /// </summary>
+        static string Answer(AppProcess app, string answer)
+        {
+            var match = Regex.Match(app.Screen, @"^\s+(\d+)\) " + Regex.Escape(answer) + @"\s*$", RegexOptions.Multiline);
+            Assert.True(match.Success, "no choice '" + answer + "':\n" + app.Screen);
+            return app.Send(match.Groups[1].Value);
+        }
+
+        static string[] Documents(AppProcess app) =>
+            Directory.GetFiles(Path.Combine(app.Home, "Documents", "documents")).Where(f => !f.EndsWith("template.html")).ToArray();
+
+        [Fact]
+        public void MeasurementFromTileLeavesNoSheetUntilSomethingIsEntered()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("ToolbarNewOtherRecord");
+                Assert.Contains("(OsmListPage)", app.Tap("OsmOrder"));
+                app.Tap("Common_New");
+                Assert.Contains("(OsmWithoutTimeFlowPage)", app.Tap("row: V-2017/08/03"));
+                Assert.Contains("label: (0)", app.Send("back"));
+            }
+        }
+
+        /// <summary>
+        /// Taps the first item holding text below the item holding header.
+        /// </summary>
+        static string TapAfter(AppProcess app, string header, string text)
+        {
+            var lines = app.Screen.Split('\n').ToList();
+            var line = lines.Skip(lines.FindIndex(l => l.Contains(header))).First(l => l.StartsWith("[") && l.Contains(text));
+            return app.Send("tap " + Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
+        }
+
+        [Fact]
+        public void MeasurementIsEnteredPerRoomBookedWithoutSignatureAndCorrected()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("tab: Tickets");
+                app.Tap(Incident);
+                Assert.Contains("(OsmWithoutTimeFlowPage)", TapAfter(app, "CIncidentOsmList", "Common_New"));
+                Assert.Contains("(OsmRecordPosListPage)", app.Tap("tap: Hinzufügen"));
+                app.Tap("row: 1.1.001");
+                app.Tap("MeasPosFormLdTitle");
+                app.Tap("ToAdd");
+                app.Type("entry", "Bad");
+                Assert.Contains("(OsmPosQuantityInputDialog)", app.Tap("button: Ok"));
+                Assert.Contains("Die Mengen darf nicht 0 sein!", app.Send("type 6 0"));
+                app.Send("1");
+                Assert.Contains("tap: 7.5 Stk. - Bad", app.Send("type 8 2*3+1.5"));
+
+                // a room added on the room page is offered for the next position
+                Assert.Contains("(NewOsmRoomPage)", app.Tap("toolbar: Hinzufügen"));
+                app.Tap("tap: New");
+                app.Type("entry", "Flur");
+                Assert.Contains("label: (7)", app.Tap("button: Ok"));
+                app.Send("back");
+                app.Tap("row: 1.1.002");
+                app.Tap("MeasPosFormLdTitle");
+                Assert.Contains("(OsmPosQuantityInputDialog)", app.Tap("row: Flur"));
+                Assert.Contains("tap: 2 Stk. - Flur", app.Send("type 6 2"));
+
+                // the sheet shows its positions when opened again from the incident
+                app.Send("back");
+                app.Send("back");
+                app.Send("back");
+                app.Tap(Incident);
+                Assert.Contains("label: (2)", app.Tap("SettlementNotDone"));
+                app.Tap("control_edit_color.png");
+                app.Tap("OsmPosCalcFormula");
+                Assert.Contains("Die eingegebene Menge ist Fehlerhaft.", app.Type("entry", "3*x"));
+                app.Send("1");
+                app.Tap("OsmPosCalcFormula");
+                Assert.Contains("tap: OsmPosCalcFormula | 2 * 4", app.Type("entry", "2*4"));
+                Assert.Contains("label: 8 (tap)", app.Tap("SaveText"));
+
+                app.Tap("Übernehmen & Buchen");
+                Assert.Contains("(SignaturePadProvider)", Answer(app, "Ja"));
+                Assert.Contains("SignaturePadEmpty", app.Tap("ButtonApply"));
+                app.Send("1");
+                app.Tap("ButtonNoSignature");
+                app.Tap("row: Keine Unterschrift da Kunde nicht im Hause");
+                app.Tap("tab: Tickets");
+                app.Tap(Incident);
+                var sheet = app.Tap("SettlementDone");
+                Assert.DoesNotContain("Übernehmen & Buchen", sheet);
+                app.Tap("toolbar: Correction");
+                Assert.Contains("toolbar: Übernehmen & Buchen", Answer(app, "Ja"));
+            }
+        }
+
+        [Fact]
+        public void AttachmentsFromCameraGalleryAndPdfAreStoredOpenedAndDeleted()
+        {
+            using (var app = new AppProcess())
+            {
+                File.WriteAllBytes(Path.Combine(app.Home, "t.png"), Convert.FromBase64String(
+                    "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg=="));
+                File.WriteAllText(Path.Combine(app.Home, "t.pdf"), "%PDF-1.1\n%%EOF\n");
+                app.LoginDemo();
+                app.Tap("tab: Tickets");
+                app.Tap(Incident);
+                Assert.Contains("(AnnexListPage)", app.Tap("CIncidentAnnex"));
+
+                // camera: the photo is renamed before it is stored
+                app.Tap("GoTo_CameraPage");
+                Assert.Contains("Von-V-2017_08_03-1.jpg", app.Send(Path.Combine(app.Home, "t.png")));
+                Assert.Contains("row: Kellerfoto.jpg", app.Send("Kellerfoto"));
+                Assert.Single(Documents(app));
+                Assert.Contains("(PhotoCarouselViewPage)", app.Tap("row: Kellerfoto.jpg"));
+                app.Tap("Löschen");
+                Assert.Contains("(PhotoCarouselViewPage)", Answer(app, "Nein"));
+                Assert.Single(Documents(app));
+                app.Tap("Löschen");
+                Assert.DoesNotContain("Kellerfoto", Answer(app, "Ja"));
+                Assert.Empty(Documents(app));
+
+                // gallery and PDF
+                app.Send("tap 2");
+                Assert.Contains("row: Von-V-2017_08_03-1.png", app.Send(Path.Combine(app.Home, "t.png")));
+                app.Send("tap 3");
+                Assert.Contains("application/pdf", app.Screen);
+                Assert.Contains("row: V-2017_08_03_t-2.pdf", app.Send(Path.Combine(app.Home, "t.pdf")));
+                Assert.Equal(2, Documents(app).Length);
+                app.Tap("_t-2.pdf");
+                Assert.Contains("(application/pdf)", Answer(app, "Nein"));
+                app.Tap("_t-2.pdf");
+                Answer(app, "Ja");
+                Assert.Single(Documents(app));
+            }
+        }
+    }
+}
