@@ -81,12 +81,8 @@ namespace DorveRio.Tests
                 Assert.Contains("(OsmPosQuantityInputDialog)", app.Tap("row: Flur"));
                 Assert.Contains("tap: 2 Stk. - Flur", app.Send("type 6 2"));
 
-                // the sheet shows its positions when opened again from the incident
-                app.Send("back");
-                app.Send("back");
-                app.Send("back");
-                app.Tap(Incident);
-                Assert.Contains("label: (2)", app.Tap("SettlementNotDone"));
+                // back on the sheet, its positions are listed
+                Assert.Contains("label: (2)", app.Send("back"));
                 app.Tap("control_edit_color.png");
                 app.Tap("OsmPosCalcFormula");
                 Assert.Contains("Die eingegebene Menge ist Fehlerhaft.", app.Type("entry", "3*x"));
@@ -107,6 +103,26 @@ namespace DorveRio.Tests
                 Assert.DoesNotContain("Übernehmen & Buchen", sheet);
                 app.Tap("toolbar: Correction");
                 Assert.Contains("toolbar: Übernehmen & Buchen", Answer(app, "Ja"));
+            }
+        }
+
+        [Fact]
+        public void MeasurementPositionIsAddedFromWorkReport()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("tab: Tickets");
+                app.Tap(Incident);
+                Assert.Contains("(CIncidentBookingDetailPage)", TapAfter(app, "CIncidentTimeFlowList", "Common_New"));
+                Assert.Contains("(OsmRecordPosListPage)", TapAfter(app, "AM_OSMPosition", "Hinzufügen"));
+                app.Tap("row: 1.1.001");
+                app.Tap("MeasPosFormLdTitle");
+                app.Tap("row: Keller");
+                Assert.Contains("tap: 5 Stk. - Keller", app.Send("type 6 5"));
+                var report = app.Send("back");
+                Assert.Contains("(CIncidentBookingDetailPage)", report);
+                Assert.Contains("label: 5 (tap)", report);
             }
         }
 

@@ -264,6 +264,10 @@ namespace Xamarin.Forms.Platform.Android
             {
                 s_Hooked.Add(visual, null);
                 visual.FocusChangeRequested += OnFocusChangeRequested;
+                // The renderer hides a popped page while it animates out, so the page disappears
+                // while it is still on the navigation stack.
+                if (visual is NavigationPage navigation)
+                    ((INavigationPageController)navigation).PopRequested += (sender, args) => Guarded(args.Page.SendDisappearing);
             }
         }
 
