@@ -10,10 +10,6 @@ namespace Realms
 {
 	public abstract class RealmObject : INotifyPropertyChanged, IComparable
 	{
-		/// <summary>Sorting by a link (e.g. OrderBy(a => a.boq_pos_id)) orders by the linked rows' keys,
-		/// i.e. the order they were added in.</summary>
-		public int CompareTo(object other) => Store.Rows<RealmObject>(GetType()).IndexOf(this).CompareTo(Store.Rows<RealmObject>(other.GetType()).IndexOf((RealmObject)other));
-
 		internal RealmStore Store;
 		internal Realm OwnerRealm;
 		internal Dictionary<string, object> Values;
