@@ -107,6 +107,34 @@ namespace DorveRio.Tests
         }
 
         [Fact]
+        public void MeasurementIsBookedWithADrawnCustomerSignature()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("tab: Tickets");
+                app.Tap(Incident);
+                TapAfter(app, "CIncidentOsmList", "Common_New");
+                app.Tap("tap: Hinzufügen");
+                app.Tap("row: 1.1.001");
+                app.Tap("MeasPosFormLdTitle");
+                app.Tap("row: Keller");
+                Assert.Contains("tap: 5 Stk. - Keller", app.Send("type 6 5"));
+                app.Send("back");
+                app.Tap("Übernehmen & Buchen");
+                Assert.Contains("(SignaturePadProvider)", Answer(app, "Ja"));
+                app.Tap("signature pad");
+                app.Tap("ButtonApply");
+                app.Tap("tab: Tickets");
+                app.Tap(Incident);
+                var sheet = app.Tap("SettlementDone");
+                Assert.DoesNotContain("Übernehmen & Buchen", sheet);
+                Assert.Contains("toolbar: Correction", sheet);
+                Assert.Matches("\"signature_customer\":true,\"signature_customer_image\":\"\\w", File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm")));
+            }
+        }
+
+        [Fact]
         public void MeasurementPositionIsAddedFromWorkReport()
         {
             using (var app = new AppProcess())

@@ -190,6 +190,20 @@ namespace DorveRio.Tests
         }
 
         [Fact]
+        public void ConnectionSettingsAreChangedFromTheLoginPageAfterALogout()
+        {
+            using (var app = new AppProcess())
+            {
+                app.RegisterAndLogin();
+                Assert.Contains("(LoginPage)", Menu(app, "Ausloggen"));
+                Assert.Contains("(ConnectionSettingsPage)", app.Tap("toolbar: "));
+                Enter(app, "PublicServerHostName", "erp.example.com");
+                app.Send("back");
+                Assert.Contains("PublicServerHostName | ClickToEdit | erp.example.com:8089", app.Tap("toolbar: "));
+            }
+        }
+
+        [Fact]
         public void ConnectionSetupRefusesAnEmptyPublicHostAndAddsTheDefaultPort()
         {
             using (var app = new AppProcess())
