@@ -20,6 +20,17 @@ namespace DorveRio.Tests
     {
         static readonly Lazy<int> s_ServerPort = new Lazy<int>(StartServer);
         static readonly string s_Root = FindRoot();
+
+        // A device registered against the shared server stand-in, with the first download done
+        // and user 1 logged in once; tests that start from it work on a copy.
+        static readonly Lazy<string> s_Registered = new Lazy<string>(() =>
+        {
+            using (var app = new AppProcess())
+            {
+                app.RegisterAndLogin();
+                return app.Home;
+            }
+        });
         readonly Process m_Process;
         readonly StringBuilder m_Output = new StringBuilder();
         int m_Mark;
@@ -61,6 +72,21 @@ namespace DorveRio.Tests
         {
             var home = Path.Combine(Path.GetTempPath(), "dorverio-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
+            return home;
+        }
+
+        /// <summary>
+        /// A fresh device holding a copy of the registered one (see s_Registered).
+        /// </summary>
+        public static string CopyOfRegistered()
+        {
+            var home = NewHome();
+            foreach (var file in Directory.GetFiles(s_Registered.Value, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(home, Path.GetRelativePath(s_Registered.Value, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
             return home;
         }
 

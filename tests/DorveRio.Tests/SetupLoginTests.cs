@@ -16,17 +16,6 @@ namespace DorveRio.Tests
     {
         static readonly string s_DataFile = Path.Combine(AppContext.BaseDirectory, "data.json");
 
-        // A device registered against the shared server stand-in, with the first download done
-        // and user 1 logged in once; each test works on a copy of it.
-        static readonly Lazy<string> s_Registered = new Lazy<string>(() =>
-        {
-            using (var app = new AppProcess())
-            {
-                app.RegisterAndLogin();
-                return app.Home;
-            }
-        });
-
         [Fact]
         public void ManualSetupRegistersAndTheFirstDownloadFillsTheDevice()
         {
@@ -136,7 +125,7 @@ namespace DorveRio.Tests
         [Fact]
         public void LoginChecksThePinAppliesPermissionsAndLogsOut()
         {
-            using (var app = new AppProcess(CopyOfRegistered()))
+            using (var app = new AppProcess(AppProcess.CopyOfRegistered()))
             {
                 Assert.Contains("(LoginPage)", app.Screen);
                 Assert.DoesNotContain("TELRIRIX-Mobil Edition", app.Screen);
@@ -164,7 +153,7 @@ namespace DorveRio.Tests
         [Fact]
         public void ResumeAsksForTheLoginAgainWhenSetToEveryTime()
         {
-            using (var app = new AppProcess(CopyOfRegistered()))
+            using (var app = new AppProcess(AppProcess.CopyOfRegistered()))
             {
                 app.Type("entry \"Pin\"", "1234");
                 app.Tap("menu: open");
@@ -182,7 +171,7 @@ namespace DorveRio.Tests
         public void ReloadingUsersBringsTheServersChanges()
         {
             using (var server = StartServer(d => d["users"][1]["username"] = "Lena Brandt", out var host))
-            using (var app = new AppProcess(CopyOfRegistered()))
+            using (var app = new AppProcess(AppProcess.CopyOfRegistered()))
             {
                 app.Tap("SETTINGS");
                 app.Tap("PublicServerHostName");
@@ -200,7 +189,7 @@ namespace DorveRio.Tests
         [Fact]
         public void EditionSwitchesWithTheInternalSalesLicence()
         {
-            var home = CopyOfRegistered();
+            var home = AppProcess.CopyOfRegistered();
             // The server stand-in grants no licence, so the device starts behind the check with
             // the feature it would have stored.
             var file = Path.Combine(home, "Documents", "default.realm");
@@ -227,18 +216,6 @@ namespace DorveRio.Tests
 
         static System.Collections.Generic.Dictionary<string, string> Config(string home) =>
             Rows(home, "device_config").ToDictionary(r => r.GetProperty("name").GetString(), r => r.GetProperty("value").GetString());
-
-        static string CopyOfRegistered()
-        {
-            var home = AppProcess.NewHome();
-            foreach (var file in Directory.GetFiles(s_Registered.Value, "*", SearchOption.AllDirectories))
-            {
-                var target = Path.Combine(home, Path.GetRelativePath(s_Registered.Value, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            return home;
-        }
 
         /// <summary>
         /// Starts a second server stand-in on a copy of the data file, changed by change.

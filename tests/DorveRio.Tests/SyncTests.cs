@@ -12,17 +12,6 @@ namespace DorveRio.Tests
 {
     public class SyncTests
     {
-        // A device registered against the shared server stand-in, with the first download done;
-        // each test works on a copy of it and logs in as user 1.
-        static readonly Lazy<string> s_Registered = new Lazy<string>(() =>
-        {
-            using (var app = new AppProcess())
-            {
-                app.RegisterAndLogin();
-                return app.Home;
-            }
-        });
-
         [Fact]
         public void SyncPushesANewCustomerOnceAndBringsThoseOfOtherDevices()
         {
@@ -158,7 +147,7 @@ namespace DorveRio.Tests
         public void WithoutTheSyncPermissionTheListIsCalledClosedRecords()
         {
             // User 2 as the server would send it without CanSync (stored under its other name, Sync).
-            var home = CopyOfRegistered();
+            var home = AppProcess.CopyOfRegistered();
             var file = Path.Combine(home, "Documents", "default.realm");
             var realm = JsonNode.Parse(File.ReadAllText(file));
             var permissions = realm["tables"].AsArray().First(t => t["type"].GetValue<string>().StartsWith("DorveRio.Do.user_permission,"))["rows"].AsArray();
@@ -242,21 +231,9 @@ namespace DorveRio.Tests
             }
         }
 
-        static string CopyOfRegistered()
-        {
-            var home = AppProcess.NewHome();
-            foreach (var file in Directory.GetFiles(s_Registered.Value, "*", SearchOption.AllDirectories))
-            {
-                var target = Path.Combine(home, Path.GetRelativePath(s_Registered.Value, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            return home;
-        }
-
         static AppProcess LoggedIn()
         {
-            var app = new AppProcess(CopyOfRegistered());
+            var app = new AppProcess(AppProcess.CopyOfRegistered());
             app.Type("entry \"Pin\"", "1234");
             return app;
         }
