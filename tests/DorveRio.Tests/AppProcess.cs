@@ -8,6 +8,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -89,6 +91,30 @@ namespace DorveRio.Tests
             }
             return home;
         }
+
+        /// <summary>
+        /// The rows of a table in the realm file of the device whose storage is home.
+        /// </summary>
+        public static JsonElement[] Rows(string home, string table)
+        {
+            using (var realm = JsonDocument.Parse(File.ReadAllText(RealmFile(home))))
+                return realm.RootElement.GetProperty("tables").EnumerateArray()
+                    .Where(t => t.GetProperty("type").GetString().StartsWith("DorveRio.Do." + table + ","))
+                    .SelectMany(t => t.GetProperty("rows").EnumerateArray()).Select(r => r.Clone()).ToArray();
+        }
+
+        /// <summary>
+        /// Changes the realm file of a device that is not running, as the server would have
+        /// filled it; tables is the file's list of tables.
+        /// </summary>
+        public static void ChangeRealm(string home, Action<JsonArray> change)
+        {
+            var realm = JsonNode.Parse(File.ReadAllText(RealmFile(home)));
+            change(realm["tables"].AsArray());
+            File.WriteAllText(RealmFile(home), realm.ToJsonString());
+        }
+
+        static string RealmFile(string home) => Path.Combine(home, "Documents", "default.realm");
 
         /// <summary>
         /// Types one line and returns what the screen printed until it asked for the next.

@@ -246,6 +246,9 @@ namespace DorveRio.Tests
                 Assert.Contains("CIncidentDetails | ShowText | Schlüssel beim Nachbarn", app.Screen);
                 Assert.Contains("CIncidentChangeDeliveryAddress", app.Screen);
                 Assert.DoesNotContain("DeleteText", app.Screen);
+                // attachments and photos need the annex licence, which the server never grants
+                Assert.DoesNotContain("CIncidentAnnex", app.Screen);
+                Assert.DoesNotContain("Fotos", app.Screen);
                 app.Tap("CIncidentDefaultAddress");
                 Assert.Contains("label: Maximilian Mustermann", app.Screen);
                 app.Type("editor", "Folgeauftrag Keller");

@@ -35,7 +35,7 @@ namespace DorveRio.Tests
                 Assert.Equal(AppProcess.ServerHost, config["PublicServerHost"]);
                 Assert.False(string.IsNullOrEmpty(config["RegistrationDate"]));
                 Assert.False(string.IsNullOrEmpty(config["DeviceNumber"]));
-                Assert.Equal(2, Rows(app.Home, "user").Length);
+                Assert.Equal(2, AppProcess.Rows(app.Home, "user").Length);
 
                 Assert.Contains("Mobile_Syncing_SynchronizeDataCorrectly_End_Title153", app.Tap("Mobile_SyncPage_Sync38"));
                 Assert.Contains("Mobile_Registration_CorrectlyRegister_Hint568", app.Send("1"));
@@ -43,7 +43,7 @@ namespace DorveRio.Tests
                 using (var data = JsonDocument.Parse(File.ReadAllText(s_DataFile)))
                     foreach (var table in new[] { "customer", "c_incident", "article", "scheduler_appointment" })
                     {
-                        var ids = Rows(app.Home, table).Select(r => r.GetProperty("id").GetInt64()).ToList();
+                        var ids = AppProcess.Rows(app.Home, table).Select(r => r.GetProperty("id").GetInt64()).ToList();
                         foreach (var row in data.RootElement.GetProperty("tables").GetProperty(table).EnumerateArray())
                             Assert.Contains(row.GetProperty("id").GetInt64(), ids);
                     }
@@ -125,8 +125,12 @@ namespace DorveRio.Tests
         [Fact]
         public void LoginChecksThePinAppliesPermissionsAndLogsOut()
         {
+            var outside = Path.Combine(Path.GetTempPath(), "dorverio-" + Guid.NewGuid().ToString("N") + ".tmp");
+            File.WriteAllText(outside, "");
             using (var app = new AppProcess(AppProcess.CopyOfRegistered()))
             {
+                var inside = Path.Combine(app.Home, "Documents", "cache", "report.pdf");
+                File.WriteAllText(inside, "");
                 Assert.Contains("(LoginPage)", app.Screen);
                 Assert.DoesNotContain("TELRIRIX-Mobil Edition", app.Screen);
                 Assert.Contains("INVALID_USERNAME_PIN", app.Tap("PIN_LOGIN"));
@@ -134,6 +138,10 @@ namespace DorveRio.Tests
                 Assert.Contains("INVALID_USERNAME_PIN", app.Type("entry \"Pin\"", "0000"));
                 app.Send("1");
                 app.Type("entry \"Pin\"", "1234");
+                // The login empties the app's own temporary folder, not the machine's.
+                Assert.False(File.Exists(inside));
+                Assert.True(File.Exists(outside), "the login deleted a file of the machine's temporary folder");
+                File.Delete(outside);
                 var menu1 = app.Tap("menu: open");
                 Assert.Contains("label: Jonas Weber", menu1);
                 Assert.Contains("MainMenuPage_UserSettingsButton", menu1);
@@ -192,10 +200,7 @@ namespace DorveRio.Tests
             var home = AppProcess.CopyOfRegistered();
             // The server stand-in grants no licence, so the device starts behind the check with
             // the feature it would have stored.
-            var file = Path.Combine(home, "Documents", "default.realm");
-            var realm = JsonNode.Parse(File.ReadAllText(file));
-            realm["tables"].AsArray().Add(JsonNode.Parse("{\"type\":\"DorveRio.Do.device_feature, DorveRio.BaseObjects\",\"rows\":[{\"name\":\"InternalSalesEdition\",\"expires\":null}]}"));
-            File.WriteAllText(file, realm.ToJsonString());
+            AppProcess.ChangeRealm(home, tables => tables.Add(JsonNode.Parse("{\"type\":\"DorveRio.Do.device_feature, DorveRio.BaseObjects\",\"rows\":[{\"name\":\"InternalSalesEdition\",\"expires\":null}]}")));
             using (var app = new AppProcess(home))
             {
                 Assert.Contains("Standard Version", app.Screen);
@@ -206,16 +211,8 @@ namespace DorveRio.Tests
 
         static int Entries(string screen) => screen.Split('\n').Count(l => l.StartsWith("[") && l.Contains("] row: "));
 
-        static JsonElement[] Rows(string home, string table)
-        {
-            using (var realm = JsonDocument.Parse(File.ReadAllText(Path.Combine(home, "Documents", "default.realm"))))
-                return realm.RootElement.GetProperty("tables").EnumerateArray()
-                    .Where(t => t.GetProperty("type").GetString().StartsWith("DorveRio.Do." + table + ","))
-                    .SelectMany(t => t.GetProperty("rows").EnumerateArray()).Select(r => r.Clone()).ToArray();
-        }
-
         static System.Collections.Generic.Dictionary<string, string> Config(string home) =>
-            Rows(home, "device_config").ToDictionary(r => r.GetProperty("name").GetString(), r => r.GetProperty("value").GetString());
+            AppProcess.Rows(home, "device_config").ToDictionary(r => r.GetProperty("name").GetString(), r => r.GetProperty("value").GetString());
 
         /// <summary>
         /// Starts a second server stand-in on a copy of the data file, changed by change.

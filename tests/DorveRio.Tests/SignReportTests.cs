@@ -171,6 +171,12 @@ namespace DorveRio.Tests
                 app.Tap("SecSave");
                 Assert.Contains("Seriennummern erfassen", app.Tap("AM_Finalize"));
                 Assert.DoesNotContain("SignTimeFlowWorkDoneText", app.Screen);
+                // a serial number of the server's data lets it go on
+                app.Tap("row: 10727190");
+                app.Tap("SN-2001");
+                Assert.Contains("PurchaseArticle:   | SN-2001", app.Tap("Speichern"));
+                app.Tap("Speichern");
+                Assert.Contains("SignTimeFlowWorkDoneText", app.Tap("AM_Finalize"));
             }
         }
 

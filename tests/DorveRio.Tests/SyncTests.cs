@@ -23,7 +23,7 @@ namespace DorveRio.Tests
                 a.Send("1");
                 // The customer got its server id and waits no more.
                 Assert.DoesNotContain("row: Kunden", OpenSync(a));
-                Assert.DoesNotContain(Rows(a.Home, "customer"), r => r.GetProperty("id").GetInt64() == 0);
+                Assert.DoesNotContain(AppProcess.Rows(a.Home, "customer"), r => r.GetProperty("id").GetInt64() == 0);
 
                 // The push reached the server: a new device downloads the customer; its own new
                 // customer arrives at the first device with the next sync.
@@ -103,13 +103,13 @@ namespace DorveRio.Tests
                     {
                         // A wrong word leaves everything as it was.
                         Assert.Contains("(SettingsPage)", app.Screen);
-                        Assert.Contains(Rows(app.Home, "customer"), r => r.GetProperty("id").GetInt64() == 0);
+                        Assert.Contains(AppProcess.Rows(app.Home, "customer"), r => r.GetProperty("id").GetInt64() == 0);
                     }
                 }
                 Assert.Contains("MessageInfoDevAuthOk", app.Screen);
                 Assert.Contains("(SyncPage)", app.Send("1"));
-                Assert.Empty(Rows(app.Home, "customer"));
-                Assert.Equal(2, Rows(app.Home, "user").Length);
+                Assert.Empty(AppProcess.Rows(app.Home, "customer"));
+                Assert.Equal(2, AppProcess.Rows(app.Home, "user").Length);
                 app.Tap("Mobile_SyncPage_Sync38");
                 app.Send("1");
                 Assert.Contains("(LoginPage)", app.Send("1"));
@@ -148,12 +148,12 @@ namespace DorveRio.Tests
         {
             // User 2 as the server would send it without CanSync (stored under its other name, Sync).
             var home = AppProcess.CopyOfRegistered();
-            var file = Path.Combine(home, "Documents", "default.realm");
-            var realm = JsonNode.Parse(File.ReadAllText(file));
-            var permissions = realm["tables"].AsArray().First(t => t["type"].GetValue<string>().StartsWith("DorveRio.Do.user_permission,"))["rows"].AsArray();
-            foreach (var row in permissions.Where(r => r["permission_helper"].GetValue<string>() == "Sync").ToList())
-                permissions.Remove(row);
-            File.WriteAllText(file, realm.ToJsonString());
+            AppProcess.ChangeRealm(home, tables =>
+            {
+                var permissions = tables.First(t => t["type"].GetValue<string>().StartsWith("DorveRio.Do.user_permission,"))["rows"].AsArray();
+                foreach (var row in permissions.Where(r => r["permission_helper"].GetValue<string>() == "Sync").ToList())
+                    permissions.Remove(row);
+            });
             using (var app = new AppProcess(home))
             {
                 app.Tap("Jonas Weber");
@@ -261,14 +261,6 @@ namespace DorveRio.Tests
             if (!app.Screen.Contains("search \"Suche\""))
                 app.Tap("toolbar: Suche");
             return app.Type("search \"Suche\"", text);
-        }
-
-        static JsonElement[] Rows(string home, string table)
-        {
-            using (var realm = JsonDocument.Parse(File.ReadAllText(Path.Combine(home, "Documents", "default.realm"))))
-                return realm.RootElement.GetProperty("tables").EnumerateArray()
-                    .Where(t => t.GetProperty("type").GetString().StartsWith("DorveRio.Do." + table + ","))
-                    .SelectMany(t => t.GetProperty("rows").EnumerateArray()).Select(r => r.Clone()).ToArray();
         }
     }
 }

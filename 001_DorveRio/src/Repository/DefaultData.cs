@@ -225,8 +225,8 @@ namespace DorveRio.Repository
                 // catalog
                 if(!repo.All<catalog>().Any())
                 {
-                    // The company id list is wrapped in leading and trailing commas, so a lookup
-                    // can match ",1," exactly. Without the delimiters, a search for 1 would also
+                    // The company id list is wrapped in leading and trailing semicolons, so a lookup
+                    // can match ";1;" exactly. Without the delimiters, a search for 1 would also
                     // hit 12.
                     repo.SaveObj(new catalog() {  address_id = address7, kind = CatalogKindType.ArticleCatalog, company_ids = string.Format(";{0};", repo.All<company>().First().id) });
                 }

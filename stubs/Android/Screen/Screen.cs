@@ -77,7 +77,7 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>
         /// Creates the activity and runs its lifecycle as Android does at launch (OnCreate with no
-        /// saved state, OnStart, OnResume), after making sure the app's files folder exists. Call
+        /// saved state, OnStart, OnResume), after making sure the app's files and cache folders exist. Call
         /// it on the UI thread, e.g. as Run's startup.
         /// </summary>
         public static TActivity Launch<TActivity>() where TActivity : global::Android.App.Activity, new()
@@ -87,6 +87,11 @@ namespace Xamarin.Forms.Platform.Android
             // An installed app always has its files folder (SpecialFolder.Personal); .NET reports
             // that folder only once it exists.
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
+            // Android gives each app its own cache folder ("cache" in its files folder), which is
+            // also its temporary folder (Path.GetTempPath reads TMPDIR).
+            var cache = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "cache");
+            Directory.CreateDirectory(cache);
+            Environment.SetEnvironmentVariable("TMPDIR", cache);
             var activity = new TActivity();
             activity.PerformCreate(null);
             activity.PerformStart();

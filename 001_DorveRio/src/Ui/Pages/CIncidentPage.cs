@@ -360,11 +360,10 @@ namespace DorveRio.Ui.Pages
 				// feature is available.
 				count = FileRefRepository.GetAllIncidentFile(m_CIncidentObject).Count();
 				m_SubMenu.AddSubMenu(TranslationManager.GetTranslation(TranslationType.CIncidentAnnex), ShowAnnexMask, count, true);
-
+				m_SubMenu.AddSubMenu(TranslationManager.GetTranslation(TranslationType.CIncidentPage_Menu_TakePhoto), ShowUsePhotoMask);
 			}
 			count = RepositoryItem.SchedulerAppointment.AllForCIncident(m_CIncidentObject).Count();
 			m_SubMenu.AddSubMenu(TranslationManager.GetTranslation(TranslationType.CIncidentSchedulerApp), ShowShedulerMask, count);
-			m_SubMenu.AddSubMenu(TranslationManager.GetTranslation(TranslationType.CIncidentPage_Menu_TakePhoto), ShowUsePhotoMask);
 			m_SubMenu.AddSubMenu("Chats", ShowChatMask);
 
 			if (CommonSettings.FeatureManagerInstance.IsProfiOrEnterprise())
