@@ -1,12 +1,15 @@
 // Stand-in for the query results of the Realm .NET database. Results are live: each enumeration or
 // execution runs over a fresh copy of the store's current rows (so rows may be removed while a
-// result is iterated), and a null link or null string inside a condition makes that condition not
-// match instead of throwing.
+// result is iterated), each commit that changes the store raises CollectionChanged (a reset) on
+// them, and a null link or null string inside a condition makes that condition not match instead
+// of throwing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Threading;
 
 namespace Realms
 {
@@ -14,10 +17,20 @@ namespace Realms
 	{
 		/// <summary>The rows of the moment, as a LINQ-to-objects query.</summary>
 		Expression Snapshot();
+
+		RealmStore Store { get; }
 	}
 
-	internal class RealmQuery<T> : IOrderedQueryable<T>
+	internal interface IRealmListener
 	{
+		void StoreChanged();
+	}
+
+	internal class RealmQuery<T> : IOrderedQueryable<T>, INotifyCollectionChanged, IRealmListener
+	{
+		private readonly List<(NotifyCollectionChangedEventHandler Handler, SynchronizationContext Context)> m_Handlers = new List<(NotifyCollectionChangedEventHandler, SynchronizationContext)>();
+		private bool m_Listening;
+
 		public RealmQuery(Expression expression)
 		{
 			Expression = expression ?? Expression.Constant(this);
@@ -35,23 +48,81 @@ namespace Realms
 		}
 
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+		/// <summary>
+		/// A reset after each commit that changes the store of the queried rows, delivered on the
+		/// SynchronizationContext of the thread that added the handler (without one, on the committing
+		/// thread). The store holds the result weakly, the result its handlers strongly.
+		/// </summary>
+		public event NotifyCollectionChangedEventHandler CollectionChanged
+		{
+			add
+			{
+				lock (m_Handlers)
+				{
+					if (!m_Listening)
+						new StoreFinder(this).Visit(Expression);
+					m_Listening = true;
+					m_Handlers.Add((value, SynchronizationContext.Current));
+				}
+			}
+			remove
+			{
+				lock (m_Handlers)
+				{
+					int index = m_Handlers.FindLastIndex(h => h.Handler == value);
+					if (index >= 0)
+						m_Handlers.RemoveAt(index);
+				}
+			}
+		}
+
+		void IRealmListener.StoreChanged()
+		{
+			var args = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset);
+			List<(NotifyCollectionChangedEventHandler Handler, SynchronizationContext Context)> handlers;
+			lock (m_Handlers)
+				handlers = m_Handlers.ToList();
+			foreach (var (handler, context) in handlers)
+			{
+				if (context != null)
+					context.Post(_ => handler(this, args), null);
+				else
+					handler(this, args);
+			}
+		}
+
+		/// <summary>Registers the result with the store of each root in its expression.</summary>
+		private sealed class StoreFinder : ExpressionVisitor
+		{
+			private readonly IRealmListener m_Listener;
+
+			public StoreFinder(IRealmListener listener) => m_Listener = listener;
+
+			protected override Expression VisitConstant(ConstantExpression node)
+			{
+				(node.Value as IRealmRoot)?.Store.Listen(m_Listener);
+				return node;
+			}
+		}
 	}
 
 	/// <summary>All rows of one class.</summary>
 	internal sealed class RealmResults<T> : RealmQuery<T>, IRealmRoot
 	{
-		private readonly RealmStore m_Store;
 		private readonly Type m_Type;
 
 		public RealmResults(RealmStore store, Type type) : base(null)
 		{
-			m_Store = store;
+			Store = store;
 			m_Type = type;
 		}
 
-		public Expression Snapshot() => Expression.Constant(m_Store.Rows<T>(m_Type).AsQueryable(), typeof(IQueryable<T>));
+		public RealmStore Store { get; }
 
-		public override IEnumerator<T> GetEnumerator() => m_Store.Rows<T>(m_Type).GetEnumerator();
+		public Expression Snapshot() => Expression.Constant(Store.Rows<T>(m_Type).AsQueryable(), typeof(IQueryable<T>));
+
+		public override IEnumerator<T> GetEnumerator() => Store.Rows<T>(m_Type).GetEnumerator();
 	}
 
 	internal sealed class RealmQueryProvider : IQueryProvider

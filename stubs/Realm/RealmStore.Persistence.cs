@@ -48,6 +48,13 @@ namespace Realms
 			return snapshot;
 		}
 
+		/// <summary>Whether rows were added or removed or values changed (lists and byte arrays by their items).</summary>
+		private static bool Differs(Snapshot before, Snapshot after)
+		{
+			return before.Values.Count != after.Values.Count || after.Values.Any(row =>
+				!before.Values.TryGetValue(row.Key, out object[] values) || !StructuralComparisons.StructuralEqualityComparer.Equals(values, row.Value));
+		}
+
 		private void Restore(Snapshot snapshot)
 		{
 			foreach (var row in m_Tables.Values.SelectMany(rows => rows))

@@ -1,7 +1,7 @@
 // Part of the Realm .NET database stand-in: the object store behind one database file, shared by
 // every Realm instance and thread that opens that file. Rows keep insertion order, one object per
-// row; one write transaction at a time; each commit saves the file (JSON), each rollback restores
-// the last committed state.
+// row; one write transaction at a time; each commit saves the file (JSON) and, if it changed
+// anything, notifies the live results; each rollback restores the last committed state.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +25,8 @@ namespace Realms
 		private int m_WriteThread;
 		private int m_Users;
 		private Snapshot m_Committed;
+		/// <summary>The results with CollectionChanged handlers, held weakly: one no longer referenced is not notified, as in Realm.</summary>
+		private readonly List<WeakReference<IRealmListener>> m_Listeners = new List<WeakReference<IRealmListener>>();
 
 		private RealmStore(string path)
 		{
@@ -115,6 +117,7 @@ namespace Realms
 
 		public void Commit()
 		{
+			bool changed;
 			try
 			{
 				Snapshot snapshot;
@@ -124,12 +127,31 @@ namespace Realms
 					snapshot = TakeSnapshot();
 				}
 				Save(snapshot);
+				changed = Differs(m_Committed, snapshot);
 				m_Committed = snapshot;
 			}
 			finally
 			{
 				EndWrite();
 			}
+			if (changed)
+				foreach (var listener in Listeners())
+					listener.StoreChanged();
+		}
+
+		public void Listen(IRealmListener listener)
+		{
+			lock (m_Listeners)
+			{
+				m_Listeners.RemoveAll(l => !l.TryGetTarget(out _));
+				m_Listeners.Add(new WeakReference<IRealmListener>(listener));
+			}
+		}
+
+		private List<IRealmListener> Listeners()
+		{
+			lock (m_Listeners)
+				return m_Listeners.Select(l => l.TryGetTarget(out IRealmListener listener) ? listener : null).Where(l => l != null).ToList();
 		}
 
 		public void Rollback()

@@ -75,6 +75,7 @@ namespace DorveRio.Tests
                 app.Tap("tap: New");
                 app.Type("entry", "Flur");
                 Assert.Contains("label: (7)", app.Tap("button: Ok"));
+                Assert.Contains("row: Flur", app.Screen);
                 app.Send("back");
                 app.Tap("row: 1.1.002");
                 app.Tap("MeasPosFormLdTitle");

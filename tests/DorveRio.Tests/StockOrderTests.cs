@@ -206,6 +206,24 @@ namespace DorveRio.Tests
         }
 
         [Fact]
+        public void ScannedCountShowsAtOnceAmongTheRecordedPositions()
+        {
+            using (var app = StartOnTiles())
+            {
+                app.Tap("StockTake");
+                app.Tap("Common_New");
+                app.Tap("row: Hauptlager");
+                Assert.Contains("(empty list)", app.Tap("Erfasste Positionen"));
+                app.Tap("toolbar: ScanBarcode");
+                app.Send("8554505");
+                Assert.Contains("| 12 | NYIF-J", app.Type("entry", "12"));
+                app.Tap("toolbar: ScanBarcode");
+                app.Send("8554505");
+                Assert.Contains("| 5 | NYIF-J", app.Type("entry", "5"));
+            }
+        }
+
+        [Fact]
         public void StocktakeIsCountedByHandAndScanThenExecutedAnnulledAndDeleted()
         {
             using (var app = StartOnTiles())
