@@ -309,5 +309,54 @@ namespace DorveRio.Tests
                 Assert.Contains("Gps Endzeit | Bearbeiten | 17:00", screen);
             }
         }
+
+        // The stopwatch on the demo incident, stopped with choice (save or dismiss).
+        static string Stopwatch(AppProcess app, string choice)
+        {
+            while (!app.Screen.Contains("] menu: "))
+                app.Send("back");
+            app.Tap("tab: Tickets");
+            app.Tap("V-2017/08/03");
+            app.Tap("control_stopwatch_start.png");
+            app.Tap("Regiearbeit (Allgemein)");
+            Thread.Sleep(1500);
+            app.Send("show");
+            app.Tap("control_stopwatch_stop.png");
+            return app.Tap(choice);
+        }
+
+        [Fact]
+        public void GpsModeTimeRecordingStoresThePositionAtTheStopwatchAndTheSignature()
+        {
+            Environment.SetEnvironmentVariable("DORVERIO_GPS", "47.7261,12.8777");
+            try
+            {
+                using (var app = DemoSession())
+                {
+                    var realm = Path.Combine(app.Home, "Documents", "default.realm");
+                    Stopwatch(app, "DismissTimeTracking");
+                    Assert.DoesNotContain("event_type_helper", File.ReadAllText(realm));
+                    Settings(app, "Page_Integration_Settings_Gps");
+                    app.Tap("Mitarbeiter ist unterwiesen");
+                    Pick(app, "Geotracking in Betrieb", "Aktiviert/Zeiterfassung");
+                    Stopwatch(app, "Speichern");
+                    app.Tap("AM_Finalize");
+                    app.Tap("Signatur");
+                    app.Send("1");
+                    app.Tap("signature pad");
+                    app.Tap("ButtonApply");
+                    app.Tap("Excellentservice");
+                    app.Tap("Speichern");
+                    app.Tap("signature pad");
+                    Assert.Contains("(CIncidentMainListPage)", app.Tap("ButtonApply"));
+                    foreach (var type in new[] { "TimeTrackingStart", "TimeTrackingEnd", "TimeFlowSignature" })
+                        Assert.Matches("\"event_type_helper\":\"" + type + "\",\"gps_timestamp\":\"[^\"]+\",\"latitude\":47.7261,\"longitude\":12.8777", File.ReadAllText(realm));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DORVERIO_GPS", null);
+            }
+        }
     }
 }

@@ -81,6 +81,7 @@ namespace DorveRio.Ui.Component
             };
 
             TimeFlowPosRepository.SaveTimeFlowPos(m_CurrentTimeFlowPos);
+            GPS.GPSTracking.SaveLocationAsync(Calnotor.ERP.Shared.GpsEventType.TimeTrackingStart);
 
             StartTimerIfRequired();
         }
@@ -103,12 +104,14 @@ namespace DorveRio.Ui.Component
             StopTimer();
 
             UpdateCurrentTimeFlowPos(DateTime.Now);
+            GPS.GPSTracking.SaveLocationAsync(Calnotor.ERP.Shared.GpsEventType.TimeTrackingEnd);
 
             if (dismissTracking)
                 TimeFlowPosRepository.DeleteTimeFlowItems();
             else
             {
                 TimeFlowPosRepository.UpdateTimeFlowPos(TimeFlowRepository.FindOrCreateObject(CIncidentObj), CIncidentObj, workTimeTagObj);
+                GPS.GPSTracking.SaveLocationAsync(Calnotor.ERP.Shared.GpsEventType.TimeTrackingRecord);
                 OnSaveClose?.Invoke();
             }
         }

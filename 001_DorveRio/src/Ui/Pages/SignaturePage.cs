@@ -304,6 +304,7 @@ namespace DorveRio.Ui.Pages
             // Logged only after a successful commit; an exception inside the using block skips the
             // log.
             UserHistoryManager.LogAction(UserHistoryAction.Book, bookedTimeFlow);
+            GPS.GPSTracking.SaveLocationAsync(GpsEventType.TimeFlowSignature);
 
             return true;
         }

@@ -573,6 +573,7 @@ namespace DorveRio.Ui.Pages.Tile
 						}
 						transaction.Commit();
 					}
+					GPS.GPSTracking.SaveLocationAsync(GpsEventType.DeleteTimeFlowSignature);
 
 					// Both are cleared before RenderToolbar, because RenderToolbar only appends
 					// items.
