@@ -1,6 +1,8 @@
 // Jobs 25-31: browsing articles and the work report (A/M) with its text, working time, stopwatch
 // and material, run in the app's demo mode (Profi/Enterprise features on, demo data).
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -158,6 +160,96 @@ namespace DorveRio.Tests
             }
         }
 
+        /// <summary>Copy of the registered device, user 1 logged in.</summary>
+        static AppProcess LoginRegistered()
+        {
+            var app = new AppProcess(AppProcess.CopyOfRegistered());
+            app.Type("entry \"Pin\"", "1234");
+            return app;
+        }
+
+        static void NewPosition(AppProcess app)
+        {
+            app.Send("tap " + After(app, "AM_Position", "Hinzufügen"));
+            Taps(app, "Stundenart", "Kundendienst");
+        }
+
+        [Fact]
+        public void Job27_DayHoursOverlapAndRemovalFollowTheAnswerOnARegisteredDevice()
+        {
+            using (var app = LoginRegistered())
+            {
+                Taps(app, "menu: open", "MainMenuPage_UserSettingsButton", "OtherSettings", "Setting_TimeFlowOverlapMode", "Aktiviert");
+                app.Send("back"); app.Send("back");
+                Taps(app, "ToolbarNewOtherRecord", "CIncident_Booking", "V-2024/001");
+                // 10 hours as a duration pass the day's regular hours: "Abbrechen" keeps the page, "Ja" books.
+                NewPosition(app);
+                SetTime(app, "Dauer", "10", "00");
+                app.Send("Ja");
+                Assert.Contains("Regelstunden", app.Tap("toolbar: Speichern"));
+                Assert.Contains("(TimeFlowIncidentPage)", app.Send("Abbrechen"));
+                app.Tap("toolbar: Speichern");
+                Assert.Contains("Jonas Weber (AM_Duration: 10:00)", app.Send("Ja"));
+                // 07:00 to 17:00 passes them too (the day's sum leaves duration-only bookings out).
+                NewPosition(app);
+                SetTime(app, "Beginn Uhrzeit", "07", "00");
+                SetTime(app, "Ende Uhrzeit", "17", "00");
+                Assert.Contains("Regelstunden", app.Tap("toolbar: Speichern"));
+                Assert.Contains("label: 07:00 (tap)", app.Send("Ja"));
+                // 16:00 to 18:00 overlaps it: "Ja" saves anyway, past the day's hours again.
+                NewPosition(app);
+                SetTime(app, "Beginn Uhrzeit", "16", "00");
+                SetTime(app, "Ende Uhrzeit", "18", "00");
+                Assert.Contains("Wollen Sie trotzdem speichern?", app.Tap("toolbar: Speichern"));
+                Assert.Contains("Regelstunden", app.Send("Ja"));
+                Assert.Contains("label: (3)", app.Send("Ja"));
+                // Removing it: "Abbrechen" keeps it, "Ja" removes it.
+                app.Tap("16:00 (tap)");
+                app.Tap("toolbar: Entfernen");
+                Assert.Contains("label: (3)", app.Send("Abbrechen"));
+                app.Tap("16:00 (tap)");
+                app.Tap("toolbar: Entfernen");
+                Assert.Contains("label: (2)", app.Send("Ja"));
+                Assert.DoesNotContain("16:00 (tap)", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void Job27_CopyKeepsItsOwnOvertimeMarksAndReachesTheServerWithTheIncident()
+        {
+            using (var app = LoginRegistered())
+            {
+                Taps(app, "ToolbarNewOtherRecord", "CIncident_Booking", "V-2024/001");
+                NewPosition(app);
+                SetTime(app, "Beginn Uhrzeit", "07", "00");
+                SetTime(app, "Ende Uhrzeit", "09", "00");
+                Taps(app, "EmployeeOvertimeType", "Überstunden", "CustomerOvertimeType", "Zuschlag 25%");
+                Taps(app, "Kopieren", "Lukas Brandt", "SecSave", "Mitarbeiter_mit_Überstunden_markieren");
+                Press(app, "Speichern");
+                // No regular hours on a weekend: the day's hours are passed.
+                if (app.Tap("toolbar: Speichern").Contains("Regelstunden"))
+                    app.Send("Ja");
+                app.Tap("Lukas Brandt (AM_Duration");
+                Assert.Contains("CustomerOvertimeType | Zuschlag 25%", app.Screen);
+                Assert.DoesNotContain("EmployeeOvertimeType | ", app.Screen);
+                app.Send("back");
+                Taps(app, "AM_Finalize", "Signatur");
+                app.Send("Ja");
+                Taps(app, "signature pad", "ButtonApply", "signature pad", "ButtonApply");
+                Taps(app, "menu: open", "MainMenuPage_SyncButton");
+                Assert.Contains("Mobile_Syncing_SynchronizeDataCorrectly_End_Title153", app.Tap("Mobile_SyncPage_Sync38"));
+                // Both positions got server ids and carry the incident.
+                using (var realm = JsonDocument.Parse(File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm"))))
+                {
+                    var rows = realm.RootElement.GetProperty("tables").EnumerateArray()
+                        .Where(t => t.GetProperty("type").GetString().StartsWith("DorveRio.Do.time_flow_pos,"))
+                        .SelectMany(t => t.GetProperty("rows").EnumerateArray()).ToList();
+                    Assert.Equal(2, rows.Count);
+                    Assert.All(rows, r => Assert.True(r.GetProperty("id").GetInt64() > 0 && r.GetProperty("c_incident_id").ValueKind == JsonValueKind.Object));
+                }
+            }
+        }
+
         static AppProcess OpenIncident()
         {
             var app = new AppProcess();
@@ -214,6 +306,10 @@ namespace DorveRio.Tests
                 Taps(app, "ME", "Stk.", "toolbar: Speichern");
                 Assert.Contains("label: XYZ-99 (tap)", app.Screen);
                 Assert.Equal(After(app, "AM_Artikel", "(2)"), After(app, "AM_Artikel", "Scannen") + 1);
+                // A row's quantity dialog removes it.
+                app.Send("tap " + After(app, "55703426", "control_edit_color.png"));
+                Press(app, "Löschen");
+                Assert.DoesNotContain("55703426", app.Send("Ja"));
             }
         }
 
@@ -260,6 +356,9 @@ namespace DorveRio.Tests
                 Assert.Contains("label: 4312 (tap)", app.Screen);
                 Assert.Equal(After(app, "4312 (tap)", "5 (tap)"), app.Number("4312 (tap)") + 1);
                 Assert.Equal(After(app, "AM_ArtikelSet", "(1)"), After(app, "AM_ArtikelSet", "Hinzufügen") + 1);
+                app.Tap("4312 (tap)");
+                Press(app, "Löschen");
+                Assert.DoesNotContain("4312 (tap)", app.Send("Ja"));
             }
         }
 
@@ -311,6 +410,9 @@ namespace DorveRio.Tests
                 app.Send("tap " + After(app, "EK-1", "control_edit_color.png"));
                 app.Type("entry", "5");
                 Assert.Equal(After(app, "AM_Purchase", "5 (tap)"), app.Number("EK-1 Einkauf") - 2);
+                app.Send("tap " + After(app, "EK-1", "control_edit_color.png"));
+                Press(app, "Löschen");
+                Assert.DoesNotContain("EK-1", app.Send("Ja"));
             }
         }
     }

@@ -605,8 +605,8 @@ namespace DorveRio.Ui.Pages
                         work_start_time = pos.work_start_time,
                         work_end_time = pos.work_end_time,
                         duration = pos.duration,
-                        with_employee_overtime_type = pos.with_customer_overtime_type,
-                        with_customer_overtime_type = pos.with_employee_overtime_type,
+                        with_employee_overtime_type = pos.with_employee_overtime_type,
+                        with_customer_overtime_type = pos.with_customer_overtime_type,
                         with_article_work_tag = pos.with_article_work_tag
                     });
                 }
@@ -731,7 +731,7 @@ namespace DorveRio.Ui.Pages
                     double new_sum = old_time + selected_duration - day_cost;
                     if (new_sum > 0)
                     {
-                        if (!await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Error), string.Format("Die Regelstunden des Mitarbeiters für den Tag ist um {0} Stunden überschritten. Wollen Sie trotzdem buchen?", Math.Round((double)new_sum / 3600, 2)), TranslationManager.GetTranslation(TranslationType.Cancel), TranslationManager.GetTranslation(TranslationType.Yes))) return;
+                        if (!await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Error), string.Format("Die Regelstunden des Mitarbeiters für den Tag ist um {0} Stunden überschritten. Wollen Sie trotzdem buchen?", Math.Round((double)new_sum / 3600, 2)), TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.Cancel))) return;
                     }
                 }
             }
@@ -778,7 +778,7 @@ namespace DorveRio.Ui.Pages
                             // abandoned.
                             if (DeviceConfig.TimeFlowOverlapMode == TimeFlowOverlapType.Enabled)
                             {
-                                takeOverData = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Warning), msgText + "\n\nWollen Sie trotzdem speichern?", TranslationManager.GetTranslation(TranslationType.Cancel), TranslationManager.GetTranslation(TranslationType.Message_No));
+                                takeOverData = await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Warning), msgText + "\n\nWollen Sie trotzdem speichern?", TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.Message_No));
                             }
                             else
                             {
@@ -807,7 +807,7 @@ namespace DorveRio.Ui.Pages
                     double new_sum = old_time + selected_end_time - selected_start_time - day_cost;
                     if (new_sum > 0)
                     {
-                        if (!await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Error), string.Format("Die Regelstunden des Mitarbeiters für den Tag ist um {0} Stunden überschritten. Wollen Sie trotzdem buchen?", Math.Round((double)new_sum / 3600, 2)), TranslationManager.GetTranslation(TranslationType.Cancel), TranslationManager.GetTranslation(TranslationType.Yes))) return;
+                        if (!await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Error), string.Format("Die Regelstunden des Mitarbeiters für den Tag ist um {0} Stunden überschritten. Wollen Sie trotzdem buchen?", Math.Round((double)new_sum / 3600, 2)), TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.Cancel))) return;
                     }
                 }
             }
@@ -890,6 +890,7 @@ namespace DorveRio.Ui.Pages
             {
                 list_item.company_id = m_TimeFlow.company_id;
                 list_item.time_flow_id = m_TimeFlow;
+                list_item.c_incident_id = m_TimeFlow.c_incident_id;
                 if (list_item.with_employee_overtime_type == true)
                 {
                     list_item.employee_overtime_type_id = emp_time_type;
@@ -985,7 +986,7 @@ namespace DorveRio.Ui.Pages
 
         async void OnDeleteButtonClicked()
         {
-            if (await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Remove), TranslationManager.GetTranslation(TranslationType.Message_AskToRemove), TranslationManager.GetTranslation(TranslationType.Cancel), TranslationManager.GetTranslation(TranslationType.Yes)))
+            if (await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Remove), TranslationManager.GetTranslation(TranslationType.Message_AskToRemove), TranslationManager.GetTranslation(TranslationType.Yes), TranslationManager.GetTranslation(TranslationType.Cancel)))
             {
                 if (m_TimeFlowPosObj != null)
                 {

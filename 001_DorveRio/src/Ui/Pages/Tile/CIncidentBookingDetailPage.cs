@@ -1181,7 +1181,7 @@ namespace DorveRio.Ui.Pages.Tile
 				var item = (time_flow_article)label.BindingContext;
 				if (item != null)
 				{
-					QuantityInputDialog dialog = new QuantityInputDialog(TranslationManager.GetTranslation(TranslationType.GENERAL_Quantity), item.quantity);
+					QuantityInputDialog dialog = new QuantityInputDialog(TranslationManager.GetTranslation(TranslationType.GENERAL_Quantity), item.quantity, deleteable: true);
 					dialog.SetInfoText(TranslationManager.GetTranslation(TranslationType.GENERAL_Article), item.article_id.rich_text_id2);
 					// Stock can be changed only for rows that came from neither a booked transfer
 					// nor a stock withdrawal.
@@ -1617,7 +1617,7 @@ namespace DorveRio.Ui.Pages.Tile
 				var item = (time_flow_set)label.BindingContext;
 				if (item != null)
 				{
-					QuantityInputDialog dialog = new QuantityInputDialog(TranslationManager.GetTranslation(TranslationType.GENERAL_Quantity), (double)item.quantity);
+					QuantityInputDialog dialog = new QuantityInputDialog(TranslationManager.GetTranslation(TranslationType.GENERAL_Quantity), (double)item.quantity, deleteable: true);
 					dialog.SetInfoText(TranslationManager.GetTranslation(TranslationType.GENERAL_Article), item.article_id.rich_text_id2);
 					await Navigation.PushPopupAsync(dialog);
 					dialog.DoGetQuantity = (double quantity) =>
@@ -1795,7 +1795,7 @@ namespace DorveRio.Ui.Pages.Tile
 			{
 				var item = (time_flow_charge)label.BindingContext;
 				// Unlike the set and article handlers, there is no null check on the bound row.
-				QuantityInputDialog dialog = new QuantityInputDialog(TranslationManager.GetTranslation(TranslationType.GENERAL_Quantity), (double)item.quantity);
+				QuantityInputDialog dialog = new QuantityInputDialog(TranslationManager.GetTranslation(TranslationType.GENERAL_Quantity), (double)item.quantity, deleteable: true);
 				await Navigation.PushPopupAsync(dialog);
 				dialog.DoGetQuantity = (double quantity) =>
 				{
