@@ -169,6 +169,16 @@ namespace DorveRio.Tests
                 Assert.DoesNotContain("04:30:00", overview);
                 app.Send("back");
 
+                // A period ending yesterday leaves today's times out.
+                var yesterday = DateTime.Today.AddDays(-1);
+                app.Tap("WorkTimeOverview_EndDate");
+                if (yesterday.Month != DateTime.Today.Month)
+                    app.Tap("button: <");
+                var days = Regex.Matches(app.Screen, @"^\[(\d+)\] button: " + yesterday.Day + "$", RegexOptions.Multiline);
+                app.Send("tap " + days[yesterday.Day <= 14 ? 0 : days.Count - 1].Groups[1].Value);
+                Assert.DoesNotContain("(tap)", app.Tap("TableOverview_LoadData"));
+                app.Send("back");
+
                 // Another employee has no times.
                 app.Tap("GeneralUI_Value | Herrn Lukas Brandt");
                 app.Tap("Herrn Jonas Weber");

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -120,12 +121,11 @@ namespace DorveRio.Tests
             {
                 app.LoginDemo();
                 OpenIncident(app, "V-2017/08/03");
-                // The customer has no work address yet: a new one is entered in the dialog
+                // The customer has no work address yet: a new one is entered in the dialog, whose
+                // preselected type is the delivery address
                 app.Tap("CIncidentChangeDeliveryAddress");
                 Assert.Contains("CIncidentNewDeliveryAddress", app.Screen);
-                Assert.Contains("(DeliveryAddressDialog)", app.Send("1"));
-                app.Tap("Label_Address_Rel");
-                app.Tap("Lieferanschrift");
+                Assert.Contains("tap: Label_Address_Rel | Lieferanschrift", app.Send("1"));
                 Assert.Contains("Message_Error_Field_EmptyName", app.Tap("Speichern"));
                 app.Send("1");
                 TypeAfter(app, "Name", "Lager Süd");
@@ -151,6 +151,40 @@ namespace DorveRio.Tests
                 app.Send("1");
                 Assert.Contains("Halle 2", app.Screen);
                 Assert.Contains("OperationText | VisualizeText | Lager Süd", app.Tap("Lager Süd"));
+            }
+        }
+
+        [Fact]
+        public void Job19_WorkAddressReachesASecondDeviceAfterBothSync()
+        {
+            Action<AppProcess> sync = app =>
+            {
+                app.Tap("menu: open");
+                app.Tap("MainMenuPage_SyncButton");
+                app.Tap("Mobile_SyncPage_Sync38");
+                app.Send("1");
+            };
+            var second = AppProcess.CopyOfRegistered();
+            using (var app = new AppProcess(AppProcess.CopyOfRegistered()))
+            {
+                app.Type("entry \"Pin\"", "1234");
+                OpenIncident(app, "V-2024/002");
+                app.Tap("CIncidentChangeDeliveryAddress");
+                app.Send("1");
+                TypeAfter(app, "Name", "Lager Nord");
+                TypeAfter(app, "Straße", "Am Kai 3");
+                TypeAfter(app, "Postleitzahl", "83451");
+                TypeAfter(app, "Ort", "Piding");
+                app.Tap("Speichern");
+                app.Send("back");
+                sync(app);
+            }
+            using (var app = new AppProcess(second))
+            {
+                app.Type("entry \"Pin\"", "1234");
+                sync(app);
+                OpenIncident(app, "V-2024/002");
+                Assert.Contains("OperationText | VisualizeText | Lager Nord | Am Kai 3", app.Screen);
             }
         }
 

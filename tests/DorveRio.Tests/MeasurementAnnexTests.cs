@@ -41,6 +41,27 @@ namespace DorveRio.Tests
             }
         }
 
+        [Fact]
+        public void MeasurementFromTileListsAndBooksItsPositions()
+        {
+            using (var app = new AppProcess())
+            {
+                app.LoginDemo();
+                app.Tap("ToolbarNewOtherRecord");
+                app.Tap("OsmOrder");
+                app.Tap("Common_New");
+                app.Tap("row: V-2017/08/03");
+                app.Tap("tap: Hinzufügen");
+                app.Tap("row: 1.1.001");
+                app.Tap("MeasPosFormLdTitle");
+                app.Tap("row: Keller");
+                app.Send("type 6 5");
+                Assert.Contains("label: (1)", app.Send("back"));
+                app.Tap("Übernehmen & Buchen");
+                Assert.Contains("(SignaturePadProvider)", Answer(app, "Ja"));
+            }
+        }
+
         /// <summary>
         /// Taps the first item holding text below the item holding header.
         /// </summary>

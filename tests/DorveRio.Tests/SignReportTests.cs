@@ -200,6 +200,7 @@ namespace DorveRio.Tests
                 app.Tap("V-2017/08/03");
                 app.Tap("CIncidentAnnex");
                 Assert.Contains("row: Montagenachweis-V-2017_08_03-001-001.pdf", app.Screen);
+                Assert.Matches("\"size\":" + new FileInfo(pdf).Length + "[,}]", File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm")));
                 app.Send("back");
 
                 // job 34: reopen only with the word "löschen"; that also deletes the PDF annex

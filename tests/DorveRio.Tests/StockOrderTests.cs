@@ -206,6 +206,41 @@ namespace DorveRio.Tests
         }
 
         [Fact]
+        public void BookedOrderAndWithdrawalOpenWithTheirPositionsFromTheOpenRecords()
+        {
+            using (var app = StartOnTiles())
+            {
+                app.Tap("SOrder_Managment");
+                app.Tap("row: L-001");
+                app.Tap("row: " + Incident);
+                app.Tap("Hinzufügen");
+                app.Tap("Artikelstammdaten");
+                app.Tap("Overview");
+                app.Tap("row: 55703426");
+                app.Type("entry", "2");
+                app.Tap("toolbar: SecSave");
+                app.Tap("toolbar: Speichern");
+                app.Send("1");
+                app.Tap("Stocktake_new");
+                app.Tap("row: Hauptlager");
+                app.Tap("row: " + Incident);
+                app.Tap("MessageBox_Title_Add");
+                app.Tap("Lagerartikel");
+                app.Tap("row: QIL110R10");
+                app.Type("entry", "4");
+                app.Tap("toolbar: SecSave");
+                app.Tap("toolbar: MessageBox_Title_Book");
+                app.Send("1");
+                app.Send("back");
+                app.Tap("menu: open");
+                app.Tap("OpenRecordPage_PageTitle");
+                Assert.Contains("2 Stk. 55703426", TapAfter(app, "tap: Orders", "Mustermann"));
+                app.Send("back");
+                Assert.Contains("4 Stk. QIL110R10", TapAfter(app, "tap: ArticleBooking", "Mustermann"));
+            }
+        }
+
+        [Fact]
         public void StocktakeIsCountedByHandAndScanThenExecutedAnnulledAndDeleted()
         {
             using (var app = StartOnTiles())

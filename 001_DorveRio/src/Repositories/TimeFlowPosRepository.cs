@@ -25,19 +25,20 @@ namespace DorveRio.Repositories
             return All().Where(t => t.work_date >= date).OrderByDescending(t => t.work_date);
         }
 
-        public static IQueryable<time_flow_pos> AllOrderDescByWorkDate(employee employeeId, DateTimeOffset date, time_type timetypeId = null)
+        public static IQueryable<time_flow_pos> AllOrderDescByWorkDate(employee employeeId, DateTimeOffset date, DateTimeOffset endDate, time_type timetypeId = null)
         {
-            // This is local midnight of the given date, so every entry from that day onward
-            // matches regardless of time of day.
+            // From local midnight of the start date to the end of the end date's local day, so
+            // every entry of those days matches regardless of time of day.
             var d_start = date.ToLocalTime().Date;
+            var d_end = endDate.ToLocalTime().Date.AddDays(1);
 
             if (timetypeId != null)
             {
-                return All().Where(t => t.employee_id == employeeId && t.work_date >= d_start && t.time_type_id == timetypeId)
+                return All().Where(t => t.employee_id == employeeId && t.work_date >= d_start && t.work_date < d_end && t.time_type_id == timetypeId)
                     .OrderByDescending(t => t.work_date);
             }
 
-            return All().Where(t => t.employee_id == employeeId && t.work_date >= d_start)
+            return All().Where(t => t.employee_id == employeeId && t.work_date >= d_start && t.work_date < d_end)
                 .OrderByDescending(t => t.work_date);
         }
 

@@ -55,8 +55,7 @@ namespace DorveRio.Ui.Dialog
             m_RelType = new TELRIRIXStringPickerLayout(TranslationManager.GetTranslation(TranslationType.Label_Address_Rel), TranslationManager.GetTranslation(TranslationType.Label_Address_Rel), true);
             // In contact mode the type picker starts on its second entry (person), and CONTACT is
             // offered before the relation types both modes share. Otherwise it starts on the first
-            // entry (organisation). The preselected text need not match one of the added picker
-            // entries.
+            // entry (organisation). The preselected text is one of the added picker entries.
             if(withRelTypeContact)
             {
                 m_Type.SetTextFromIndex(1);

@@ -1121,6 +1121,7 @@ namespace DorveRio.Ui.Pages
 							dbRepo.SaveObj(contact);
 						}
 						m_CIncidentObject.delivery_address_rel_id = addrRelObj;
+						dbRepo.SaveObj(m_CIncidentObject);
 						transaction.Commit();
 
 						RenderAddressLayout();
@@ -1161,6 +1162,7 @@ namespace DorveRio.Ui.Pages
 								// Assigning a Realm relation needs an open write transaction even
 								// for a single property.
 								m_CIncidentObject.delivery_address_rel_id = selected_Obj;
+								CommonSettings.DbRepository.SaveObj(m_CIncidentObject);
 								transaction.Commit();
 							}
 							RenderAddressLayout();

@@ -484,7 +484,7 @@ namespace DorveRio.Ui.Pages
                     //Save PDF
                     string newGuid = Guid.NewGuid().ToString();
                     //Datenbank Eintrag
-                    TakePhotoProvider.SaveFileInTable(cIncidentObj, m_PdfName, newGuid, m_PdfFullName.Length);
+                    TakePhotoProvider.SaveFileInTable(cIncidentObj, m_PdfName, newGuid, new FileInfo(m_PdfFullName).Length);
                     //Cache in richtiges Verzeichnis verschieben (Moving file in Real Directory)
                     DependencyService.Get<INativeFunctions>()
                      .SavecFileTodDocPath(Path.Combine(FileSystem.CacheDirectory, m_PdfName), 

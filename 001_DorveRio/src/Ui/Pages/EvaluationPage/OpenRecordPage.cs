@@ -86,7 +86,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
 						var line = header.AddLine(string.Empty, item.commission_c_incident_id?.customer_id?.full_name + "\n" + item.commission_c_incident_id?.number);
 						line.GestureRecognizers.Add(new TapGestureRecognizer
 						{
-							Command = new Command(() => PushPage(new SOrderPage(item.commission_c_incident_id, item.supplier_id))),
+							Command = new Command(() => PushPage(new SOrderPage(item.commission_c_incident_id, item.supplier_id, item))),
 						});
 					}
 					header.ShowFrameContent();
@@ -103,7 +103,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
 						var line = header.AddLine(string.Empty, item.parent_id?.customer_id?.full_name + "\n" + item.parent_id?.number);
 						line.GestureRecognizers.Add(new TapGestureRecognizer
 						{
-							Command = new Command(() => PushPage(new ArticleBookingPage(item.parent_id, item.src_ref_id))),
+							Command = new Command(() => PushPage(new ArticleBookingPage(item.parent_id, item.src_ref_id, item))),
 						});
 					}
 					header.ShowFrameContent();

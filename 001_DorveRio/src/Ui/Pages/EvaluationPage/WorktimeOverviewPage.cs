@@ -153,9 +153,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                     HorizontalTextAlignment = TextAlignment.Center
                 }, 5, 0);
 
-                // Only the start date is passed to the query. The end date appears only in the
-                // summary text.
-                var list = TimeFlowPosRepository.AllOrderDescByWorkDate(m_EmployeeObj, m_StartDate, m_TimeTypeObj);
+                var list = TimeFlowPosRepository.AllOrderDescByWorkDate(m_EmployeeObj, m_StartDate, m_EndDate, m_TimeTypeObj);
 
                 int sum1 = 0;
                 int sum2 = 0;

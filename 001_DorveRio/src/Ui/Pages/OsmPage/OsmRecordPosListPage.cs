@@ -419,10 +419,10 @@ namespace DorveRio.Ui.Pages.OsmPage
 
         protected override void OnDisappearing()
         {
-            // OnPageClose fires only when the navigation stack holds exactly four pages as this
-            // page disappears. Any other depth, including deeper drill-downs into nested lots,
-            // does not raise it.
-            if (this.Navigation.NavigationStack.Count == 4)
+            // OnPageClose fires only when this page is still the top of the navigation stack as it
+            // disappears, i.e. it is closed. A deeper page pushed over it, such as a drill-down
+            // into a nested lot, does not raise it.
+            if (this.Navigation.NavigationStack.LastOrDefault() == this)
             {
                 this.OnPageClose?.Invoke();
             }

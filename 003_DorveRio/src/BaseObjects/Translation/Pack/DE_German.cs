@@ -214,6 +214,8 @@ namespace DorveRio.BaseObjects.Translation.Pack
             m_TranslationList.Add(TranslationType.Common_AddressRelationType_Project, "Projektanschrift");
             m_TranslationList.Add(TranslationType.Common_AddressRelationType_Billing, "Rechnungsanschrift");
             m_TranslationList.Add(TranslationType.Common_AddressRelationType_ServiceObject, "Wartungsobjekt");
+            m_TranslationList.Add(TranslationType.Label_Address_Rel_Address_Delivery, "Lieferanschrift");
+            m_TranslationList.Add(TranslationType.Label_Address_Rel_Invoice_Recipient, "Rechnungsanschrift");
 
             // Short unit labels for hours, minutes, seconds and units of quantity.
             m_TranslationList.Add(TranslationType.Common_Short_Hours, "Std.");
