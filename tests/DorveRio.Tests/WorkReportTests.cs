@@ -1,6 +1,5 @@
 // Jobs 25-31: browsing articles and the work report (A/M) with its text, working time, stopwatch
 // and material, run in the app's demo mode (Profi/Enterprise features on, demo data).
-using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -239,14 +238,9 @@ namespace DorveRio.Tests
                 Taps(app, "menu: open", "MainMenuPage_SyncButton");
                 Assert.Contains("Mobile_Syncing_SynchronizeDataCorrectly_End_Title153", app.Tap("Mobile_SyncPage_Sync38"));
                 // Both positions got server ids and carry the incident.
-                using (var realm = JsonDocument.Parse(File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm"))))
-                {
-                    var rows = realm.RootElement.GetProperty("tables").EnumerateArray()
-                        .Where(t => t.GetProperty("type").GetString().StartsWith("DorveRio.Do.time_flow_pos,"))
-                        .SelectMany(t => t.GetProperty("rows").EnumerateArray()).ToList();
-                    Assert.Equal(2, rows.Count);
-                    Assert.All(rows, r => Assert.True(r.GetProperty("id").GetInt64() > 0 && r.GetProperty("c_incident_id").ValueKind == JsonValueKind.Object));
-                }
+                var rows = AppProcess.Rows(app.Home, "time_flow_pos");
+                Assert.Equal(2, rows.Length);
+                Assert.All(rows, r => Assert.True(r.GetProperty("id").GetInt64() > 0 && r.GetProperty("c_incident_id").ValueKind == JsonValueKind.Object));
             }
         }
 

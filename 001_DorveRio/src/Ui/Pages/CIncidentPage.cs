@@ -1120,6 +1120,7 @@ namespace DorveRio.Ui.Pages
 							dbRepo.SaveObj(contact);
 						}
 						m_CIncidentObject.delivery_address_rel_id = addrRelObj;
+						dbRepo.SaveObj(m_CIncidentObject);
 						transaction.Commit();
 
 						RenderAddressLayout();
@@ -1160,6 +1161,7 @@ namespace DorveRio.Ui.Pages
 								// Assigning a Realm relation needs an open write transaction even
 								// for a single property.
 								m_CIncidentObject.delivery_address_rel_id = selected_Obj;
+								CommonSettings.DbRepository.SaveObj(m_CIncidentObject);
 								transaction.Commit();
 							}
 							RenderAddressLayout();
