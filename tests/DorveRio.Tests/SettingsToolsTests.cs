@@ -322,7 +322,10 @@ namespace DorveRio.Tests
             Thread.Sleep(1500);
             app.Send("show");
             app.Tap("control_stopwatch_stop.png");
-            return app.Tap(choice);
+            var screen = app.Tap(choice);
+            // the panel shows the stop at its next tick
+            Thread.Sleep(1200);
+            return screen;
         }
 
         [Fact]
