@@ -114,7 +114,10 @@ namespace DorveRio.Tests
             File.WriteAllText(RealmFile(home), realm.ToJsonString());
         }
 
-        static string RealmFile(string home) => Path.Combine(home, "Documents", "default.realm");
+        /// <summary>
+        /// The realm file of the device whose storage is home.
+        /// </summary>
+        public static string RealmFile(string home) => Path.Combine(home, "Documents", "default.realm");
 
         /// <summary>
         /// Types one line and returns what the screen printed until it asked for the next.

@@ -17,7 +17,7 @@ namespace DorveRio.Tests
         /// </summary>
         static (int incidents, int users) SampleData(string home)
         {
-            using (var realm = Realm.GetInstance(new RealmConfiguration(Path.Combine(home, "Documents", "default.realm"))))
+            using (var realm = Realm.GetInstance(new RealmConfiguration(AppProcess.RealmFile(home))))
                 return (realm.All<c_incident>().Count(), realm.All<user>().Count());
         }
 

@@ -152,7 +152,7 @@ namespace DorveRio.Tests
                 var sheet = app.Tap("SettlementDone");
                 Assert.DoesNotContain("Übernehmen & Buchen", sheet);
                 Assert.Contains("toolbar: Correction", sheet);
-                Assert.Matches("\"signature_customer\":true,\"signature_customer_image\":\"\\w", File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm")));
+                Assert.Matches("\"signature_customer\":true,\"signature_customer_image\":\"\\w", File.ReadAllText(AppProcess.RealmFile(app.Home)));
             }
         }
 

@@ -75,7 +75,7 @@ namespace DorveRio.Tests
             // Errors written earlier on this device (failing syncs, GPS saves, PDF creation ...).
             var home = AppProcess.NewHome();
             Directory.CreateDirectory(Path.Combine(home, "Documents"));
-            using (var realm = Realm.GetInstance(new RealmConfiguration(Path.Combine(home, "Documents", "default.realm"))))
+            using (var realm = Realm.GetInstance(new RealmConfiguration(AppProcess.RealmFile(home))))
             using (var write = realm.BeginWrite())
             {
                 realm.Add(new error_journal { current_datetime = DateTimeOffset.Now.AddHours(-2), description = "Fehler A" });
@@ -292,7 +292,7 @@ namespace DorveRio.Tests
                     const string position = "\"latitude\":47.7261,\"longitude\":12.8777";
                     var text = "";
                     for (int i = 0; i < 50 && !text.Contains(position); i++, Thread.Sleep(100))
-                        try { text = File.ReadAllText(Path.Combine(home, "Documents", "default.realm")); } catch (IOException) { }
+                        try { text = File.ReadAllText(AppProcess.RealmFile(home)); } catch (IOException) { }
                     Assert.Contains(position, text);
                 }
             }
@@ -336,7 +336,7 @@ namespace DorveRio.Tests
             {
                 using (var app = DemoSession())
                 {
-                    var realm = Path.Combine(app.Home, "Documents", "default.realm");
+                    var realm = AppProcess.RealmFile(app.Home);
                     Stopwatch(app, "DismissTimeTracking");
                     Assert.DoesNotContain("event_type_helper", File.ReadAllText(realm));
                     Settings(app, "Page_Integration_Settings_Gps");

@@ -206,7 +206,7 @@ namespace DorveRio.Tests
                 app.Tap("V-2017/08/03");
                 app.Tap("CIncidentAnnex");
                 Assert.Contains("row: Montagenachweis-V-2017_08_03-001-001.pdf", app.Screen);
-                Assert.Matches("\"size\":" + new FileInfo(pdf).Length + "[,}]", File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm")));
+                Assert.Matches("\"size\":" + new FileInfo(pdf).Length + "[,}]", File.ReadAllText(AppProcess.RealmFile(app.Home)));
                 app.Send("back");
 
                 // job 34: reopen only with the word "löschen"; that also deletes the PDF annex
@@ -221,7 +221,7 @@ namespace DorveRio.Tests
                 app.Tap("AM_EmployeeSatisfaction");
                 app.Tap("Normalservice");
                 app.Tap("Speichern");
-                Assert.Matches("\"employee_satisfaction_helper\":\"\\w", File.ReadAllText(Path.Combine(app.Home, "Documents", "default.realm")));
+                Assert.Matches("\"employee_satisfaction_helper\":\"\\w", File.ReadAllText(AppProcess.RealmFile(app.Home)));
                 // an open A/M with positions cannot be deleted
                 Assert.Contains("AM_IncidentItems_InProgressMsgAM_Position", app.Tap("toolbar: Löschen"));
                 app.Send("1");
