@@ -184,12 +184,10 @@ namespace DorveRio.Common
 
       if (compIncCreate.Any())
       {
-        using (CommonSettings.DbRepository.BeginWrite())
+        // DeleteCIncident opens and commits its own writes, so no write is opened around it.
+        foreach (c_incident inc in compIncCreate.ToList())
         {
-          foreach (c_incident inc in compIncCreate)
-          {
-            RepositoryItem.CIncident.DeleteCIncident(inc, false);
-          }
+          RepositoryItem.CIncident.DeleteCIncident(inc, false);
         }
       }
 
@@ -279,16 +277,15 @@ namespace DorveRio.Common
 
       if (sOrderQuery.Any())
       {
-        using (var trans = CommonSettings.DbRepository.BeginWrite())
+        foreach (s_order del in sOrderQuery.ToList())
         {
-          foreach (s_order del in sOrderQuery)
+          // An order's positions are removed before the order, in their own write.
+          SOrderPosRepository.DeleteSOrderPosItems(del);
+          using (var trans = CommonSettings.DbRepository.BeginWrite())
           {
-            // An order's positions are removed before the order, inside the same write.
-            SOrderPosRepository.DeleteSOrderPosItems(del);
             CommonSettings.DbRepository.Remove(del);
+            trans.Commit();
           }
-
-          trans.Commit();
         }
       }
 
@@ -303,16 +300,15 @@ namespace DorveRio.Common
 
       if (articleCreate.Any())
       {
-        using (var trans = CommonSettings.DbRepository.BeginWrite())
+        foreach (article_booking art in articleCreate.ToList())
         {
-          foreach (article_booking art in articleCreate)
+          // A booking's positions are removed before the booking, in their own write.
+          RepositoryItem.ArticleBookingPos.DeleteStockBookingPos(art);
+          using (var trans = CommonSettings.DbRepository.BeginWrite())
           {
-            // A booking's positions are removed before the booking, inside the same write.
-            RepositoryItem.ArticleBookingPos.DeleteStockBookingPos(art);
             CommonSettings.DbRepository.Remove(art);
+            trans.Commit();
           }
-
-          trans.Commit();
         }
       }
 
