@@ -19,7 +19,7 @@ namespace DorveRio.Common
         /// Includes the day part and a minus sign for negative spans; -1.02:05:00 formats as
         /// "-1.02:05:00".
         /// </summary>
-        public const string ComplexTimeFormat = "[-][d'.']hh':'mm':'ss";
+        public const string ComplexTimeFormat = "c";
         public const string SimpleDateFormat = "dd'.'MM'.'yyyy";
         /// <summary>
         /// Uses 24-hour "HH", while SimpleDateTimeFormat below uses 12-hour "hh" with no AM/PM
