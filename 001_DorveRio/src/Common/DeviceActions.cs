@@ -62,7 +62,7 @@ namespace DorveRio.Common
             }
             else if (CommonSettings.IsUWP)
             {
-                url = string.Format("http://bingmaps:?q={0}", url.Replace(' ', '%'));
+                url = string.Format("bingmaps:?q={0}", System.Uri.EscapeDataString(url));
             }
 
             _ = Browser.OpenAsync(new System.Uri(url));
