@@ -32,13 +32,14 @@ namespace DorveRio.Common
                 m_EmailMessage.Subject = subject;
                 m_EmailMessage.Body = body;
                 m_EmailMessage.To = recipients;
+                m_EmailMessage.Attachments.Clear();
 
                 if (attachmentPath != null)
                 {
                     foreach (var ap in attachmentPath)
                     {
-                        // Attachments accumulate on the shared message, so a second send on the
-                        // same instance carries earlier attachments too.
+                        // Attachments from earlier sends are cleared above, so each send carries
+                        // only its own attachments.
                         m_EmailMessage.Attachments.Add(new EmailAttachment(ap));
                     }
                 }
