@@ -59,7 +59,7 @@ namespace DorveRio.Common
                     case FontSizeConfigurationType.Extreme:
                         DefaultLeftWidth = 270;
                         DefaultComponentHeaderLeftWidth = 270;
-                        DefaultStatustWidth = 130;
+                        DefaultStatustWidth = 245;
                         DefaultComponentHeight = 75;
                         DefaultGridButtonWidth = 70;
                         DefaultComponentHeaderHeight = 75;
