@@ -39,6 +39,9 @@ namespace DorveRio.Repositories
                 {
                     // With no filter, every search field is searched.
                     ArticleSearchFields searchFields = filter?.SearchFields ?? ArticleSearchFields.All;
+                    // No chosen field (None, until the user picks search fields) searches every field.
+                    if (searchFields == ArticleSearchFields.None)
+                        searchFields = ArticleSearchFields.All;
                     // The per-field expressions are ORed. A field whose flag is not set yields
                     // null for that field.
                     var expr = FilterExpressionHelper.CreateOrExpression<article, ArticleSearchFields>(Enums.Enumerate<ArticleSearchFields>(),
@@ -48,7 +51,7 @@ namespace DorveRio.Repositories
 
                             // Flags are tested one enum value at a time, so a combined value such
                             // as All also reaches the final branch.
-                            if (searchFields.HasFlag(v))
+                            if (v != default(ArticleSearchFields) && searchFields.HasFlag(v))
                             {
                                 if (v == ArticleSearchFields.Number)
                                 {
