@@ -87,8 +87,8 @@ namespace DorveRio.Repositories
         public string GetObjectValue(object objectInfo)
         {
             boq_pos obj = (boq_pos)objectInfo;
-            // Assumes the position has an article.
-            return obj.article_id.number;
+            // Positions without an article yield null.
+            return obj.article_id?.number;
         }
 
         /// <summary>
@@ -137,9 +137,9 @@ namespace DorveRio.Repositories
             double incidentQuantity = 0;
             salePrice = 0;
             priceUnit = 1;
-            // The lookups run only when bq_id is null, so they match positions whose boq_pos_id is
-            // also null.
-            if (bq_id == null)
+            // The lookups run only when bq_id is set, and match positions linked to that BoQ
+            // position.
+            if (bq_id != null)
             {
                 if (cIncidentObject.c_order_id != null)
                 {
