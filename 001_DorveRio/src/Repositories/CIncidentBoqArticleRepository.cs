@@ -40,9 +40,9 @@ namespace DorveRio.Repositories
 		public string GetObjectValue(object objectInfo)
 		{
 			boq_pos boqPosObj = (boq_pos)objectInfo;
-			// Expects every listed position to have an article, which holds for Article positions;
-			// FreeArticle rows are also listed.
-			return boqPosObj.article_id.number;
+			// Article positions have an article; FreeArticle rows are also listed and may have none,
+			// in which case an empty value is returned.
+			return boqPosObj.article_id?.number ?? string.Empty;
 		}
 
 		private IQueryable<boq_pos> GetIncidentArticleList(c_incident cIncidentObj)
