@@ -45,7 +45,7 @@ namespace DorveRio.Repositories
 		public string GetObjectValue(object objectInfo)
 		{
 			var catalogObj = (catalog)objectInfo;
-			return catalogObj.address_id.name;
+			return catalogObj.address_id?.name;
 		}
 
 		public IQueryable<catalog> FindCompanyCatalogs(company companyObj)

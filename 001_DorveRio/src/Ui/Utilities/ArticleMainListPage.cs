@@ -95,7 +95,7 @@ namespace DorveRio.Ui.Utilities
                         var catalog = select_page.SelectedObjects.First().Item;
                         // The catalog object is passed with the label so GetArticleFilter can
                         // filter by it.
-                        m_Filter.ChangeLabelText(catalog.address_id.name, catalog);
+                        m_Filter.ChangeLabelText(catalog.address_id?.name, catalog);
 
                         UpdateItemList();
                     }

@@ -399,7 +399,7 @@ namespace DorveRio.Ui.Utilities
                     // The label shows the catalog's address name. The new context drops any
                     // earlier IncidentAddressObject and in-stock state, keeping only the favourite
                     // check.
-                    m_Filter.ChangeLabelText(selected.address_id.name, selected);
+                    m_Filter.ChangeLabelText(selected.address_id?.name, selected);
                     m_ListView.SearchContext.Filters = new ArticleFilterContext()
                     {
                         IsFavourite = m_Filter.GetChecked(TELRIRIXFilterFrame.FilterState.Favourite),
