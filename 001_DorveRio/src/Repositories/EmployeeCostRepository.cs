@@ -23,8 +23,8 @@ namespace DorveRio.Repositories
 
         public static IQueryable<employee_cost> FindCostbyEmployee(employee employeeId)
         {
-            // Only records with no end date, or whose end date is already past, are kept.
-            return All().Where(e => e.employee_id == employeeId && (e.end_date == null || e.end_date <= DateTime.Now));
+            // Only records with no end date, or whose end date is not yet past, are kept.
+            return All().Where(e => e.employee_id == employeeId && (e.end_date == null || e.end_date >= DateTime.Now));
         }
 
         public static int GetEmployeeDayCost(employee employeeId, DateTime day)
