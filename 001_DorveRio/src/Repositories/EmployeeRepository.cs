@@ -20,12 +20,12 @@ namespace DorveRio.Repositories
             var query = All();
             if (context?.Filters != null)
             {
-                // A fresh search context is built here so that the exclusion and company filter in
-                // EmployeeRepository_SearchContext run with the caller's Filters.
-                query = new EmployeeRepository_SearchContext()
+                // The caller's EmployeeRepository_SearchContext is used as is; otherwise a fresh one is built
+                // so that the exclusion and company filter in EmployeeRepository_SearchContext run with the caller's Filters.
+                query = (context as EmployeeRepository_SearchContext ?? new EmployeeRepository_SearchContext()
                 {
                     Filters = context?.Filters //is needed otherwise ApplyFilter is not given   
-                }.ApplySearch(query);
+                }).ApplySearch(query);
             }
             else
             {
