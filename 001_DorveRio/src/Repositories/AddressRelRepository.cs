@@ -52,12 +52,12 @@ namespace DorveRio.Repositories
 
                     foreach(var word in splitWordsArr)
                     {
-                        // Every word must match at least one of name, street, zip code or city. A
-                        // null field on the sub-address throws here.
-                        localQuery = localQuery.Where(o => o.sub_address_id.name.Contains(word, StringComparison.OrdinalIgnoreCase)
-                                                        || o.sub_address_id.street.Contains(word, StringComparison.OrdinalIgnoreCase)
-                                                        || o.sub_address_id.zipcode.Contains(word, StringComparison.OrdinalIgnoreCase)
-                                                        || o.sub_address_id.city.Contains(word, StringComparison.OrdinalIgnoreCase));
+                        // Every word must match at least one of name, street, zip code or city; a
+                        // null field on the sub-address does not match.
+                        localQuery = localQuery.Where(o => (o.sub_address_id.name != null && o.sub_address_id.name.Contains(word, StringComparison.OrdinalIgnoreCase))
+                                                        || (o.sub_address_id.street != null && o.sub_address_id.street.Contains(word, StringComparison.OrdinalIgnoreCase))
+                                                        || (o.sub_address_id.zipcode != null && o.sub_address_id.zipcode.Contains(word, StringComparison.OrdinalIgnoreCase))
+                                                        || (o.sub_address_id.city != null && o.sub_address_id.city.Contains(word, StringComparison.OrdinalIgnoreCase)));
 
                     }
                     // The result is an in-memory query, so further filters from callers no longer

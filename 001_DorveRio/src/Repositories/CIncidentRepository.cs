@@ -46,11 +46,11 @@ namespace DorveRio.Repositories
 											   (o.sccmobil_number != null && o.sccmobil_number.Contains(w, StringComparison.OrdinalIgnoreCase)) ||
 											   (o.subject != null && o.subject.Contains(w, StringComparison.OrdinalIgnoreCase)) ||
 											  ((o.customer_id != null && o.customer_id.address_id != null) &&
-											  (o.customer_id.address_id.name.Contains(w, StringComparison.OrdinalIgnoreCase) ||
+											  ((o.customer_id.address_id.name != null && o.customer_id.address_id.name.Contains(w, StringComparison.OrdinalIgnoreCase)) ||
 											   (o.customer_id.address_id.forename != null && o.customer_id.address_id.forename.Contains(w, StringComparison.OrdinalIgnoreCase)) ||
-											   o.customer_id.address_id.street.Contains(w, StringComparison.OrdinalIgnoreCase) ||
-											   o.customer_id.address_id.zipcode.Contains(w, StringComparison.OrdinalIgnoreCase) ||
-											   o.customer_id.address_id.city.Contains(w, StringComparison.OrdinalIgnoreCase))));
+											   (o.customer_id.address_id.street != null && o.customer_id.address_id.street.Contains(w, StringComparison.OrdinalIgnoreCase)) ||
+											   (o.customer_id.address_id.zipcode != null && o.customer_id.address_id.zipcode.Contains(w, StringComparison.OrdinalIgnoreCase)) ||
+											   (o.customer_id.address_id.city != null && o.customer_id.address_id.city.Contains(w, StringComparison.OrdinalIgnoreCase)))));
 				}
 				incidentList = result.AsQueryable();
 			}

@@ -43,17 +43,17 @@ namespace DorveRio.Repositories
                     {
                         if( ((o.subject!=null) && (o.subject.Contains(word, StringComparison.OrdinalIgnoreCase))) ||
                         ((o.description!=null) && (o.description.Contains(word, StringComparison.OrdinalIgnoreCase)))  ||
-                        ((o.c_incident_id != null && o.c_incident_id.number.Contains(word, StringComparison.OrdinalIgnoreCase)) ))
+                        ((o.c_incident_id != null && o.c_incident_id.number != null && o.c_incident_id.number.Contains(word, StringComparison.OrdinalIgnoreCase)) ))
                         {
                             return true;
                         }
                         // Customer address fields are only checked when both customer and address
-                        // are set; forename alone is null-checked.
-                        if(( o.customer_id != null && o.customer_id.address_id != null) && ((o.customer_id.address_id.name.Contains(word, StringComparison.OrdinalIgnoreCase)) || (o.customer_id.address_id.forename != null) && (o.customer_id.address_id.forename.Contains(word, StringComparison.OrdinalIgnoreCase)) ||
-                        ((o.customer_id.address_id.street.Contains(word, StringComparison.OrdinalIgnoreCase)) ||
-                        (o.customer_id.address_id.zipcode.Contains(word, StringComparison.OrdinalIgnoreCase))  ||
-                        (o.customer_id.address_id.city.Contains(word, StringComparison.OrdinalIgnoreCase))  ||
-                        (o.customer_id.number.Contains(word, StringComparison.OrdinalIgnoreCase)) ))) 
+                        // are set; each field is null-checked.
+                        if(( o.customer_id != null && o.customer_id.address_id != null) && ((o.customer_id.address_id.name != null && o.customer_id.address_id.name.Contains(word, StringComparison.OrdinalIgnoreCase)) || (o.customer_id.address_id.forename != null) && (o.customer_id.address_id.forename.Contains(word, StringComparison.OrdinalIgnoreCase)) ||
+                        ((o.customer_id.address_id.street != null && o.customer_id.address_id.street.Contains(word, StringComparison.OrdinalIgnoreCase)) ||
+                        (o.customer_id.address_id.zipcode != null && o.customer_id.address_id.zipcode.Contains(word, StringComparison.OrdinalIgnoreCase))  ||
+                        (o.customer_id.address_id.city != null && o.customer_id.address_id.city.Contains(word, StringComparison.OrdinalIgnoreCase))  ||
+                        (o.customer_id.number != null && o.customer_id.number.Contains(word, StringComparison.OrdinalIgnoreCase)) ))) 
                         {
                             return true;
                         }
