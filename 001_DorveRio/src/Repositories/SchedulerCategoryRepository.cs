@@ -42,6 +42,10 @@ namespace DorveRio.Repositories
         public String GetCategoryName(scheduler_appointment appointmentObject)
         {
             // Looked up again through All so a deleted category yields an empty string.
+            if (appointmentObject.scheduler_category_id == null)
+            {
+                return String.Empty;
+            }
             scheduler_category appCategory = All().Where(s => s.id == appointmentObject.scheduler_category_id.id).FirstOrDefault();
             if(appCategory != null)
             {
