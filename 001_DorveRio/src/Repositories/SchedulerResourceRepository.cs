@@ -33,7 +33,7 @@ namespace DorveRio.Repositories
                     // match.
                     Func<scheduler_resource, bool> filterExpr = o =>
                         ((o.name != null) && o.name.Contains(word, StringComparison.OrdinalIgnoreCase)) ||
-                        (o.owner_address_id != null && o.owner_address_id.name.Contains(word, StringComparison.OrdinalIgnoreCase));
+                        (o.owner_address_id != null && o.owner_address_id.name != null && o.owner_address_id.name.Contains(word, StringComparison.OrdinalIgnoreCase));
                     filteredResult = filteredResult.Where(filterExpr);
                 }
                 result = filteredResult.AsQueryable();
@@ -60,9 +60,9 @@ namespace DorveRio.Repositories
         }
         public IQueryable<scheduler_resource> GetAllowedTaskResourcesForUser(user userObj)
         {
-            // Unlike the allowed list, the id is not comma-wrapped, so it also matches inside
+            // As in the allowed list, the id is comma-wrapped, so it does not match inside
             // longer ids.
-            String id = string.Format("{0}", userObj?.address_id?.id);
+            String id = "," + userObj?.address_id?.id + ",";
             return All().Where(r => r.owner_address_id == userObj.address_id || r.user_address_ids.Contains(id));
         }
  
