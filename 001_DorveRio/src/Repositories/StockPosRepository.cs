@@ -82,11 +82,16 @@ namespace DorveRio.Repositories
         public IQueryable<stock_pos> FindAllStockPos(stock stockId, IQueryable<article> articleList)
         {
             var query = All().Where(s => s.stock_id == stockId).AsEnumerable();
-            // Each article adds another number condition, so with two articles of different
-            // numbers nothing matches; an empty list keeps every position of the stock.
+            // Positions whose article number matches any listed article are kept; an empty
+            // list keeps every position of the stock.
+            var numbers = new List<string>();
             foreach(var article in articleList)
             {
-                query = query.Where(o => o.article_id != null && o.article_id.number == article.number);
+                numbers.Add(article.number);
+            }
+            if (numbers.Count > 0)
+            {
+                query = query.Where(o => o.article_id != null && numbers.Contains(o.article_id.number));
             }
             return query.AsQueryable();
         }
