@@ -81,14 +81,14 @@ namespace DorveRio.Repositories
 
         public IQueryable<stocktake_pos> FindAllStocktakePos(stocktake stocktakeId, IQueryable<article> articleList)
         {
-            // Each article adds another filter on the number, so with two articles of different
-            // numbers the result is empty; with an empty list all lines of the stocktake are
-            // returned.
+            // Lines whose article number matches any of the listed articles are kept; with an
+            // empty list all lines of the stocktake are returned.
             var queryList = All().Where(s => s.stocktake_id == stocktakeId).AsEnumerable();
 
-            foreach (var item in articleList)
+            var numbers = articleList.AsEnumerable().Select(a => a.number).ToList();
+            if (numbers.Count > 0)
             {
-                queryList = queryList.Where(o => o.article_id != null && o.article_id.number == item.number);
+                queryList = queryList.Where(o => o.article_id != null && numbers.Contains(o.article_id.number));
             }
 
             return queryList.AsQueryable();
