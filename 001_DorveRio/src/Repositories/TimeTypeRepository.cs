@@ -19,9 +19,8 @@ namespace DorveRio.Repositories
 
         public IQueryable<time_type> Search(SearchContext context)
         {
-            // A null context casts to the default value, which is None, so the employee time types
-            // are used.
-            IncidentTimeType timeType = (IncidentTimeType)context?.AdditionalObj;
+            // A null context or additional object gives None, so the employee time types are used.
+            IncidentTimeType timeType = (IncidentTimeType?)context?.AdditionalObj ?? IncidentTimeType.None;
             var query = this.QueryTimeTypes(timeType);
 
             // The filter narrows the time type set chosen above; it does not replace it.
