@@ -251,6 +251,11 @@ namespace DorveRio.Repositories
                     }
                 }
             }
+            else
+            {
+                RemoveUserPermissions(userObj);
+                SetUserPermissionAll(userObj, perms);
+            }
         }
     }
 }
