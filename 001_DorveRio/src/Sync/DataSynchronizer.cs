@@ -108,7 +108,7 @@ namespace DorveRio.Sync
 		{
 			errorMsg = string.Empty;
 			var push = new PushObjectsToServer();
-			// An error text from the push without an exception still counts as success here.
+			// An error text from the push without an exception also counts as failure.
 			try { push.Push(out errorMsg); }
 			catch (Exception ex)
 			{
@@ -116,7 +116,7 @@ namespace DorveRio.Sync
 					errorMsg = "Push: " + ex.Message;
 				return false;
 			}
-			return true;
+			return string.IsNullOrEmpty(errorMsg);
 		}
 
 		private bool Fetch(out string errorMsg, bool withArticle)
@@ -133,7 +133,7 @@ namespace DorveRio.Sync
 					errorMsg = "Fetch: " + ex.Message;
 				return false;
 			}
-			// Unlike Push, a fetch that reports an error text without throwing counts as failure.
+			// As in Push, a fetch that reports an error text without throwing counts as failure.
 			return string.IsNullOrEmpty(errorMsg);
 		}
 
@@ -158,6 +158,7 @@ namespace DorveRio.Sync
 					errorMsg = "Fetch: " + ex.Message;
 				return false;
 			}
+			if (!string.IsNullOrEmpty(errorMsg)) return false;
 			if (!Logout(out errorMsg)) return false;
 			return true;
 		}
@@ -181,6 +182,7 @@ namespace DorveRio.Sync
 					errorMsg = "Push: " + ex.Message;
 				return false;
 			}
+			if (!string.IsNullOrEmpty(errorMsg)) return false;
 			var fetch = new FetchObjectsFromServer()
 			{
 				ProgressChanged = ProgressChanged
@@ -192,6 +194,7 @@ namespace DorveRio.Sync
 					errorMsg = "FetchConversation: " + ex.Message;
 				return false;
 			}
+			if (!string.IsNullOrEmpty(errorMsg)) return false;
 			if (!Logout(out errorMsg)) return false;
 			return true;
 		}
