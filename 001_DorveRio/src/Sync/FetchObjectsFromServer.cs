@@ -196,6 +196,12 @@ namespace DorveRio.Sync
                     return false;
                 }
 
+                if (!string.IsNullOrEmpty(fetchDto.ErrorText))
+                {
+                    errorMsg = tableType.Name + "\n" + fetchDto.ErrorText;
+                    return false;
+                }
+
                 progressInfo.ObjectCount += fetchDto.Objects?.Count ?? 0;
                 progressInfo.ObjectsPerSecond = Convert.ToDouble(progressInfo.ObjectCount) / (sw.ElapsedMilliseconds / 1000.0);
                 ProgressChanged?.Invoke(progressInfo);
