@@ -245,7 +245,7 @@ namespace DorveRio.Ui.Component
         /// <summary>
         /// A running booking blocks the whole call, including the visibility change. A new
         /// TimeTracking replaces the old one only when an employee is found; otherwise the previous
-        /// tracker, with its old incident, stays in place.
+        /// tracker is dropped and Start does nothing.
         /// </summary>
         public void SetCIncident(c_incident cIncidentObject, bool isVisible = false, employee employeeObj = null)
         {
@@ -267,10 +267,12 @@ namespace DorveRio.Ui.Component
             else
                 m_EmployeeObject = employeeObj;
 
-            // With no logged-in employee for the incident's company, TimeTrackingObj keeps its
-            // previous value, which may be null, and the buttons then have no tracker to call.
+            // With no logged-in employee for the incident's company, TimeTrackingObj is cleared,
+            // and the buttons then have no tracker to call.
             if (m_EmployeeObject != null)
                 TimeTrackingObj = new TimeTracking(cIncidentObject, m_EmployeeObject, UpdateUI);
+            else
+                TimeTrackingObj = null;
         }
 
         public c_incident GetCIncident()
@@ -302,6 +304,8 @@ namespace DorveRio.Ui.Component
         /// </summary>
         private void UpdateUI(TimeTracking track)
         {
+            if (TimeTrackingObj == null) return;
+
             m_StartButton.IsVisible = !TimeTrackingObj.IsRunning || TimeTrackingObj.IsPauseRunning;
             m_PauseButton.IsVisible = TimeTrackingObj.IsRunning && !TimeTrackingObj.IsPauseRunning;
             m_StopButton.IsVisible = TimeTrackingObj.IsRunning;
@@ -325,6 +329,8 @@ namespace DorveRio.Ui.Component
         /// </summary>
         private async void StartButtonClicked()
         {
+            if (TimeTrackingObj == null) return;
+
             var isManagement = false;
 
             var select_page = new SelectListPage<time_type>(TranslationManager.GetTranslation(TranslationType.TimeType),

@@ -300,7 +300,7 @@ namespace DorveRio.Ui.Pages.Tile
 
 			// The running auto-time frame is a shared instance from CommonSettings. It is added to
 			// this footer only while it is shown and running.
-			if (CommonSettings.AutoTimeFrame.IsShowing && CommonSettings.AutoTimeFrame.TimeTrackingObj.IsRunning)
+			if (CommonSettings.AutoTimeFrame.IsShowing && CommonSettings.AutoTimeFrame.TimeTrackingObj?.IsRunning == true)
 			{
 				m_FooterLayout.Children.Add(CommonSettings.AutoTimeFrame);
 			}
