@@ -71,6 +71,7 @@ namespace DorveRio.Ui.Component
         public void ResetButtonText()
         {
             m_DatePicker.Date = DateTime.Now;
+            m_Unfocused_Called = false;
             this.Text = m_DefaultText;
         }
 
