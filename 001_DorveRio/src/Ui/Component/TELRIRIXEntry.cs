@@ -15,11 +15,11 @@ namespace DorveRio.Ui.Component {
         /// Surrounding spaces are trimmed first; text that does not parse gives 0.
         /// </summary>
         public double GetDoubleValue() {
-          return Utils.ParseDoubleString(Text.Trim(),0);
+          return Utils.ParseDoubleString((Text ?? string.Empty).Trim(),0);
         }
 
         public int GetIntValue(int defaultValue = 0) {
-          return Utils.ParseIntString(Text.Trim(), defaultValue);
+          return Utils.ParseIntString((Text ?? string.Empty).Trim(), defaultValue);
         }
     }
 }
