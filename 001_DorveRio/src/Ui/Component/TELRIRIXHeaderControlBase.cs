@@ -249,7 +249,7 @@ namespace DorveRio.Ui.Component
                 {
                     return lastItemLayout;
                 }
-                else if (ItemCount > 1)
+                else if (m_BodyStackLayout.Children.Count > 1)
                 {
                     return (StackLayout)m_BodyStackLayout.Children[m_BodyStackLayout.Children.Count - 2]; 
                 }
