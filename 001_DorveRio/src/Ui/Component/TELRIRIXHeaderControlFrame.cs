@@ -230,7 +230,7 @@ namespace DorveRio.Ui.Component
 
         public string GetHeaderText()
         {
-            return m_ItemCountText.Text;
+            return m_LeftHeaderText.Text;
         }
 
         public void ClearContent()
