@@ -51,14 +51,15 @@ namespace DorveRio.Ui.Component
         {
             this.m_TitleLabel = new TELRIRIXLabel(title);
             this.m_ActionLabel = new TELRIRIXLabel(actiontext) { TextColor = Color.Gray, FontAttributes = FontAttributes.Bold, HorizontalOptions = LayoutOptions.EndAndExpand };
+            this.m_CenterLabel = new TELRIRIXLabel("") { IsVisible = false };
             if (istTextBold)
                 this.m_TitleLabel.FontAttributes = FontAttributes.Bold;
             if (withActionTextColor)
                 this.m_ActionLabel.TextColor = Stylesheet.HeaderLineColor;
             this.AddViewLine(m_TitleLabel, m_ActionLabel);
 
-            // This constructor leaves the centre label unset, so SetFrameTitle and ClearContent on
-            // such a frame reach a null centre label.
+            // This constructor keeps the centre label empty and hidden, so SetFrameTitle and
+            // ClearContent on such a frame find an unused centre label.
             m_Layout.Spacing = 15;
             this.Content = m_Layout;
         }
