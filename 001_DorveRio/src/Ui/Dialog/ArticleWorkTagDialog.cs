@@ -35,8 +35,8 @@ namespace DorveRio.Ui.Dialog
 
             if (m_TimeFlowPosWorkTagObject != null)
             {
-                m_Number.SetTextValue(awtObj.article_work_tag_id.number);
-                m_Name.SetTextValue(awtObj.article_work_tag_id.name);
+                m_Number.SetTextValue(awtObj.article_work_tag_id?.number ?? string.Empty);
+                m_Name.SetTextValue(awtObj.article_work_tag_id?.name ?? string.Empty);
                 // A missing duration is read as 0 seconds.
                 double duration = m_TimeFlowPosWorkTagObject.duration.GetValueOrDefault();
                 // A duration of 0 or less is shown as 1 second, so the picker never starts empty.
@@ -170,8 +170,8 @@ namespace DorveRio.Ui.Dialog
         {
             if (await DisplayAlert(TranslationManager.GetTranslation(TranslationType.Msg_Remark),
                                     TranslationManager.GetTranslation(TranslationType.Msg_Delete),
-                                    TranslationManager.GetTranslation(TranslationType.Cancel),
-                                    TranslationManager.GetTranslation(TranslationType.Yes)))
+                                    TranslationManager.GetTranslation(TranslationType.Yes),
+                                    TranslationManager.GetTranslation(TranslationType.Cancel)))
             {
                 using (var tr = CommonSettings.DbRepository.BeginWrite())
                 {
