@@ -290,7 +290,7 @@ namespace DorveRio.Ui.Dialog
             {
                 m_OsmPosObject.time_flow_id = m_BookedTimeFlow;
                 m_OsmPosObject.osm_room_id = m_OsmRoomPicker.SelectedObject;
-                m_OsmPosObject.boq_pos_id = m_PosNrPicker.SelectedObject;
+                m_OsmPosObject.boq_pos_id = m_PosNrPicker.SelectedObject ?? m_OsmPosObject.boq_pos_id;
 
                 if (m_OsmPosObject.boq_pos_id.pos_type == Calnotor.ERP.Shared.BoqPosType.Hour ||
                     m_OsmPosObject.boq_pos_id.pos_type == Calnotor.ERP.Shared.BoqPosType.HourAdd)
@@ -351,7 +351,7 @@ namespace DorveRio.Ui.Dialog
                     RepositoryItem.CIncident.SaveObject(m_CIncidentObject);
                 }
 
-                m_OsmPosObject.time_flow_id = TimeFlowRepository.FindOrCreateObject(m_CIncidentObject);
+                m_BookedTimeFlow = TimeFlowRepository.FindOrCreateObject(m_CIncidentObject);
             }
 
             SaveOsmPosObject(quantity);
