@@ -350,20 +350,20 @@ namespace DorveRio.Ui.Dialog
                             await DisplayAlert(TranslationManager.GetTranslation(TranslationType.INPUT_ERROR_STRING), TranslationManager.GetTranslation(TranslationType.INVALID_QUANTITY), TranslationManager.GetTranslation(TranslationType.OK_STRING));
                             return;
                         }
-                        // This is null if SetActionStockInfo gave no article, and the alerts below
-                        // then read from it.
+                        // This is null if SetActionStockInfo gave no article; the alerts below then
+                        // show an empty article number.
                         var tempObj = (m_CustomObjectLayout.RightLayout.BindingContext as article);
                         var stockPos = RepositoryItem.StockPos.FindStockPos(obj, tempObj);
                         if (stockPos==null)
                         {
-                            await DisplayAlert(TranslationManager.GetTranslation(TranslationType.ERROR_STRING), string.Format(TranslationManager.GetTranslation(TranslationType.ARTICLE_NOT_IN_STOCK_LIST), tempObj.number, obj.name), TranslationManager.GetTranslation(TranslationType.QUIT_STRING));
+                            await DisplayAlert(TranslationManager.GetTranslation(TranslationType.ERROR_STRING), string.Format(TranslationManager.GetTranslation(TranslationType.ARTICLE_NOT_IN_STOCK_LIST), tempObj?.number, obj.name), TranslationManager.GetTranslation(TranslationType.QUIT_STRING));
                             return;
                         }
                         // The requested quantity must not exceed the available quantity at the
                         // chosen stock position.
                         if (stockPos.available_quantity < doub)
                         {
-                            await DisplayAlert(TranslationManager.GetTranslation(TranslationType.ERROR_STRING), string.Format(TranslationManager.GetTranslation(TranslationType.ARTICLE_CHANGE_QUANTITY_TOO_HIGH), doub, stockPos.available_quantity, tempObj.number, obj.name), TranslationManager.GetTranslation(TranslationType.QUIT_STRING));
+                            await DisplayAlert(TranslationManager.GetTranslation(TranslationType.ERROR_STRING), string.Format(TranslationManager.GetTranslation(TranslationType.ARTICLE_CHANGE_QUANTITY_TOO_HIGH), doub, stockPos.available_quantity, tempObj?.number, obj.name), TranslationManager.GetTranslation(TranslationType.QUIT_STRING));
                             return;
                         }
                     }
