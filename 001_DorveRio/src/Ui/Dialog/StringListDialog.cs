@@ -540,7 +540,8 @@ namespace DorveRio.Ui.Dialog
         {
             m_InfoText.IsVisible = true;
             m_InfoText.Text = text;
-            m_PopupDialog.CloseButton.IsVisible = false;
+            if (m_PopupDialog != null)
+                m_PopupDialog.CloseButton.IsVisible = false;
             if (textColor != null)
             {
                 m_InfoText.TextColor = textColor.Value;
