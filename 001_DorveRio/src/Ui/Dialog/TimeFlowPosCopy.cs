@@ -107,7 +107,7 @@ namespace DorveRio.Ui.Dialog {
                 m_Duration.IsVisible = false;
                 m_Duration.SetRightLabelText(Utils.FormatSeconds(workDay));
                 
-                m_StartTime.SetTimePickerText(TimeSpan.FromSeconds((int)posObject.work_start_time));
+                m_StartTime.SetTimePickerText(TimeSpan.FromSeconds(posObject.work_start_time.GetValueOrDefault()));
                 m_EndTime.SetTimePickerText(TimeSpan.FromSeconds((int)posObject.work_end_time));
             } else {
                 m_Duration.SetRightLabelText(Utils.FormatSeconds(duration));
