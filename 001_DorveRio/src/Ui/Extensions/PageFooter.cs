@@ -17,11 +17,6 @@ namespace DorveRio.Ui.Extensions
 	{
 		// Datenfelder
 		static TELRIRIXFrame m_FooterFrame;
-		/// <summary>
-		/// Both frames are cached for the process lifetime, so every page shares the same footer
-		/// frame and the same home-page row.
-		/// </summary>
-		static TELRIRIXFrame m_HomePageFrame;
 
 		/// <summary>
 		/// Return footer page with "Time Tracking" for C.Indecent entries
@@ -29,20 +24,15 @@ namespace DorveRio.Ui.Extensions
 		/// <returns>The FooterFrame</returns>
 		public static TELRIRIXFrame GetPageFooter(bool isCIncident)
 		{
-			// The footer frame is created once; each call swaps only its content, so a page that
-			// still shows the previous footer loses it.
-			if (m_FooterFrame == null)
+			// A new footer frame is created on each call, so every page keeps its own footer.
+			m_FooterFrame = new TELRIRIXFrame
 			{
-				m_FooterFrame = new TELRIRIXFrame
-				{
-					Padding = 0,
-					VerticalOptions = LayoutOptions.EndAndExpand
-				};
-			}
+				Padding = 0,
+				VerticalOptions = LayoutOptions.EndAndExpand
+			};
 
-			// Ensures the cached home-page row exists before it is added below.
-			if (m_HomePageFrame == null)
-				GetHomePageFooter();
+			// Each footer gets its own home-page row, since a view can have only one parent.
+			var homePageFrame = CreateHomePageFrame();
 
 			var contentStack = new StackLayout
 			{
@@ -74,18 +64,18 @@ namespace DorveRio.Ui.Extensions
 				else
 				{
 					if (CommonSettings.AutoTimeFrame.IsShowing
-					    && CommonSettings.AutoTimeFrame.TimeTrackingObj.IsRunning == true)
+					    && CommonSettings.AutoTimeFrame.TimeTrackingObj?.IsRunning == true)
 					    contentStack.Children.Add(CommonSettings.AutoTimeFrame);
 
-                    contentStack.Children.Add(m_HomePageFrame);
+                    contentStack.Children.Add(homePageFrame);
 				}
 			}
 			else if (isCIncident != true)
 			{
-				contentStack.Children.Add(m_HomePageFrame);
+				contentStack.Children.Add(homePageFrame);
 			}
 
-			// Replacing the content detaches the stack built by the previous call.
+			// The new stack becomes the content of this call's footer frame.
 			m_FooterFrame.Content = contentStack;
 
 			return m_FooterFrame;
@@ -99,8 +89,7 @@ namespace DorveRio.Ui.Extensions
 		/// <param name="withCloseAllFooterFrame">If set to <c>true</c> with close all footer frame.</param>
 		public static TELRIRIXFrame GetPageFooter(bool withAutoTime, bool withCloseAllFooterFrame)
 		{
-			// Unlike the other overload, this builds a new outer frame on each call, though the
-			// home-page row is still the shared instance.
+			// Like the other overload, this builds a new outer frame and home-page row on each call.
 			var contentStack = new StackLayout
 			{
 				Padding = 0,
@@ -157,9 +146,15 @@ namespace DorveRio.Ui.Extensions
 		/// <returns>The home page footer.</returns>
 		public static TELRIRIXFrame GetHomePageFooter()
 		{
-			// Built once and reused; the label text is translated only on first creation.
-			if (m_HomePageFrame == null)
-			{
+			// A new row on each call, since a view can have only one parent and these pages stack.
+			return CreateHomePageFrame();
+		}
+
+		/// <summary>
+		/// Builds a new home-page row.
+		/// </summary>
+		static TELRIRIXFrame CreateHomePageFrame()
+		{
 				var contentStack = new StackLayout
 				{
 					Orientation = StackOrientation.Horizontal,
@@ -193,7 +188,7 @@ namespace DorveRio.Ui.Extensions
 				})
 				});
 
-				m_HomePageFrame = new TELRIRIXFrame
+				return new TELRIRIXFrame
 				{
 					Padding = 0,
 					VerticalOptions = LayoutOptions.EndAndExpand,
@@ -201,9 +196,6 @@ namespace DorveRio.Ui.Extensions
 					Content = contentStack,
 					CornerRadius = 0,
 				};
-			}
-
-			return m_HomePageFrame;
 		}
 		/// <summary>
 		/// Closes every open detail page through the shared master-detail page.
