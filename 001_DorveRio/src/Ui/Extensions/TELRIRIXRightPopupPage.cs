@@ -116,10 +116,10 @@ namespace DorveRio.Ui.Extensions
         /// </summary>
         protected override bool OnBackgroundClicked()
         {
-           // The pop is not awaited, so the base result returns while the popup is still closing.
+           // The pop is not awaited; false is returned so the framework does not pop the page again.
            DoCloseDialog?.Invoke();
            this.Navigation.PopPopupAsync();
-           return base.OnBackgroundClicked();
+           return false;
         }
 
         /// <summary>
