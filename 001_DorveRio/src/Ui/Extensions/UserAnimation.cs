@@ -14,6 +14,7 @@ namespace DorveRio.Ui.Extensions
     class UserAnimation : MoveAnimation
     {
         double _defaultTranslationY;
+        double _defaultTranslationX;
 
         public UserAnimation()
         {
@@ -36,8 +37,10 @@ namespace DorveRio.Ui.Extensions
             if (content == null)
                 return;
 
-            // Remembers the vertical offset so Disposing can put it back.
+            // Remembers the offsets; Appearing slides back to them and Disposing puts the
+            // vertical one back.
             _defaultTranslationY = content.TranslationY;            
+            _defaultTranslationX = content.TranslationX;
         }
 
         public override void Disposing(View content, PopupPage page)
@@ -68,7 +71,7 @@ namespace DorveRio.Ui.Extensions
 
                 // The translation runs together with the base animation, and the method finishes
                 // only when both are done.
-                tasks.Add(content.TranslateTo(content.Width, _defaultTranslationY, DurationIn, EasingIn));
+                tasks.Add(content.TranslateTo(_defaultTranslationX, _defaultTranslationY, DurationIn, EasingIn));
             }
 
             //set page visible
@@ -85,9 +88,7 @@ namespace DorveRio.Ui.Extensions
 
             if (content != null)
             {
-                // The stored vertical value is overwritten with a horizontal difference and then
-                // used as the Y target.
-                _defaultTranslationY = content.TranslationX - content.Width;
+                // The stored vertical value is kept and used as the Y target.
                 base.GetTopOffset(content, page);
                 var leftOffset = base.GetLeftOffset(content, page);
 
