@@ -53,10 +53,10 @@ namespace DorveRio.Ui.Layout.Template
             ClosedStateLabel.SetBinding(Label.TextColorProperty, CIncident.ClosedStateColor.FieldName);
 
             // The service-object line is bound twice: once for its text, and once through
-            // ServiceObjectInfoVisible for its Visual property.
+            // ServiceObjectInfoVisible for its IsVisible property.
             var objectInof = new TELRIRIXLabel() { TextColor = Color.Green };
             objectInof.SetBinding(Label.TextProperty, CIncident.ServiceObjectInfo.FieldName);
-            objectInof.SetBinding(VisualElement.VisualProperty, CIncident.ServiceObjectInfoVisible.FieldName);
+            objectInof.SetBinding(VisualElement.IsVisibleProperty, CIncident.ServiceObjectInfoVisible.FieldName);
 
 
             var addressNameLabel = new TELRIRIXLabel(isBold: true) { TextColor = Color.Green };
