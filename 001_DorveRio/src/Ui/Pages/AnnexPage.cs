@@ -133,9 +133,14 @@ namespace DorveRio.Ui.Pages
             }
             else if (m_FileRefObject != null)
             {
-                // The start index is set here, but no image is shown until a button is pressed,
-                // because ShowImage is wired only to the buttons.
+                // The start index is set here, and the image at it is shown below.
                 m_ItemIndex = m_QueryItems.ToList().IndexOf(m_FileRefObject);
+            }
+            if (m_QueryItems.Count() > 0)
+            {
+                if (m_ItemIndex < 0)
+                    m_ItemIndex = 0;
+                ShowImage(null, EventArgs.Empty);
             }
 
             var view = new StackLayout
@@ -204,9 +209,8 @@ namespace DorveRio.Ui.Pages
                 case ".jpeg":
                 case ".bmp":
                 case ".png":
-                    // The image is loaded from the stored filename as given, without the document
-                    // folder path that the list page adds.
-                    m_Image.Source = ImageSource.FromFile(itemObj.file_id.filename);
+                    // The image is loaded from the stored filename within the document folder.
+                    m_Image.Source = ImageSource.FromFile(Path.Combine(CommonSettings.TELRIRIXMobilDocPath, itemObj.file_id.filename));
                     m_ImageName.Text = fileName;
                     break;
             }
