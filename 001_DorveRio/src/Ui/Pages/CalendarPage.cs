@@ -399,11 +399,11 @@ namespace DorveRio.Ui.Pages
 			// incident or customer opens the scheduler page.
 			if (item.c_incident_id != null)
 			{
-				dataLayout.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => CommonSettings.MasterDetailPage.ShowDetailPage(PageManager.GetDetailPage<c_incident>(item.c_incident_id, false, item))) });				
+				dataLayout.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => { if (EmployeeCompany.IsEmployeeCompany(this, item.c_incident_id.company_id)) { CommonSettings.MasterDetailPage.ShowDetailPage(PageManager.GetDetailPage<c_incident>(item.c_incident_id, false, item)); } }) });				
 			}
 			else if (item.customer_id != null)
 			{
-				dataLayout.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => CommonSettings.MasterDetailPage.ShowDetailPage(PageManager.GetDetailPage<customer>(item.customer_id, false, item))) });								
+				dataLayout.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => { if (EmployeeCompany.IsEmployeeCompany(this, item.customer_id.company_id)) { CommonSettings.MasterDetailPage.ShowDetailPage(PageManager.GetDetailPage<customer>(item.customer_id, false, item)); } }) });								
 			}
 			else if (item.id == 0)
 			{
