@@ -63,9 +63,15 @@ namespace DorveRio.Ui.Pages
             var token = m_Cancel.Token;
             var synchronizer = new DataSynchronizer();
             string obj;
-            // The first sync runs at once and outside the try, so a failure there ends the job
-            // without being logged.
-            synchronizer.SyncConversation(out obj);
+            // The first sync runs at once; a failure there is logged and the loop still starts.
+            try
+            {
+                synchronizer.SyncConversation(out obj);
+            }
+            catch (Exception exception)
+            {
+                SaveErrorJournal.SaveError(exception.Message);
+            }
             // Waits up to 60000 ms (one minute) between syncs; a cancel signals the handle and
             // ends the loop at once.
             while (!token.WaitHandle.WaitOne(60000))
