@@ -49,10 +49,9 @@ namespace DorveRio.Ui.Pages.EvaluationPage
 						// reference to the tapped entry.
 						if (item.c_incident_id != null)
 						{
-							// Unlike the order and booking sections, this path dereferences the
-							// incident's customer without null checks, so an incident without a
-							// customer throws here.
-							var line = header.AddLine(string.Empty, item.number + "\n" + item.c_incident_id.customer_id.full_name + "\n" + item.c_incident_id.customer_id.number);
+							// Like the order and booking sections, an incident without a customer
+							// leaves the customer lines empty.
+							var line = header.AddLine(string.Empty, item.number + "\n" + item.c_incident_id.customer_id?.full_name + "\n" + item.c_incident_id.customer_id?.number);
 							line.GestureRecognizers.Add(new TapGestureRecognizer()
 							{
 								Command = new Command(() => PushPage(new CIncidentBookingDetailPage(item.c_incident_id, item, null))),
@@ -119,7 +118,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
 					{
 						// With no execution date the null-conditional yields null, which
 						// concatenates as empty, leaving a leading space before the name.
-						var line = header.AddLine(string.Empty, item.execution_date?.ToDateFormat() + " " + item.c_incident_id.customer_id.address_id.full_name);
+						var line = header.AddLine(string.Empty, item.execution_date?.ToDateFormat() + " " + item.c_incident_id.customer_id?.address_id.full_name);
 						line.GestureRecognizers.Add(new TapGestureRecognizer
 						{
 							Command = new Command(() => PushPage(new OsmWithoutTimeFlowPage(item.c_incident_id, item))),
