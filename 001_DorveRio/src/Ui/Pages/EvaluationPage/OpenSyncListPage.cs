@@ -86,9 +86,8 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                         }
                         else
                         {
-                            // One address without a customer hides the whole Addresses frame,
-                            // including lines already added for other addresses.
-                            frameHeader_Adresses.IsVisible = false;
+                            // An address without a customer gets a line without a tap target.
+                            frameHeader_Adresses.AddLine(string.Empty, obj_text);
                         }
                     }
                     frameHeader_Adresses.ShowFrameContent();
@@ -119,7 +118,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                             }
                         }
 
-                        // Unlike addresses, relations without a customer still get a line, but it
+                        // As with addresses, relations without a customer still get a line, but it
                         // has no tap target.
                         var stackLayoutItem = frameHeader_Adresse_Relations.AddLine(string.Empty, address_rel_text);
                         if (customer_obj != null)
@@ -213,12 +212,10 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                     var frameHeader_OSM_Room = new TELRIRIXHeaderControlFrame(TranslationManager.GetTranslation(TranslationType.DeliveryConfiguratorRoom));
                     foreach (Do.osm_room osm_room in osm_rooms)
                     {
-                        // Dereferences c_incident_id, its customer and that customer's address
-                        // without null checks. A missing link throws and stops the remaining
-                        // sections.
+                        // A case without a customer leaves the customer's name empty.
                         frameHeader_OSM_Room
                             .AddLine(string.Empty,
-                                     osm_room.name + " / " + osm_room.c_incident_id.number + " " + osm_room.c_incident_id.customer_id.address_id.full_name)
+                                     osm_room.name + " / " + osm_room.c_incident_id.number + " " + osm_room.c_incident_id.customer_id?.address_id.full_name)
                             .GestureRecognizers
                             .Add(new TapGestureRecognizer
                             {
@@ -326,9 +323,8 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                     var frameHeader_SchedulerAppointments = new TELRIRIXHeaderControlFrame(TranslationManager.GetTranslation(TranslationType.CUSTOMERAPPOINTMENTS));
                     foreach (Do.scheduler_appointment scheduler_appointment in appointments)
                     {
-                        // Reads customer_id without a null check once a case is present, so a case
-                        // without a customer throws.
-                        string text = scheduler_appointment.c_incident_id?.customer_id.full_name;
+                        // Reads the customer's name through the case, if both are present.
+                        string text = scheduler_appointment.c_incident_id?.customer_id?.full_name;
                         if (scheduler_appointment.c_incident_id == null)
                         {
                             text = scheduler_appointment.subject + "\n" + scheduler_appointment.description;
@@ -382,7 +378,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                     {
                         // The task line is built from the case's customer, the task label with an
                         // optional ": subject", and the status text for completion_status.
-                        string text = scheduler_task.c_incident_id?.customer_id.full_name + "\n" +
+                        string text = scheduler_task.c_incident_id?.customer_id?.full_name + "\n" +
                             TranslationManager.GetTranslation(TranslationType.TASKS) +
                                         (!string.IsNullOrEmpty(scheduler_task.subject) ? ": " + scheduler_task.subject : string.Empty) + "\n" +
                                         TranslationManager.GetTranslation(TranslationType.Status) + ": " +
@@ -422,9 +418,9 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                     var frameHeader_Osm = new TELRIRIXHeaderControlFrame(TranslationManager.GetTranslation(TranslationType.DeliveryConfigurator));
                     foreach (Do.osm osm in osms)
                     {
-                        // The execution date is optional, but the case, customer and address chain
-                        // is dereferenced without checks.
-                        frameHeader_Osm.AddLine(string.Empty, osm.execution_date?.ToDateFormat() + " " + osm.c_incident_id.customer_id.address_id.full_name)
+                        // The execution date is optional, and a case without a customer leaves the
+                        // customer's name empty.
+                        frameHeader_Osm.AddLine(string.Empty, osm.execution_date?.ToDateFormat() + " " + osm.c_incident_id.customer_id?.address_id.full_name)
                                              .GestureRecognizers
                                              .Add(new TapGestureRecognizer
                                              {
