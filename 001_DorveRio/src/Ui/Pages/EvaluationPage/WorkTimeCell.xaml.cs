@@ -27,7 +27,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
             lazColor.SetBinding(Label.TextProperty, "WorkTimeDiff");
 
             // Label order here sets the left-to-right order in the header row.
-            var value = new ViewCell { View = DataLayoutProvider.CreateHorizontalLayout(new[] { price, status, lazColor, status }) };
+            var value = new ViewCell { View = DataLayoutProvider.CreateHorizontalLayout(new[] { labelHeadLine, price, status, lazColor }) };
             return value;
             
         });
