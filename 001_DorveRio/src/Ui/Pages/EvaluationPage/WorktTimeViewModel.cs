@@ -29,6 +29,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
             // a change of date between consecutive entries.
             var workingTimes = TimeFlowPosRepository.AllOrderByWorkDate(employeeId, startWorkDay).ToList();
             DateTime? lastDate = null;
+            DateTimeOffset lastWorkDate = default;
             var sumSeconds = 0;
             foreach (var timeFlowPos in workingTimes)
             {
@@ -37,9 +38,6 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                 // A missing start or end time counts as zero, so an open entry gives a negative or
                 // oversized duration.
                 var diffTime = timeFlowPos.work_end_time.GetValueOrDefault() - timeFlowPos.work_start_time.GetValueOrDefault();
-                // This is the difference from the expected day cost, in seconds. For example,
-                // 28800 worked minus 27000 expected gives 1800.
-                var timeDiff = diffTime - employeeCost;
                 item.WorkDate = timeFlowPos.work_date.ToDateFormat();
                 item.EmployeeName = timeFlowPos.employee_id.address_id.forename + " " + timeFlowPos.employee_id.address_id.name;
                 item.WorkTime = Utils.FullFormatSeconds(diffTime);
@@ -50,24 +48,25 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                 // entry. That entry carries the total summed over the preceding date's entries.
                 if (lastDate != null && lastDate != timeFlowPos.work_date.Date)
                 {
-                    item.WorkTimeDiff = Utils.FullFormatSeconds(timeDiff);
+                    var dayDiff = sumSeconds - EmployeeCostRepository.GetEmployeeDayCost(timeFlowPos.employee_id, lastDate.Value);
+                    item.WorkTimeDiff = Utils.FullFormatSeconds(dayDiff);
                     item.SumText = Utils.FormatSeconds(sumSeconds);
-                    item.HeadingText =  item.SumText + item.WorkDate + "  " + item.SumText + "  " + item.WorkTimeDiff;
+                    item.HeadingText =  item.SumText + lastWorkDate.ToDateFormat() + "  " + item.SumText + "  " + item.WorkTimeDiff;
                     item.WorkTimeSum = sumSeconds;
                     item.GroupObject = new WorktGroupTmeModel
                     {
-                        WorkDate = timeFlowPos.work_date.ToDateFormat(),
-                        WorkTimeDiff = Utils.FullFormatSeconds(timeDiff),
+                        WorkDate = lastWorkDate.ToDateFormat(),
+                        WorkTimeDiff = Utils.FullFormatSeconds(dayDiff),
                         SumText =  Utils.FormatSeconds(sumSeconds),
                         WorkTimeSum = sumSeconds.ToString()
                     };
                     // A zero difference leaves HeaderColor unset.
-                    if (timeDiff < 0)
+                    if (dayDiff < 0)
                     {
                         item.HeaderColor = Xamarin.Forms.Color.Red;
                     }
                     else
-                        if (timeDiff > 0)
+                        if (dayDiff > 0)
                     {
                         item.HeaderColor = Xamarin.Forms.Color.Green;
                     }
@@ -91,6 +90,7 @@ namespace DorveRio.Ui.Pages.EvaluationPage
                 list.Add(item);
 
                 lastDate = timeFlowPos.work_date.Date;
+                lastWorkDate = timeFlowPos.work_date;
             }
 
             // With no entries, Items, GroupedData and GroupedItems stay null.
