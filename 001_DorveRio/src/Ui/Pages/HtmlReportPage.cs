@@ -258,7 +258,7 @@ namespace DorveRio.Ui.Pages
         }
 
         /// <summary>
-        /// Replaces each {NAME} in the line, scanning from the start each time, until none are
+        /// Replaces each {NAME} in the line, resuming after each inserted value, until none are
         /// left. A name containing '$' is a row value and takes entry actIx of its list, or empty
         /// when the list is shorter. A line with row placeholders where no list reached actIx
         /// returns "". RenderHtmlPage uses that empty result to stop repeating the row. A line with
@@ -269,10 +269,11 @@ namespace DorveRio.Ui.Pages
         {
             String result;
             int myIndex = -1;
+            int myFrom = 0;
 
             while (true)
             {
-                int myBegin = quelle.IndexOf('{', 0);
+                int myBegin = quelle.IndexOf('{', myFrom);
                 if (myBegin == -1)
                     break;
 
@@ -300,9 +301,10 @@ namespace DorveRio.Ui.Pages
                     myIndex = 1;
                     result = htmlParameter[myParamName];
                 }
-                // A replacement value that itself contains '{' would be scanned again on the next
-                // pass.
+                // Scanning resumes after the inserted value, so braces inside it are kept as they
+                // are.
                 quelle = quelle.Substring(0, myBegin) + result + quelle.Substring(myEnd + 1);
+                myFrom = myBegin + (result?.Length ?? 0);
             }
 
             if (myIndex != 0)
@@ -356,6 +358,7 @@ namespace DorveRio.Ui.Pages
                         if (res != String.Empty)
                             HtmlTemplate.Insert(j++, res);
                     } while (res != String.Empty);
+                    j--;
                     continue;
                 }
                 // Lines outside any row block are filled once with row index 0.
@@ -407,9 +410,9 @@ namespace DorveRio.Ui.Pages
                 m_WebView.BindingContext = htmlSource.Html;
                 Content = m_WebView;
             }
-            catch
+            catch (Exception ex)
             {
-
+                Content = new Xamarin.Forms.Label { Text = ex.Message };
             }
         }
 
