@@ -241,9 +241,9 @@ namespace DorveRio.Ui.Pages
                 {
                     m_PinEntry.Focus();
                 }
-                RenderTitle(CommonSettings.GetMobileFeatureName(false) + VersionInfo.ShowableMobileVersion);
-                RenderToolbar();
             }
+            RenderTitle(CommonSettings.GetMobileFeatureName(false) + VersionInfo.ShowableMobileVersion);
+            RenderToolbar();
         }
 
         private void OnUsernameBindingContextChanged(object sender, EventArgs e)
@@ -330,7 +330,7 @@ namespace DorveRio.Ui.Pages
                     var lVers = DeviceConfig.LastLoginVersion;
                     if (!string.IsNullOrEmpty(lVers))
                     {
-                        var lVersion = new Version(lVers.Substring(0, 5));
+                        var lVersion = new Version(lVers);
                     }
                     else
                     {
