@@ -9,6 +9,7 @@ using DorveRio.Ui.Layout.Template;
 using Calnotor.ERP.Shared;
 using Xamarin.Forms;
 using DorveRio.Repository;
+using System.Linq;
 
 
 namespace DorveRio.Ui.Pages
@@ -236,10 +237,11 @@ namespace DorveRio.Ui.Pages
 
                 if(m_AddressId.address_contact_list != null && m_AddressId.address_contact_list.Count > 0)
                 {
-                    foreach (address_contact rel in m_AddressId.address_contact_list)
+                    foreach (address_contact rel in m_AddressId.address_contact_list.ToList())
                     {
                         db.SaveObj(rel);
-                        m_AddressId.address_contact_list.Add(rel);
+                        if (!m_AddressId.address_contact_list.Contains(rel))
+                            m_AddressId.address_contact_list.Add(rel);
                     }
                     db.SaveObj(m_AddressId);
                 }
