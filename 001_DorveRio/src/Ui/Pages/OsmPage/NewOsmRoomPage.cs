@@ -137,7 +137,7 @@ namespace DorveRio.Ui.Pages.OsmPage
                                 DisplayAlert("Fehler", "Aufmaßort '" + objOsmRoom.name + "' ist schon vorhanden", "Ok");
                             }
                         }
-                        else if (room_obj != null && room_obj.id == 0)
+                        else if (string.IsNullOrEmpty(text) && room_obj != null && room_obj.id == 0)
                         {
                             DeleteOsmRoom(room_obj);
                         }
