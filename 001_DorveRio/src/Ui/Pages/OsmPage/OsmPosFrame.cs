@@ -455,6 +455,7 @@ namespace DorveRio.Ui.Pages.OsmPage
 
             m_PosLongTextLabel.ClearContent();
 
+            bool isLocked = false;
             if (osmPosObj != null)
             {
                 // Save current position object.
@@ -486,7 +487,7 @@ namespace DorveRio.Ui.Pages.OsmPage
 
                 // Entries on a closed time flow, or on a customer-signed order when there is no
                 // time flow, are read-only, so every input is disabled. The block further down
-                // re-enables the room, quantity and formula whenever a boq position is given.
+                // keeps them disabled.
                 if ((m_TimeFlow != null && m_TimeFlow.closed_state == ClosedStateType.Closed) ||
                     (m_TimeFlow == null && osmPosObj.osm_id.signature_customer_image != null))
                 {
@@ -494,6 +495,7 @@ namespace DorveRio.Ui.Pages.OsmPage
                     m_PosNrPicker.SetToUnEnabled();
                     m_Quantity.SetToUnEnabled();
                     m_CalcFormula.SetToUnEnabled();
+                    isLocked = true;
                 }
             }
             else if (boqPosObj != null)
@@ -528,9 +530,12 @@ namespace DorveRio.Ui.Pages.OsmPage
 
                 m_PosLongTextLabel.AddLabelLine(boqPosObj.long_rich_text_id, "", false);
 
-                m_OsmRoomPicker.SetToUnEnabled(true);
-                m_Quantity.SetToUnEnabled(true);
-                m_CalcFormula.SetToUnEnabled(true);
+                if (!isLocked)
+                {
+                    m_OsmRoomPicker.SetToUnEnabled(true);
+                    m_Quantity.SetToUnEnabled(true);
+                    m_CalcFormula.SetToUnEnabled(true);
+                }
             }
             else
             {
