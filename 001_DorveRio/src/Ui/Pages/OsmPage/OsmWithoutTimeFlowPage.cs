@@ -473,6 +473,7 @@ namespace DorveRio.Ui.Pages.OsmPage
                     transaction.Commit();
                 }
 
+                m_DeleteToolBarItem.Clicked += OnDeleteButtonClicked;
                 ToolbarItems.Add(m_DeleteToolBarItem);
                 ToolbarItems.Add(
                     new ToolbarItem(
