@@ -216,11 +216,11 @@ namespace DorveRio.Ui.Pages.SchedulerPage
                 TimeSpan now = DateTime.Now.ToLocalTime().TimeOfDay;
                 if (now.Minutes > 45)
                 {
-                    m_StartTime.SetTimePickerText(new TimeSpan(now.Hours + 1, 30, 0));
+                    m_StartTime.SetTimePickerText(new TimeSpan((now.Hours + 1) % 24, 30, 0));
                 }
                 else if (now.Minutes > 15)
                 {
-                    m_StartTime.SetTimePickerText(new TimeSpan(now.Hours + 1, 00, 0));
+                    m_StartTime.SetTimePickerText(new TimeSpan((now.Hours + 1) % 24, 00, 0));
                 } else
                 {       
                     m_StartTime.SetTimePickerText(new TimeSpan(now.Hours, 30, 0));
@@ -300,11 +300,11 @@ namespace DorveRio.Ui.Pages.SchedulerPage
                 {
                     if (newTime.Minutes > 45)
                     {
-                        m_EndTime.SetTimePickerText(new TimeSpan(newTime.Hours + 1, 30, 0));
+                        m_EndTime.SetTimePickerText(new TimeSpan((newTime.Hours + 1) % 24, 30, 0));
                     }
                     else if (newTime.Minutes > 15)
                     {
-                        m_EndTime.SetTimePickerText(new TimeSpan(newTime.Hours + 1, 00, 0));
+                        m_EndTime.SetTimePickerText(new TimeSpan((newTime.Hours + 1) % 24, 00, 0));
                     }
                     else
                     {
@@ -345,8 +345,8 @@ namespace DorveRio.Ui.Pages.SchedulerPage
             // The id is formatted once as text for the XML form below.
             string resourceId = string.Format("{0}", resource?.id);
             // An explicitly passed customer takes precedence over the customer of the selected
-            // service case.
-            customer appointmentCustomer = m_CustomerObject != null ? m_CustomerObject : c_incident?.customer_id;
+            // service case, then the customer shown in the selector.
+            customer appointmentCustomer = m_CustomerObject != null ? m_CustomerObject : (c_incident?.customer_id ?? m_Customer.GetSelectedObject());
 
             // Built fresh on every save. For a new appointment this object is stored. For an edit
             // only its values are copied onto the existing object.
