@@ -222,6 +222,7 @@ namespace DorveRio.Ui.Pages.SchedulerPage
                     m_SchedulerTaskObject.importance_helper = tmpTask.importance_helper;
                     m_SchedulerTaskObject.subject = tmpTask.subject;
                     m_SchedulerTaskObject.description = tmpTask.description;
+                    m_SchedulerTaskObject.owner_scheduler_resource_id = tmpTask.owner_scheduler_resource_id;
                 }
                 trans.Commit();
             }
