@@ -81,9 +81,9 @@ namespace DorveRio.Ui.Pages.SchedulerPage
             descriptionFrame.AddSeparator();
 
             var headerStateInfo = new TELRIRIXHeaderStateInfo(DorveRio.BaseObjects.Translation.TranslationManager.GetTranslation(BaseObjects.Translation.TranslationType.Booked));
-            // The "Booked" banner is shown only while the status text equals NotStarted. This is
-            // the opposite of the toolbar, which treats Booked as the booked state.
-            if (m_Scheduler.completion_status_helper != SchedulerCompletionStatusType.NotStarted.ToString())
+            // The "Booked" banner is shown only while the status text equals Booked. This matches
+            // the toolbar, which treats Booked as the booked state.
+            if (m_Scheduler.completion_status_helper != SchedulerCompletionStatusType.Booked.ToString())
             {
                 headerStateInfo.IsVisible = false;
             }
