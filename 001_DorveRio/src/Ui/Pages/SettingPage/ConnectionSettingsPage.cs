@@ -253,8 +253,8 @@ namespace DorveRio.Ui.Pages.SettingPage
             }
             else
             {
-                // Turning the Wi-Fi option off does not discard the private values. They are
-                // cleared only here, when the user confirms with Next.
+                // In setup mode turning the Wi-Fi option off does not discard the private values.
+                // They are cleared only here, when the user confirms with Next.
                 if (!m_ShowWifiFrame.IsChecked)
                 {
                     m_PrivateHostLabel.Text = "";
@@ -282,6 +282,13 @@ namespace DorveRio.Ui.Pages.SettingPage
             {
                 m_PrivateHostFrame.IsVisible = false;
                 m_PrivateHostNameFrame.IsVisible = false;
+                if (!m_IsSetupMode)
+                {
+                    m_PrivateHostLabel.Text = "";
+                    DeviceConfig.PrivateServerHost = "";
+                    m_PrivateNetNameLabel.Text = "";
+                    DeviceConfig.PrivateServerNetName = "";
+                }
             }
         }
         #endregion
