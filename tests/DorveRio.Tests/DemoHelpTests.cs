@@ -147,8 +147,8 @@ namespace DorveRio.Tests
             {
                 Assert.Matches(@"CommonSettingsVersion: \d+\.\d+\.\d+ \(\d+\)", app.Screen);
                 Assert.Contains("[Browser] http://www.company.example/", app.Tap("www.company.example"));
-                Assert.Contains("[Browser] mailto:support@company.example", app.Tap("support@company.example"));
-                Assert.Contains("[Browser] tel:00000/0000-00", app.Tap("00000/0000-00"));
+                Assert.Contains("[Launcher] mailto:support@company.example", app.Tap("support@company.example"));
+                Assert.Contains("[Launcher] tel:00000/0000-00", app.Tap("00000/0000-00"));
 
                 app.LoginDemo();
                 OpenMenu(app, "MainMenuPage_SyncHelp");
@@ -159,8 +159,8 @@ namespace DorveRio.Tests
                 OpenMenu(app, "About");
                 Assert.Contains("(AboutPage)", app.Screen);
                 Assert.Matches(@"label: Version\n\[\d+\] label: \d+\.\d+\.\d+ \(\d+\)", app.Screen);
-                Assert.Contains("[Browser] tel:01234567820", app.Tap("Telefon:"));
-                Assert.Contains("[Browser] mailto:support@vendor.example", app.Tap("E-Mail:"));
+                Assert.Contains("[Launcher] tel:01234567820", app.Tap("Telefon:"));
+                Assert.Contains("[Launcher] mailto:support@vendor.example", app.Tap("E-Mail:"));
                 Assert.Contains("[Browser] http://www.vendor.example/", app.Tap("Internet:"));
                 app.Send("back");
 

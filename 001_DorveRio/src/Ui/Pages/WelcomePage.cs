@@ -84,12 +84,12 @@ namespace DorveRio.Ui.Pages
             var emailCell = DataLayoutProvider.GetImageCellLayout("control_mail.png", "support@company.example");
             emailCell.GestureRecognizers.Add(new TapGestureRecognizer()
             {
-                Command = new Command(() => { Browser.OpenAsync(new Uri("mailto:support@company.example")); })
+                Command = new Command(() => { Launcher.OpenAsync(new Uri("mailto:support@company.example")); })
             });
             var telephoneCell = DataLayoutProvider.GetImageCellLayout("control_telephone_handset.png", "00000/0000-00");
             telephoneCell.GestureRecognizers.Add(new TapGestureRecognizer()
             {
-                Command = new Command(() => { Browser.OpenAsync(new Uri("tel:00000/0000-00")); })
+                Command = new Command(() => { Launcher.OpenAsync(new Uri("tel:00000/0000-00")); })
             });
             var versionCell = DataLayoutProvider.GetImageCellLayout("menu_settings.png", string.Format(TranslationManager.GetTranslation(TranslationType.CommonSettingsVersion) + ": " + VersionInfo.DisplayVersion));
 

@@ -40,7 +40,7 @@ namespace DorveRio.Ui.Pages.Tile
                     Command = new Command(() =>
                     {
                         // OpenAsync is not awaited, so a failure to open is not observed here.
-                        Browser.OpenAsync(new Uri("tel:01234567820"));
+                        Launcher.OpenAsync(new Uri("tel:01234567820"));
                     })
                 });
             }
@@ -50,7 +50,7 @@ namespace DorveRio.Ui.Pages.Tile
             {
                 Command = new Command(() =>
                 {
-                    Browser.OpenAsync(new Uri("mailto:support@vendor.example"));
+                    Launcher.OpenAsync(new Uri("mailto:support@vendor.example"));
                 })
             });
 
