@@ -110,6 +110,7 @@ namespace DorveRio.Ui.Pages.Tile
         /// </summary>
         public override void DisposePage()
         {
+            m_IsTimerRunning = false;
             m_EmployeeFrameLabel = null;
             m_TimetypeFrameLabel = null;
             m_CIncidentFrameLabel = null;
@@ -373,6 +374,10 @@ namespace DorveRio.Ui.Pages.Tile
             {
                 Device.StartTimer(TimeSpan.FromSeconds(1), () =>
                 {
+                    if (!m_IsTimerRunning)
+                    {
+                        return false;
+                    }
                     // Start enabled means paused, so the tick goes to the pause counter. The
                     // post-increment shows the value before counting, so the first tick shows
                     // 00:00:00.
