@@ -53,9 +53,9 @@ namespace DorveRio.Ui.Pages.TilePage
 
                 var l_vNames = obj.GetType().GetProperties().ToList();
 
-                // With exactly two to four properties the removals below run out of items and
-                // throw.
-                if(l_vNames.Count > 1)
+                // With fewer than five properties the removals below would run out of items, so
+                // such types show no content.
+                if(l_vNames.Count > 4)
                 {
                     // Drops the first property and the last four so they don't show as columns.
                     // This assumes reflection returns properties in declaration order.
