@@ -87,6 +87,8 @@ namespace DorveRio.Ui.Pages
         public static async Task<int> ShowGetDurationEntry(ContentPage owner, string duration)
         {
             int ret_duration = 0;
+            var tcs = new TaskCompletionSource<int>();
+            bool answered = false;
 
             using (UserDialogs.Loading(TranslationType.AufRueckmeldungBearbeiten))
             {
@@ -95,6 +97,7 @@ namespace DorveRio.Ui.Pages
                 await owner.Navigation.PushPopupAsync(dialog, true);
                 dialog.DoGetTime = async (hour, min) =>
                 {
+                    answered = true;
                     //Zeit mindestens 1 Minute
                     var tmp = new TimeSpan(hour, min, 0);
                     if ((int)tmp.TotalSeconds > 0)
@@ -106,13 +109,18 @@ namespace DorveRio.Ui.Pages
                             ret_duration = (hour * 3600) + (min * 60);
                         }
                     }
+                    tcs.TrySetResult(ret_duration);
                 };
 
                 dialog.DoDelete = () =>
                 {
                     ret_duration = -1;
+                    tcs.TrySetResult(ret_duration);
                 };
+                // Closing the dialog without a choice (close button, background) gives 0.
+                dialog.Disappearing += (s, e) => { if (!answered) tcs.TrySetResult(0); };
             }
+            ret_duration = await tcs.Task;
             return ret_duration;
         }
         #endregion
