@@ -162,11 +162,11 @@ namespace DorveRio.Ui.Pages
             if (data_time_flow.Any())
                 foreach (var time_flow_pos in data_time_flow)
                 {
-                    var workTime = Utils.FormatSeconds(time_flow_pos.duration.Value);
+                    var workTime = Utils.FormatSeconds(time_flow_pos.duration.GetValueOrDefault());
                     // When the work value flag is set, the shown time is derived from the company
                     // work value time instead of the raw duration.
                     if(time_flow_pos.use_work_value)
-                        workTime = RoundetWorkTime.GetWorkValueFromDuration(WorkValueTime, time_flow_pos.duration.Value); 
+                        workTime = RoundetWorkTime.GetWorkValueFromDuration(WorkValueTime, time_flow_pos.duration.GetValueOrDefault()); 
                     htmlParameterDict["WORKDATE$"].Add(string.Format("{0} {1}", HelperClass.GetDayOfDate(time_flow_pos.work_date), time_flow_pos.work_date.ToDateFormat()));
                     htmlParameterDict["WORKDATE$"].Add("");
 

@@ -61,7 +61,7 @@ namespace DorveRio.Ui.Pages
                                         $"{HelperClass.GetDayOfDate(pos.work_date)}  {pos.work_date.ToDateFormat()}: " +
                                         $"{Utils.FormatSeconds(pos.work_start_time.HasValue ? pos.work_start_time.Value : 0)} - " +
                                         $"{Utils.FormatSeconds(pos.work_end_time.HasValue ? pos.work_end_time.Value : 0)} " +
-                                        $"({Utils.FormatSeconds(pos.duration.Value)})";
+                                        $"({Utils.FormatSeconds(pos.duration.HasValue ? pos.duration.Value : 0)})";
                     m_ShareTextList.Add(time_flow_pos);
                 }
             }
