@@ -68,9 +68,9 @@ namespace DorveRio.Ui.Utilities
             // picker can close.
             select_page.PageClose = () =>
             {
-                // First throws if nothing was selected, so the null check below only covers a null
-                // entry in the list.
-                WrappedSelection<customer> customer = select_page.SelectedObjects.First();
+                // FirstOrDefault gives null if nothing was selected, so the null check below covers
+                // both an empty selection and a null entry in the list.
+                WrappedSelection<customer> customer = select_page.SelectedObjects.FirstOrDefault();
                 if (customer != null)
                 {
                     CommonSettings.MasterDetailPage.ShowDetailPage(new NewIncidentPage(null, customer.Item));
