@@ -73,8 +73,12 @@ namespace DorveRio.Ui.Utilities.HelpClass
 							{
 								// The dictionary key is the text shown in the dialog. Two
 								// positions whose article number and catalog address name are both
-								// equal give the same key, and Add then throws.
-								dictionaryList.Add(item.article_id.number + " (" + item.article_id?.catalog_id?.address_id?.name + ")", item);
+								// equal give the same text, so a counter is appended to keep keys apart.
+								string key = item.article_id.number + " (" + item.article_id?.catalog_id?.address_id?.name + ")";
+								string uniqueKey = key;
+								for (int n = 2; dictionaryList.ContainsKey(uniqueKey); n++)
+									uniqueKey = key + " " + n;
+								dictionaryList.Add(uniqueKey, item);
 							}
 							StringListDialog dlg = new StringListDialog(dictionaryList, TranslationManager.GetTranslation(TranslationType.Choice), "Es wurde mehere Artikel mit gleichen Nummern gefunden\nBitte wählen Sie einen Artikel aus.", TranslationManager.GetTranslation(TranslationType.Cancel), true);
 							// The handler is attached only after the popup has been pushed, so the
@@ -188,7 +192,11 @@ namespace DorveRio.Ui.Utilities.HelpClass
 									Dictionary<string, object> dictionaryList = new Dictionary<string, object>();
 									foreach (DorveRio.Do.stocktake_pos item in stock_pos_list)
 									{
-										dictionaryList.Add(item.article_id.number + " (" + item.article_id.catalog_id?.address_id?.name + ")", item);
+										string key = item.article_id.number + " (" + item.article_id.catalog_id?.address_id?.name + ")";
+										string uniqueKey = key;
+										for (int n = 2; dictionaryList.ContainsKey(uniqueKey); n++)
+											uniqueKey = key + " " + n;
+										dictionaryList.Add(uniqueKey, item);
 									}
 									StringListDialog dlg = new StringListDialog(dictionaryList, TranslationManager.GetTranslation(TranslationType.Choice), "Es wurde mehere Artikel mit gleichen Nummern gefunden\nBitte wählen Sie einen Artikel aus.", TranslationManager.GetTranslation(TranslationType.Cancel), true);
 									await owner.Navigation.PushPopupAsync(dlg, true);
@@ -248,7 +256,11 @@ namespace DorveRio.Ui.Utilities.HelpClass
 					Dictionary<string, object> dictionaryList = new Dictionary<string, object>();
 					foreach (DorveRio.Do.article item in articlelist)
 					{
-						dictionaryList.Add(item.number + " (" + item.catalog_id?.address_id?.name + ")", item);
+						string key = item.number + " (" + item.catalog_id?.address_id?.name + ")";
+						string uniqueKey = key;
+						for (int n = 2; dictionaryList.ContainsKey(uniqueKey); n++)
+							uniqueKey = key + " " + n;
+						dictionaryList.Add(uniqueKey, item);
 					}
 					StringListDialog dlg = new StringListDialog(dictionaryList, TranslationManager.GetTranslation(TranslationType.Choice), "Es wurde mehere Artikel mit gleichen Nummern gefunden\nBitte wählen Sie einen Artikel aus.", TranslationManager.GetTranslation(TranslationType.Cancel), true);
 					// Not awaited: the handler below is set while the push may still be running.
