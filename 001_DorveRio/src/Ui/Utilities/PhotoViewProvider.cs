@@ -97,8 +97,11 @@ namespace DorveRio.Ui.Utilities
             // delete does nothing until an index is chosen.
             m_ImageIndex = m_ImageList.IndexOf(item);
 
-            // An empty list makes Maximum -1, which is below Minimum.
-            m_Stepper.Maximum = m_ImageList.Count - 1;
+            // Maximum is set only for more than one photo, since it must stay above Minimum.
+            if (m_ImageList.Count > 1)
+            {
+                m_Stepper.Maximum = m_ImageList.Count - 1;
+            }
 
             RenderTitle(TranslationManager.GetTranslation(TranslationType.PHOTOS));
             RenderToolbar();
@@ -279,11 +282,10 @@ namespace DorveRio.Ui.Utilities
                     return;
                 }
 
-                // As in the carousel page, NO and YES are swapped so that true means the user
-                // confirmed.
+                // YES is the accept button, so true means the user confirmed.
                 if (await DisplayAlert(TranslationManager.GetTranslation(TranslationType.DELETE), TranslationManager.GetTranslation(TranslationType.DELETE_PHOTO_CONFIRM),
-                    TranslationManager.GetTranslation(TranslationType.NO),
-                    TranslationManager.GetTranslation(TranslationType.YES)))
+                    TranslationManager.GetTranslation(TranslationType.YES),
+                    TranslationManager.GetTranslation(TranslationType.NO)))
 
                 {
                     DependencyService.Get<INativeFunctions>().DeleteFileFromDoc(Path.Combine(CommonSettings.TELRIRIXMobilDocPath, item.file_id.filename), true);
