@@ -53,16 +53,17 @@ namespace DorveRio.Ui.Utilities
 
             scanner.CancelButtonText = TranslationManager.GetTranslation(TranslationType.End);
             Result result = null;
-            // The timer checks result once a second and turns the torch on each time until the
+            bool scanEnded = false;
+            // The timer checks scanEnded once a second and turns the torch on each time until the
             // scan ends; returning false stops the timer.
             if(DeviceConfig.ScanningTorchMode == ScanningTorchType.Enabled)
             {
                 //While scanning, the camera LED will turn on 1s later
                 Device.StartTimer(TimeSpan.FromSeconds(1), () => 
                 {
-                    // result is captured by the closure and is only set after Scan returns, so the
+                    // scanEnded is captured by the closure and is only set after Scan returns, so the
                     // torch stays on during the whole scan.
-                    if(result == null)
+                    if(!scanEnded)
                     {
                         scanner.Torch(true);
                         return true;
@@ -72,6 +73,7 @@ namespace DorveRio.Ui.Utilities
             }
       
             result = await scanner.Scan(options);
+            scanEnded = true;
             return result?.Text;
         }
 
@@ -142,14 +144,15 @@ namespace DorveRio.Ui.Utilities
             }
             scanner.CancelButtonText = TranslationManager.GetTranslation(TranslationType.End);
             Result result = null;
-            // Same torch timer as ScanAsync: it keeps turning the torch on until a result or
-            // cancel is set.
+            bool scanEnded = false;
+            // Same torch timer as ScanAsync: it keeps turning the torch on until the scan
+            // ends with a result or cancel.
             if (DeviceConfig.ScanningTorchMode == ScanningTorchType.Enabled)
             {
                 //While scanning, the camera LED will turn on 1s later
                 Device.StartTimer(TimeSpan.FromSeconds(1), () =>
                 {
-                    if (result == null)
+                    if (!scanEnded)
                     {
                         scanner.Torch(true);
                         return true;
@@ -159,6 +162,7 @@ namespace DorveRio.Ui.Utilities
             }
 
             result = await scanner.Scan(options);
+            scanEnded = true;
             return result?.Text;
         }
     }
