@@ -28,7 +28,13 @@ namespace DorveRio.Ui.Utilities
             desktopPane.Children.Add(m_WebViewer);
 
             // The web view sits in a ScrollView around a StackLayout.
-            this.Content = new ScrollView() { Content = desktopPane };
+            ScrollView scroller = new ScrollView() { Content = desktopPane };
+            scroller.SizeChanged += (sender, e) =>
+            {
+                if (m_WebViewer != null)
+                    m_WebViewer.HeightRequest = scroller.Height;
+            };
+            this.Content = scroller;
         }
 
         public override void RenderTitle(string title)
