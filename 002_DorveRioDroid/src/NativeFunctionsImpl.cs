@@ -145,7 +145,9 @@ namespace DorveRio.Droid
                         }
                     }
 
-                    return wifiManager.ConnectionInfo.SSID.Replace("\"", "");
+                    // Without a connection Android reports "<unknown ssid>", which names no network.
+                    var ssid = wifiManager.ConnectionInfo.SSID.Replace("\"", "");
+                    return ssid == "<unknown ssid>" ? string.Empty : ssid;
                 }
             }
             catch { }
@@ -174,7 +176,7 @@ namespace DorveRio.Droid
         {
             var actNetName = GetNetworkName();
 
-            if (!string.IsNullOrEmpty(actNetName))
+            if (!string.IsNullOrEmpty(actNetName) && actNetName != "<unknown ssid>")
             {
                 if (actNetName.ToLower() != ownNetName.ToLower())
                 {
@@ -225,8 +227,8 @@ namespace DorveRio.Droid
         }
 
         /// <summary>
-        /// The copy overwrites destFile, and copy errors are ignored, so with withDeleteTmp the
-        /// source is deleted even if the copy failed.
+        /// The copy overwrites destFile. If the copy fails, the error is logged and the source is
+        /// kept even with withDeleteTmp.
         /// </summary>
         public void SavecFileTodDocPath(string srcFile, string destFile, bool withDeleteTmp)
         {
@@ -240,8 +242,10 @@ namespace DorveRio.Droid
             {
                 File.Copy(srcFile, destFile, true);
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                LogHelper.Error(e);
+                return;
             }
 
             if (withDeleteTmp)
@@ -337,7 +341,9 @@ namespace DorveRio.Droid
 
             var label = new Label { Text = text };
 
-            var gfx = (Android.Views.View)(Java.Lang.Object)label.Text;
+            var gfx = new TextView(Android.App.Application.Context) { Text = label.Text };
+            gfx.Measure(Android.Views.View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified), Android.Views.View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
+            gfx.Layout(0, 0, gfx.MeasuredWidth, gfx.MeasuredHeight);
             gfx.DrawingCacheEnabled = true;
             var bitmap = Android.Graphics.Bitmap.CreateBitmap(gfx.GetDrawingCache(false));
             gfx.DrawingCacheEnabled = false;
