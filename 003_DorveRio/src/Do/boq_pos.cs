@@ -215,7 +215,7 @@ namespace DorveRio.Do
 				case BoqPosType.SheetTimeFree:
 					return TranslationManager.GetTranslation(TranslationType.BoqPosPage_FreeTime);
 				default:
-					return "typeType";
+					return typeType.ToString();
 			}
 
 		}
