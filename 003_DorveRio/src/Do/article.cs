@@ -34,10 +34,10 @@ namespace DorveRio.Do
 
 		/// <summary>
 		/// Not stored itself; the enum is kept as its name in type_helper. Setting null stores an
-		/// empty string, since ToString on an empty nullable gives "".
+		/// empty string, since ToString on an empty nullable gives "", which reads back as null.
 		/// </summary>
 		[Realms.Ignored]
-		public ArticleType? type { get => Calnotor.Common.Types.EnumParseName<ArticleType>(type_helper, false); set => type_helper = value.ToString(); }
+		public ArticleType? type { get => string.IsNullOrEmpty(type_helper) ? (ArticleType?)null : Calnotor.Common.Types.EnumParseName<ArticleType>(type_helper, false); set => type_helper = value.ToString(); }
 		private string _type_helper;
 		[Realms.Indexed][Realms.Preserve][Realms.WovenProperty]
 		public string type_helper { get => IsManaged ? GetStringValue("type_helper") : _type_helper; set { if (!IsManaged) { _type_helper = value; RaisePropertyChanged("type_helper"); } else SetStringValue("type_helper", value); } }

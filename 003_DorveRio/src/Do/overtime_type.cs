@@ -144,6 +144,7 @@ namespace DorveRio.Do
 			get {
 				// This uses the same name-based storage as compensation, backed by
 				// builtin_type_helper.
+				if (string.IsNullOrEmpty(this.builtin_type_helper)) return null;
 				return Common.Types.EnumParseName<OvertimeTypeBuiltinType>(this.builtin_type_helper, false);
 			} set {
 				this.builtin_type_helper = value.ToString();

@@ -20,10 +20,11 @@ namespace DorveRio.Do
         public rich_text_template parent_template_id { get; set; }
         /// <summary>
         /// Not persisted; template_type_helper stores the enum's name instead. Assigning null
-        /// stores an empty string, because ToString on an empty nullable returns one.
+        /// stores an empty string, because ToString on an empty nullable returns one; it reads back
+        /// as null.
         /// </summary>
         [Ignored]
-        public TextTemplateType? template_type { get { return Calnotor.Common.Types.EnumParseName<TextTemplateType>(template_type_helper, false); } set { template_type_helper = value.ToString(); } }
+        public TextTemplateType? template_type { get { return string.IsNullOrEmpty(template_type_helper) ? (TextTemplateType?)null : Calnotor.Common.Types.EnumParseName<TextTemplateType>(template_type_helper, false); } set { template_type_helper = value.ToString(); } }
         public string template_type_helper { get; set; }
         public bool is_group { get; set; }
         public short order_nr { get; set; }
