@@ -157,7 +157,11 @@ namespace DorveRio.Do
         {
             get
             {
-                return Types.EnumParseName<TimeTypeBuiltinType>(builtin_type_helper, false);
+                if(!String.IsNullOrEmpty(builtin_type_helper))
+                {
+                    return Types.EnumParseName<TimeTypeBuiltinType>(builtin_type_helper, false);
+                }
+                return null;
             }
             set
             {
