@@ -133,7 +133,9 @@ public static class ExpressionBuilders
     {
         ParameterExpression subjectParameter = Expression.Parameter(typeof(object), "target");
         ParameterExpression valueParameter = Expression.Parameter(typeof(object), "value");
-        UnaryExpression subjectCast = GetCastExpression(subjectParameter, property.DeclaringType);
+        UnaryExpression subjectCast = property.DeclaringType.IsValueType
+            ? Expression.Unbox(subjectParameter, property.DeclaringType)
+            : GetCastExpression(subjectParameter, property.DeclaringType);
         // Converting from object unboxes or casts, so a value of the wrong type throws
         // InvalidCastException when the setter runs.
         UnaryExpression valueCast = GetCastExpression(valueParameter, property.PropertyType);
@@ -176,9 +178,11 @@ public static class ExpressionBuilders
     {
         ParameterExpression subjectParameter = Expression.Parameter(typeof(object), "target");
         ParameterExpression fieldValueParameter = Expression.Parameter(typeof(object), "value");
-        // For a struct, the conversion unboxes into a copy, so the assignment changes the copy and
-        // not the boxed target.
-        UnaryExpression subjectCast = GetCastExpression(subjectParameter, field.DeclaringType);
+        // For a struct, the target is unboxed in place, so the assignment changes the boxed
+        // target itself.
+        UnaryExpression subjectCast = field.DeclaringType.IsValueType
+            ? Expression.Unbox(subjectParameter, field.DeclaringType)
+            : GetCastExpression(subjectParameter, field.DeclaringType);
         UnaryExpression fieldValueCast = GetCastExpression(fieldValueParameter, field.FieldType);
         MemberExpression fieldExpression = Expression.Field(subjectCast, field);
         BinaryExpression assignExpression = Expression.Assign(fieldExpression, fieldValueCast);
