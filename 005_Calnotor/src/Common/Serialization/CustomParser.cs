@@ -291,13 +291,14 @@ namespace Calnotor.Common.Serialization
                 var attr = memberInfo?.GetCustomAttribute<BooleanSerializationAttribute>();
                 if (attr != null)
                 {
-                    // Consuming the element here means the fallback below would read the next node
-                    // if the text matched neither word.
+                    // The element is consumed here, so text matching neither word is converted
+                    // from the string already read.
                     var s = parser.Reader.ReadElementContentAsString();
                     if (string.Equals(s, attr.TrueValue, StringComparison.OrdinalIgnoreCase))
                         return true;
                     if (string.Equals(s, attr.FalseValue, StringComparison.OrdinalIgnoreCase))
                         return false;
+                    return XmlConvert.ToBoolean(s);
                 }
             }
             return parser.Reader.ReadElementContentAs(valueType);
