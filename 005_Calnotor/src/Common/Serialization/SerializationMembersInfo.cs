@@ -90,7 +90,7 @@ namespace Calnotor.Common.Serialization
         private bool IsSerializationRelevant(MemberInfo memberInfo)
         {
             return memberInfo.GetCustomAttribute(typeof(SerializationIgnoreAttribute)) == null &&
-                (memberInfo is PropertyInfo prop && prop.SetMethod?.IsStatic != true && prop.GetIndexParameters().Length == 0 ||
+                (memberInfo is PropertyInfo prop && prop.GetMethod?.IsStatic != true && prop.SetMethod?.IsStatic != true && prop.GetIndexParameters().Length == 0 ||
                     memberInfo is FieldInfo field && !field.IsStatic);
         }
     }
