@@ -80,9 +80,9 @@ internal class TypeLogger : ILogger
         }
         catch (Exception ex)
         {
-            // The exception is logged without the caller details and is not rethrown, so the
-            // caller never sees it.
-            Error(ex, message);
+            // The exception is logged with the caller details and then rethrown to the caller.
+            Error(ex, message, typeName, memberName, lineNumber);
+            throw;
         }
         finally
         {
