@@ -102,6 +102,11 @@ namespace Calnotor.BO.Core.DTO
             // a field of that name.
             foreach (var target_pi in targetType.GetRuntimeProperties())
             {
+                if (!target_pi.CanWrite)
+                {
+                    continue;
+                }
+
                 var src_pi = srcType.GetRuntimeProperty(target_pi.Name);
                 if (src_pi != null
                     && this.SetValue(src_pi.PropertyType,
