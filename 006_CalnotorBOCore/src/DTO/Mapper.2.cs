@@ -130,6 +130,7 @@ namespace Calnotor.BO.Core.DTO
 
             if (srcObj != null && !typeMapping.SourceType.GetTypeInfo().IsValueType)
             {
+                mapper.AddMappedObj(srcObj, targetObj);
                 typeMapping.MapMembers(mapper, srcObj, targetObj);                
             }
             return targetObj;
