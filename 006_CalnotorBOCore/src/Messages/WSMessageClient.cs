@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using Calnotor.BO.Core;
 
@@ -21,6 +22,10 @@ namespace Calnotor.BO.Core.Messages
         /// wait forever on those paths.
         /// </summary>
         private ManualResetEventSlim IsRequestFinished = new ManualResetEventSlim(false);
+        /// <summary>
+        /// Error of a callback, thrown again on the thread that called SendRequest.
+        /// </summary>
+        private Exception RequestError;
 
         public WSMessageClient(Guid sessionGuid, ClientConnectionSettings connectionSettings, WSMessageList msgList)
         {
@@ -64,6 +69,10 @@ namespace Calnotor.BO.Core.Messages
             Request.BeginGetRequestStream(GetRequestStreamCallback, this);
             OnProgress("Verbindung zu Server wird hergestellt.");
             IsRequestFinished.Wait();
+            if (RequestError != null)
+            {
+                ExceptionDispatchInfo.Capture(RequestError).Throw();
+            }
         }
 
         private void WriteRequestToStream(Stream requestStream)
@@ -96,9 +105,10 @@ namespace Calnotor.BO.Core.Messages
                 client.OnProgress("Auf Antwort des Servers warten.");
                 request.BeginGetResponse(new AsyncCallback(GetResponseCallback), client);
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
                 client.OnProgress("Fehler beim Senden der Anfrage: " + ex.Message);
+                client.RequestError = ex;
                 // On a send failure there is no response phase, so the waiting caller is released
                 // here.
                 client.IsRequestFinished.Set();
@@ -116,12 +126,16 @@ namespace Calnotor.BO.Core.Messages
                 response = (HttpWebResponse)request.EndGetResponse(asyncResult);
                 client.OnProgress("Server-Antwort erhalten.");
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
                 client.OnProgress("Fehler beim lesen der Daten vom Server: " + ex.Message);
                 // HTTP error replies still carry a body, so that response is processed like a
                 // normal one.
-                response = (HttpWebResponse)ex.Response;
+                response = (ex as WebException)?.Response as HttpWebResponse;
+                if (response == null)
+                {
+                    client.RequestError = ex;
+                }
             }
 
             try
@@ -146,9 +160,8 @@ namespace Calnotor.BO.Core.Messages
             catch (Exception ex)
             {
                 client.OnProgress("Fehler beim verarbeiten der Server-Antwort: " + ex.Message);
-                // Rethrown on a thread-pool callback thread, not on the thread that called
-                // SendRequest.
-                throw;
+                // Kept for SendRequest, which throws it on the calling thread.
+                client.RequestError = ex;
             }
             finally
             {
