@@ -61,6 +61,7 @@ namespace DorveRio.Tests
         {
             app.Tap("AM_Finalize");
             Assert.Contains("(HtmlReportPage)", app.Screen);
+            Assert.Contains("web view: html", app.Screen);
             Assert.Contains("SignTimeFlowWorkDoneText", app.Tap("Signatur"));
             Assert.Contains("(SignaturePadProvider)", app.Send("1"));
             // a blank pad is refused with the code's message
@@ -186,6 +187,9 @@ namespace DorveRio.Tests
             using (var app = new AppProcess())
             {
                 NewAmWithPosition(app, true);
+                TapFirst(app, "tap: Bearbeiten");
+                app.Type("editor", "Dose {x} getauscht");
+                app.Tap("Speichern");
                 FinalizeAndSign(app);
                 Assert.Contains("Wollen Sie den Arbeitsbericht jetzt erstellen?", app.Screen);
                 Assert.Contains("(TimeFlowDocReportPage)", app.Send("1"));
@@ -201,6 +205,7 @@ namespace DorveRio.Tests
                 Assert.Contains("[E-Mail] Attachment: " + pdf, app.Screen);
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
                 Assert.Contains("Von 07:00   Bis 09:00   Lukas Brandt", File.ReadAllText(pdf));
+                Assert.Contains("Dose {x} getauscht", File.ReadAllText(pdf));
                 // sending closes the detail pages
                 Assert.Contains("(CIncidentMainListPage)", app.Screen);
                 app.Tap("V-2017/08/03");
