@@ -97,6 +97,9 @@ namespace DorveRio.Tests
                 app.Type("entry", "Flur");
                 Assert.Contains("label: (7)", app.Tap("button: Ok"));
                 Assert.Contains("row: Flur", app.Screen);
+                Assert.Contains("entry \"\": Flur", app.Tap("row: Flur"));
+                Assert.Contains("label: (7)", app.Tap("button: Ok"));
+                Assert.Contains("row: Flur", app.Screen);
                 app.Send("back");
                 app.Tap("row: 1.1.002");
                 app.Tap("MeasPosFormLdTitle");
@@ -125,6 +128,10 @@ namespace DorveRio.Tests
                 Assert.DoesNotContain("Übernehmen & Buchen", sheet);
                 app.Tap("toolbar: Correction");
                 Assert.Contains("toolbar: Übernehmen & Buchen", Answer(app, "Ja"));
+                app.Tap("toolbar: Löschen");
+                Assert.Contains("(CIncidentPage)", Answer(app, "Ja"));
+                Assert.DoesNotContain("SettlementDone", app.Screen);
+                Assert.Empty(AppProcess.Rows(app.Home, "osm"));
             }
         }
 
