@@ -125,6 +125,13 @@ namespace DorveRio.Tests
             using (var app = LoggedIn())
             {
                 NewCustomer(app, "Holzbau Listtest");
+                app.Tap("Frau Maria Müller");
+                app.Send("tap " + (app.Number("tap: TELRIRIX_ADRESSE") + 1));
+                app.Tap("tap: Relation");
+                app.Tap("Lieferanschrift");
+                Fill(app, "Name", "Lager Listtest", "Straße", "Industriestr. 3", "Postleitzahl", "83435", "Ort", "Bad Reichenhall");
+                app.Tap("toolbar: Speichern");
+                app.Send("back");
                 app.Tap("tab: Tickets");
                 app.Tap("V-2024/001");
                 app.Tap("CIncidentDetails");
@@ -135,6 +142,7 @@ namespace DorveRio.Tests
                 var list = app.Tap("Zum synchronisieren");
                 Assert.Contains("(OpenSyncListPage)", list);
                 Assert.Contains("tap: Holzbau Listtest Kunde: Holzbau Listtest", list);
+                Assert.Contains("label: Lager Listtest", list);
                 Assert.Contains("(CustomerPage)", app.Tap("tap: Holzbau Listtest"));
                 app.Send("back");
                 var incident = app.Tap("tap: Herr Maximilian Mustermann");
@@ -243,10 +251,14 @@ namespace DorveRio.Tests
             app.Tap("tab: Kunden");
             app.Tap("toolbar: AddCustomer");
             app.Tap("AddressManuallyMessage");
-            string[] fields = { "Name", name, "Straße", "Waldweg 2", "Postleitzahl", "83457", "Ort", "Bayerisch Gmain" };
+            Fill(app, "Name", name, "Straße", "Waldweg 2", "Postleitzahl", "83457", "Ort", "Bayerisch Gmain");
+            Assert.Contains("(CustomerMainListPage)", app.Tap("toolbar: Speichern"));
+        }
+
+        static void Fill(AppProcess app, params string[] fields)
+        {
             for (int i = 0; i < fields.Length; i += 2)
                 app.Send("type " + (int.Parse(Regex.Match(app.Screen, @"\[(\d+)\] label: " + fields[i] + "\n").Groups[1].Value) + 1) + " " + fields[i + 1]);
-            Assert.Contains("(CustomerMainListPage)", app.Tap("toolbar: Speichern"));
         }
 
         static string OpenSync(AppProcess app)
