@@ -1,6 +1,8 @@
 // Jobs 11-15: appointments and tasks, tried in the app's demo mode (their pages need the Profi or
 // Enterprise licence features, which demo mode turns on; the demo data brings appointments,
 // incidents, customers and a task).
+using System.Linq;
+using System.Text.Json;
 using Xunit;
 
 namespace DorveRio.Tests
@@ -21,6 +23,15 @@ namespace DorveRio.Tests
             Back(app, 2);
             app.Tap("menu: open");
             app.Tap("Ausloggen");
+            return app.Tap("PIN_LOGIN");
+        }
+
+        static string SwitchUser(AppProcess app, string from, string to)
+        {
+            app.Tap("menu: open");
+            app.Tap("Ausloggen");
+            app.Tap("tap: " + from);
+            app.Tap("row: " + to);
             return app.Tap("PIN_LOGIN");
         }
 
@@ -200,6 +211,14 @@ namespace DorveRio.Tests
                 app.Tap("row: A I-CHECK");
                 TypeAfter(app, "Betreff", "Beratung");
                 Has(app.Tap("Speichern"), "(CustomerSchedulerPage)", "Betreff | Beratung");
+
+                // The unsynced entry opens in the editor again and keeps its customer when saved.
+                Assert.Contains("CIncidentId | Frau Maria Müller", app.Tap("Betreff | Beratung"));
+                TypeAfter(app, "Ort", "Filiale");
+                Assert.Contains("(CustomerSchedulerPage)", app.Tap("Speichern"));
+                var beratung = AppProcess.Rows(app.Home, "scheduler_appointment").Single(r => r.GetProperty("subject").GetString() == "Beratung");
+                Assert.Equal("Filiale", beratung.GetProperty("location").GetString());
+                Assert.Equal(JsonValueKind.Object, beratung.GetProperty("customer_id").ValueKind);
                 Back(app, 2);
                 app.Tap("tab: Termine");
                 app.Tap("Total");
@@ -268,12 +287,23 @@ namespace DorveRio.Tests
                 screen = app.Tap("Speichern");
                 Has(screen, "(SchedulerTaskPage)", "tap: Kabel bestellen | SchedulerTask | Datum", "SchedulerTaskImportance_High | CompletionStatus | Unerledigt");
 
-                // An unsynced task opens in the editor: change it, then remove it.
+                // An unsynced task opens in the editor: another user changes it and takes it
+                // over, then its creator removes it.
+                Back(app, 2);
+                SwitchUser(app, "lb", "jw");
+                app.Tap("row: " + Steckdosen);
+                app.Tap("SchedulerTask | 2");
                 screen = app.Tap("tap: Kabel bestellen");
-                Assert.Contains("toolbar: Entfernen", screen);
+                Has(screen, "toolbar: Entfernen", "Resourcen | lb");
                 TypeAfter(app, "Betreff", "Kabel und Dosen bestellen");
-                Assert.Contains("tap: Kabel und Dosen bestellen | SchedulerTask", app.Tap("Speichern"));
-                app.Tap("tap: Kabel und Dosen bestellen");
+                app.Tap("Resourcen");
+                Assert.Contains("Resourcen | jw", app.Tap("row: jw"));
+                Assert.Matches(@"tap: Kabel und Dosen bestellen \| SchedulerTask \|.* SchedulerTaskAssignetToName \| jw \|", app.Tap("Speichern"));
+                Back(app, 2);
+                SwitchUser(app, "jw", "lb");
+                app.Tap("row: " + Steckdosen);
+                app.Tap("SchedulerTask | 2");
+                Assert.Contains("Resourcen | jw", app.Tap("tap: Kabel und Dosen bestellen"));
                 Assert.Contains("ConfirmDelete", app.Tap("toolbar: Entfernen"));
                 screen = app.Send("1");
                 Assert.DoesNotContain("Kabel", screen);

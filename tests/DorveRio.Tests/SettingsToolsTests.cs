@@ -186,6 +186,11 @@ namespace DorveRio.Tests
                 Assert.Contains("erp.example.com:8089", screen);
                 Assert.Contains("192.168.0.10:9000", screen);
                 Assert.Contains("Buero-WLAN", screen);
+
+                app.Tap("Abweichende Verbindungsdaten");
+                screen = Settings(app, "ConnectionSettings");
+                Assert.DoesNotContain("PrivateServerHostName", screen);
+                Assert.DoesNotContain("192.168.0.10:9000", screen);
             }
         }
 

@@ -39,7 +39,9 @@ namespace DorveRio.Tests
 
                 Assert.Contains("Mobile_Syncing_SynchronizeDataCorrectly_End_Title153", app.Tap("Mobile_SyncPage_Sync38"));
                 Assert.Contains("Mobile_Registration_CorrectlyRegister_Hint568", app.Send("1"));
-                Assert.Contains("(LoginPage)", app.Send("1"));
+                var login = app.Send("1");
+                Assert.Contains("(LoginPage)", login);
+                Assert.Contains("toolbar: SETTINGS", login);
                 using (var data = JsonDocument.Parse(File.ReadAllText(s_DataFile)))
                     foreach (var table in new[] { "customer", "c_incident", "article", "scheduler_appointment" })
                     {
