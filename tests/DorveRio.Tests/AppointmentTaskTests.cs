@@ -60,7 +60,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job11_AppointmentListFiltersAndOpensTheLinkedRecord()
+        public void AppointmentListFiltersAndOpensTheLinkedRecord()
         {
             using (var app = new AppProcess())
             {
@@ -103,7 +103,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job11_12_CalendarReplacesTheListAndAddsAnAppointment()
+        public void CalendarReplacesTheListAndAddsAnAppointment()
         {
             using (var app = new AppProcess())
             {
@@ -123,7 +123,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job12_NewAppointmentFromTheListIsListedAndWaitsForSync()
+        public void NewAppointmentFromTheListIsListedAndWaitsForSync()
         {
             using (var app = new AppProcess())
             {
@@ -145,7 +145,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job12_AppointmentSaveChecksSubjectAndTimes_UnsavedEntryCanBeEditedAndDeleted()
+        public void AppointmentSaveChecksSubjectAndTimes_UnsavedEntryCanBeEditedAndDeleted()
         {
             using (var app = new AppProcess())
             {
@@ -182,7 +182,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job12_IncidentSchedulerPageAddsAppointment()
+        public void IncidentSchedulerPageAddsAppointment()
         {
             using (var app = new AppProcess())
             {
@@ -198,7 +198,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job13_ViewBookUnbookRecategoriseAndSetStatus()
+        public void ViewBookUnbookRecategoriseAndSetStatus()
         {
             using (var app = new AppProcess())
             {
@@ -250,7 +250,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job14_TaskTabShowsOnceTaskModeIsOnAndFilters()
+        public void TaskTabShowsOnceTaskModeIsOnAndFilters()
         {
             using (var app = new AppProcess())
             {
@@ -269,7 +269,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job15_CreateEditDeleteTaskAndSetItsCompletion()
+        public void CreateEditDeleteTaskAndSetItsCompletion()
         {
             using (var app = new AppProcess())
             {

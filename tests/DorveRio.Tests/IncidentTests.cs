@@ -40,7 +40,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job16_TicketsTabFiltersSearchesAndOpensAnIncident()
+        public void TicketsTabFiltersSearchesAndOpensAnIncident()
         {
             using (var app = new AppProcess())
             {
@@ -69,7 +69,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job17_IncidentAddressOpensTheMapAndAContactIsCalled()
+        public void IncidentAddressOpensTheMapAndAContactIsCalled()
         {
             using (var app = new AppProcess())
             {
@@ -92,7 +92,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job18_IncidentNoteIsEditedAndKept()
+        public void IncidentNoteIsEditedAndKept()
         {
             string home;
             using (var app = new AppProcess())
@@ -115,7 +115,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job19_WorkAddressIsCreatedThenChosenFromTheCustomersAddresses()
+        public void WorkAddressIsCreatedThenChosenFromTheCustomersAddresses()
         {
             using (var app = new AppProcess())
             {
@@ -155,7 +155,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job19_WorkAddressReachesASecondDeviceAfterBothSync()
+        public void WorkAddressReachesASecondDeviceAfterBothSync()
         {
             Action<AppProcess> sync = app =>
             {
@@ -189,7 +189,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job20_NewIncidentFromTheTicketsTabIsSavedAndDeletedWhileUnsynced()
+        public void NewIncidentFromTheTicketsTabIsSavedAndDeletedWhileUnsynced()
         {
             using (var app = new AppProcess())
             {
@@ -218,7 +218,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job20_NewIncidentFromTileAndCustomerPageAndTheLocalFollowUp()
+        public void NewIncidentFromTileAndCustomerPageAndTheLocalFollowUp()
         {
             using (var app = new AppProcess())
             {

@@ -76,7 +76,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job32_FinalizeChecksRowsThenSignsAndClosesTheAm()
+        public void FinalizeChecksRowsThenSignsAndClosesTheAm()
         {
             using (var app = new AppProcess())
             {
@@ -93,7 +93,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job32_FromAnAppointmentCompletesItAndTakesAFailureReason()
+        public void FromAnAppointmentCompletesItAndTakesAFailureReason()
         {
             using (var app = new AppProcess())
             {
@@ -124,7 +124,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job32_And34_RegisteredUserSignsWithoutReportAndSeesTheSignatures()
+        public void RegisteredUserSignsWithoutReportAndSeesTheSignatures()
         {
             // user 5678 of the server stand-in lacks AM_CustomerSignaturePreferred; no licence
             // features, so no satisfaction dialog
@@ -182,7 +182,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job33_And34_PdfReportIsMailedStoredAndDeletedWhenTheAmIsReopened()
+        public void PdfReportIsMailedStoredAndDeletedWhenTheAmIsReopened()
         {
             using (var app = new AppProcess())
             {
@@ -214,7 +214,7 @@ namespace DorveRio.Tests
                 Assert.Matches("\"size\":" + new FileInfo(pdf).Length + "[,}]", File.ReadAllText(AppProcess.RealmFile(app.Home)));
                 app.Send("back");
 
-                // job 34: reopen only with the word "löschen"; that also deletes the PDF annex
+                // reopen only with the word "löschen"; that also deletes the PDF annex
                 app.Tap("V-2017/08/03-001-001");
                 app.Tap("toolbar: Bearbeiten");
                 app.Type("entry", "nein");

@@ -52,7 +52,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job25_ArticleTabShowsAfterDebugModeAndOpensTheReadOnlyArticle()
+        public void ArticleTabShowsAfterDebugModeAndOpensTheReadOnlyArticle()
         {
             using (var app = new AppProcess())
             {
@@ -70,7 +70,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job26_WorkReportTextIsWrittenWithTemplatePickers()
+        public void WorkReportTextIsWrittenWithTemplatePickers()
         {
             using (var app = OpenWorkReport())
             {
@@ -88,7 +88,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job26_WorkReportOfANewIncidentIsResumedFromOpenRecords()
+        public void WorkReportOfANewIncidentIsResumedFromOpenRecords()
         {
             using (var app = new AppProcess())
             {
@@ -108,7 +108,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job27_WorkingTimeIsRecordedWithOvertimeAndTagAndCopiedToAnotherEmployee()
+        public void WorkingTimeIsRecordedWithOvertimeAndTagAndCopiedToAnotherEmployee()
         {
             using (var app = OpenWorkReport())
             {
@@ -133,7 +133,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job27_WorkingTimeNeedsTimeTypeAndDurationAndRefusesOverlaps()
+        public void WorkingTimeNeedsTimeTypeAndDurationAndRefusesOverlaps()
         {
             using (var app = OpenWorkReport())
             {
@@ -174,7 +174,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job27_DayHoursOverlapAndRemovalFollowTheAnswerOnARegisteredDevice()
+        public void DayHoursOverlapAndRemovalFollowTheAnswerOnARegisteredDevice()
         {
             using (var app = LoginRegistered())
             {
@@ -214,7 +214,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job27_CopyKeepsItsOwnOvertimeMarksAndReachesTheServerWithTheIncident()
+        public void CopyKeepsItsOwnOvertimeMarksAndReachesTheServerWithTheIncident()
         {
             using (var app = LoginRegistered())
             {
@@ -256,7 +256,7 @@ namespace DorveRio.Tests
         static string Refresh(AppProcess app) { System.Threading.Thread.Sleep(1500); return app.Send("show"); }
 
         [Fact]
-        public void Job28_StopwatchRecordsWorkAndPauseAndOpensTheWorkReport()
+        public void StopwatchRecordsWorkAndPauseAndOpensTheWorkReport()
         {
             using (var app = OpenIncident())
             {
@@ -278,7 +278,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job29_MaterialFromMasterArticlesScanAndFreePosition()
+        public void MaterialFromMasterArticlesScanAndFreePosition()
         {
             using (var app = OpenWorkReport())
             {
@@ -308,7 +308,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job29_MaterialFromStockKeepsTheStockAndChecksQuantities()
+        public void MaterialFromStockKeepsTheStockAndChecksQuantities()
         {
             using (var app = OpenWorkReport())
             {
@@ -336,7 +336,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job30_ArticleSetsAreAddedAndMergedByNumber()
+        public void ArticleSetsAreAddedAndMergedByNumber()
         {
             using (var app = OpenWorkReport())
             {
@@ -357,7 +357,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job31_MeasuredValuesOfTheServiceObjectAndJob29_SerialNumbersOnADownloadedDevice()
+        public void MeasuredValuesOfTheServiceObjectAndSerialNumbersOnADownloadedDevice()
         {
             using (var app = new AppProcess())
             {
@@ -390,7 +390,7 @@ namespace DorveRio.Tests
         }
 
         [Fact]
-        public void Job30_PurchasesOnTheWorkReportOfARegisteredDevice()
+        public void PurchasesOnTheWorkReportOfARegisteredDevice()
         {
             using (var app = new AppProcess())
             {
