@@ -145,9 +145,7 @@ namespace DorveRio.Droid
                         }
                     }
 
-                    // Without a connection Android reports "<unknown ssid>", which names no network.
-                    var ssid = wifiManager.ConnectionInfo.SSID.Replace("\"", "");
-                    return ssid == "<unknown ssid>" ? string.Empty : ssid;
+                    return GetNetworkName();
                 }
             }
             catch { }
@@ -176,7 +174,7 @@ namespace DorveRio.Droid
         {
             var actNetName = GetNetworkName();
 
-            if (!string.IsNullOrEmpty(actNetName) && actNetName != "<unknown ssid>")
+            if (!string.IsNullOrEmpty(actNetName))
             {
                 if (actNetName.ToLower() != ownNetName.ToLower())
                 {
@@ -383,7 +381,9 @@ namespace DorveRio.Droid
 
                 if (wifiManager != null)
                 {
-                    return wifiManager.ConnectionInfo.SSID.Replace("\"", "");
+                    // Without a connection Android reports "<unknown ssid>", which names no network.
+                    var ssid = wifiManager.ConnectionInfo.SSID.Replace("\"", "");
+                    return ssid == "<unknown ssid>" ? string.Empty : ssid;
                 }
             }
             catch { }

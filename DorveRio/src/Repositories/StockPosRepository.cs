@@ -84,11 +84,7 @@ namespace DorveRio.Repositories
             var query = All().Where(s => s.stock_id == stockId).AsEnumerable();
             // Positions whose article number matches any listed article are kept; an empty
             // list keeps every position of the stock.
-            var numbers = new List<string>();
-            foreach(var article in articleList)
-            {
-                numbers.Add(article.number);
-            }
+            var numbers = articleList.AsEnumerable().Select(a => a.number).ToList();
             if (numbers.Count > 0)
             {
                 query = query.Where(o => o.article_id != null && numbers.Contains(o.article_id.number));

@@ -15,9 +15,6 @@ namespace DorveRio.Ui.Extensions
 	/// </summary>
 	public static class PageFooter
 	{
-		// Datenfelder
-		static TELRIRIXFrame m_FooterFrame;
-
 		/// <summary>
 		/// Return footer page with "Time Tracking" for C.Indecent entries
 		/// </summary>
@@ -25,7 +22,7 @@ namespace DorveRio.Ui.Extensions
 		public static TELRIRIXFrame GetPageFooter(bool isCIncident)
 		{
 			// A new footer frame is created on each call, so every page keeps its own footer.
-			m_FooterFrame = new TELRIRIXFrame
+			var footerFrame = new TELRIRIXFrame
 			{
 				Padding = 0,
 				VerticalOptions = LayoutOptions.EndAndExpand
@@ -76,9 +73,9 @@ namespace DorveRio.Ui.Extensions
 			}
 
 			// The new stack becomes the content of this call's footer frame.
-			m_FooterFrame.Content = contentStack;
+			footerFrame.Content = contentStack;
 
-			return m_FooterFrame;
+			return footerFrame;
 		}
 
 		/// <summary>

@@ -24,6 +24,18 @@ namespace DorveRio.Ui.Utilities.HelpClass
 		/// <param name="stockObject">The stock object.</param>
 		/// <param name="SaveScanArticle">The save scan article.</param>
 		/// <param name="scanText">The scan text.</param>
+		/// <summary>
+		/// Adds item under key; a key already taken gets " 2", " 3", ... appended, so entries with
+		/// the same text both stay selectable.
+		/// </summary>
+		static void AddUnique(Dictionary<string, object> dictionaryList, string key, object item)
+		{
+			string uniqueKey = key;
+			for (int n = 2; dictionaryList.ContainsKey(uniqueKey); n++)
+				uniqueKey = key + " " + n;
+			dictionaryList.Add(uniqueKey, item);
+		}
+
 		public static async void FindAndSaveStockPosArticle(ContentPage owner, DorveRio.Do.stock stockObject, Action<DorveRio.Do.stock_pos, string> SaveScanArticle, string scanText)
 		{
 			// Every lookup path starts here: no match shows NoArticleFound, one match looks for a
@@ -73,12 +85,8 @@ namespace DorveRio.Ui.Utilities.HelpClass
 							{
 								// The dictionary key is the text shown in the dialog. Two
 								// positions whose article number and catalog address name are both
-								// equal give the same text, so a counter is appended to keep keys apart.
-								string key = item.article_id.number + " (" + item.article_id?.catalog_id?.address_id?.name + ")";
-								string uniqueKey = key;
-								for (int n = 2; dictionaryList.ContainsKey(uniqueKey); n++)
-									uniqueKey = key + " " + n;
-								dictionaryList.Add(uniqueKey, item);
+								// equal give the same text, so AddUnique appends a counter to keep keys apart.
+								AddUnique(dictionaryList, item.article_id.number + " (" + item.article_id?.catalog_id?.address_id?.name + ")", item);
 							}
 							StringListDialog dlg = new StringListDialog(dictionaryList, TranslationManager.GetTranslation(TranslationType.Choice), "Es wurde mehere Artikel mit gleichen Nummern gefunden\nBitte wählen Sie einen Artikel aus.", TranslationManager.GetTranslation(TranslationType.Cancel), true);
 							// The handler is attached only after the popup has been pushed, so the
@@ -192,11 +200,7 @@ namespace DorveRio.Ui.Utilities.HelpClass
 									Dictionary<string, object> dictionaryList = new Dictionary<string, object>();
 									foreach (DorveRio.Do.stocktake_pos item in stock_pos_list)
 									{
-										string key = item.article_id.number + " (" + item.article_id.catalog_id?.address_id?.name + ")";
-										string uniqueKey = key;
-										for (int n = 2; dictionaryList.ContainsKey(uniqueKey); n++)
-											uniqueKey = key + " " + n;
-										dictionaryList.Add(uniqueKey, item);
+										AddUnique(dictionaryList, item.article_id.number + " (" + item.article_id.catalog_id?.address_id?.name + ")", item);
 									}
 									StringListDialog dlg = new StringListDialog(dictionaryList, TranslationManager.GetTranslation(TranslationType.Choice), "Es wurde mehere Artikel mit gleichen Nummern gefunden\nBitte wählen Sie einen Artikel aus.", TranslationManager.GetTranslation(TranslationType.Cancel), true);
 									await owner.Navigation.PushPopupAsync(dlg, true);
@@ -256,11 +260,7 @@ namespace DorveRio.Ui.Utilities.HelpClass
 					Dictionary<string, object> dictionaryList = new Dictionary<string, object>();
 					foreach (DorveRio.Do.article item in articlelist)
 					{
-						string key = item.number + " (" + item.catalog_id?.address_id?.name + ")";
-						string uniqueKey = key;
-						for (int n = 2; dictionaryList.ContainsKey(uniqueKey); n++)
-							uniqueKey = key + " " + n;
-						dictionaryList.Add(uniqueKey, item);
+						AddUnique(dictionaryList, item.number + " (" + item.catalog_id?.address_id?.name + ")", item);
 					}
 					StringListDialog dlg = new StringListDialog(dictionaryList, TranslationManager.GetTranslation(TranslationType.Choice), "Es wurde mehere Artikel mit gleichen Nummern gefunden\nBitte wählen Sie einen Artikel aus.", TranslationManager.GetTranslation(TranslationType.Cancel), true);
 					// Not awaited: the handler below is set while the push may still be running.
