@@ -136,6 +136,23 @@ namespace DorveRio.Tests
 
         public string Type(string text, string value) => Send("type " + Number(text) + " " + value);
 
+        /// <summary>
+        /// Types into the entry that follows the last line reading exactly "label: caption"
+        /// (entries carry no caption of their own).
+        /// </summary>
+        public string TypeAfter(string caption, string value)
+        {
+            var line = Screen.Split('\n').Last(l => l.EndsWith("] label: " + caption));
+            return Send("type " + (int.Parse(line.Substring(1, line.IndexOf(']') - 1)) + 1) + " " + value);
+        }
+
+        /// <summary>Types each value into the entry after its caption: caption, value, caption, value, ...</summary>
+        public void Fill(params string[] captionValues)
+        {
+            for (int i = 0; i < captionValues.Length; i += 2)
+                TypeAfter(captionValues[i], captionValues[i + 1]);
+        }
+
         public int Number(string text)
         {
             var line = Screen.Split('\n').LastOrDefault(l => l.StartsWith("[") && l.Contains(text));

@@ -24,21 +24,6 @@ namespace DorveRio.Tests
         }
 
         /// <summary>
-        /// Number of the entry that follows the line reading exactly "label: caption".
-        /// </summary>
-        static int Field(AppProcess app, string caption)
-        {
-            var line = app.Screen.Split('\n').Last(l => l.EndsWith("] label: " + caption));
-            return int.Parse(line.Substring(1, line.IndexOf(']') - 1)) + 1;
-        }
-
-        static void Fill(AppProcess app, params string[] captionValues)
-        {
-            for (int i = 0; i < captionValues.Length; i += 2)
-                app.Send("type " + Field(app, captionValues[i]) + " " + captionValues[i + 1]);
-        }
-
-        /// <summary>
         /// Taps the "new" button of the frame whose header holds header (address or contact).
         /// </summary>
         static string TapNew(AppProcess app, string header) => app.Send("tap " + (app.Number("tap: " + header) + 1));
@@ -78,7 +63,7 @@ namespace DorveRio.Tests
                 app.Tap("label: Person");
                 app.Tap("tap: Title");
                 app.Tap("label: Frau");
-                Fill(app, "Vorname", "Anna", "Name", "Berger", "Straße", "Seestr. 1", "Postleitzahl", "83471", "Ort", "Berchtesgaden");
+                app.Fill("Vorname", "Anna", "Name", "Berger", "Straße", "Seestr. 1", "Postleitzahl", "83471", "Ort", "Berchtesgaden");
                 app.Type("editor", "Stammkundin");
                 app.Tap("Hinzufügen");
                 app.Tap("tap: Con_ContactType");
@@ -109,7 +94,7 @@ namespace DorveRio.Tests
                 app.Tap("ToolbarNewOtherRecord");
                 app.Tap("tap: NewCustomer");
                 app.Tap("AddressManuallyMessage");
-                Fill(app, "Name", "Holzbau Weber", "Straße", "Waldweg 2", "Postleitzahl", "83457", "Ort", "Bayerisch Gmain");
+                app.Fill("Name", "Holzbau Weber", "Straße", "Waldweg 2", "Postleitzahl", "83457", "Ort", "Bayerisch Gmain");
                 app.Tap("toolbar: Speichern");
                 Assert.Contains("(RecordOverviewPage)", app.Screen);
                 app.Send("back");
@@ -137,7 +122,7 @@ namespace DorveRio.Tests
                 {
                     Assert.Contains("NotAcceptFieldValue" + caption, app.Tap("toolbar: Speichern"));
                     app.Send("1");
-                    Fill(app, caption, value);
+                    app.Fill(caption, value);
                 }
                 app.Tap("Hinzufügen");
                 Assert.Contains("Msg_Data_Not_Valid", app.Tap("toolbar: Speichern"));
@@ -156,7 +141,7 @@ namespace DorveRio.Tests
                 Assert.Contains("== Anschrift (NewAddressPage)", app.Screen);
                 app.Tap("tap: Relation");
                 app.Tap("Lieferanschrift");
-                Fill(app, "Name", "Lager Nord", "Straße", "Industriestr. 3", "Postleitzahl", "83435", "Ort", "Bad Reichenhall");
+                app.Fill("Name", "Lager Nord", "Straße", "Industriestr. 3", "Postleitzahl", "83435", "Ort", "Bad Reichenhall");
                 app.Tap("Hinzufügen");
                 app.Tap("tap: Con_ContactType");
                 app.Tap("EmailHomeADressContact");
@@ -191,7 +176,7 @@ namespace DorveRio.Tests
                 Assert.Contains("== Hauptanschrift (NewAddressPage)", app.Screen);
                 Assert.Contains("tap: Type | Person", app.Screen);
                 Assert.Contains("tap: Title | Frau", app.Screen);
-                Fill(app, "Straße", "Bahnhofstraße 10");
+                app.Fill("Straße", "Bahnhofstraße 10");
                 app.Tap("toolbar: Speichern");
                 app.Send("back");
                 Assert.Contains("row: Kunde | 52078 | Frau Maria Müller | Bahnhofstraße 10 | DE 83451 Piding", app.Screen);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace DorveRio.Tests
@@ -11,13 +10,6 @@ namespace DorveRio.Tests
     /// </summary>
     public class IncidentTests
     {
-        /// <summary>Types into the entry that follows the label line reading exactly label.</summary>
-        static string TypeAfter(AppProcess app, string label, string value)
-        {
-            var line = app.Screen.Split('\n').Last(l => l.EndsWith("] label: " + label));
-            return app.Send("type " + (int.Parse(Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value) + 1) + " " + value);
-        }
-
         static string Rows(string screen) => string.Join("\n", screen.Split('\n').Where(l => l.Contains("] row: ")));
 
         /// <summary>Logs in on the login page as the server's user with that PIN; ends on the main screen.</summary>
@@ -128,10 +120,10 @@ namespace DorveRio.Tests
                 Assert.Contains("tap: Label_Address_Rel | Lieferanschrift", app.Send("1"));
                 Assert.Contains("Message_Error_Field_EmptyName", app.Tap("Speichern"));
                 app.Send("1");
-                TypeAfter(app, "Name", "Lager Süd");
-                TypeAfter(app, "Straße", "Am Hafen 1");
-                TypeAfter(app, "Postleitzahl", "83451");
-                TypeAfter(app, "Ort", "Piding");
+                app.TypeAfter("Name", "Lager Süd");
+                app.TypeAfter("Straße", "Am Hafen 1");
+                app.TypeAfter("Postleitzahl", "83451");
+                app.TypeAfter("Ort", "Piding");
                 Assert.Contains("OperationText | VisualizeText | Lager Süd | Am Hafen 1 | DE-83451 Piding", app.Tap("Speichern"));
                 app.Tap("OperationText");
                 Assert.Contains("[Browser] http://maps.google.com/?q=Am Hafen 1, 83451 Piding", app.Screen);
@@ -143,7 +135,7 @@ namespace DorveRio.Tests
                 app.Tap("ToAdd");
                 app.Tap("Label_Address_Rel");
                 app.Tap("Lieferanschrift");
-                TypeAfter(app, "Name", "Halle 2");
+                app.TypeAfter("Name", "Halle 2");
                 Assert.Contains("OperationText | VisualizeText | Firma Halle 2 | Am Hafen 1", app.Tap("Speichern"));
 
                 // ... and an existing one is picked
@@ -171,10 +163,10 @@ namespace DorveRio.Tests
                 OpenIncident(app, "V-2024/002");
                 app.Tap("CIncidentChangeDeliveryAddress");
                 app.Send("1");
-                TypeAfter(app, "Name", "Lager Nord");
-                TypeAfter(app, "Straße", "Am Kai 3");
-                TypeAfter(app, "Postleitzahl", "83451");
-                TypeAfter(app, "Ort", "Piding");
+                app.TypeAfter("Name", "Lager Nord");
+                app.TypeAfter("Straße", "Am Kai 3");
+                app.TypeAfter("Postleitzahl", "83451");
+                app.TypeAfter("Ort", "Piding");
                 app.Tap("Speichern");
                 app.Send("back");
                 sync(app);
@@ -201,7 +193,7 @@ namespace DorveRio.Tests
                 Assert.Contains("label: Maria Müller", app.Screen);
                 Assert.Contains("DorveRio_CINCIDENT_MESSAGE_INVALIDDorveRio_CINCIDENT_PROBLEM", app.Tap("Speichern"));
                 app.Send("1");
-                TypeAfter(app, "DorveRio_CINCIDENT_REACHABLE", "0171 555");
+                app.TypeAfter("DorveRio_CINCIDENT_REACHABLE", "0171 555");
                 app.Type("editor", "Heizung prüfen");
                 Assert.Contains("DorveRio_CINCIDENT_MESSAGE_CREATED", app.Tap("Speichern"));
                 app.Send("1");

@@ -129,7 +129,7 @@ namespace DorveRio.Tests
                 app.Send("tap " + (app.Number("tap: TELRIRIX_ADRESSE") + 1));
                 app.Tap("tap: Relation");
                 app.Tap("Lieferanschrift");
-                Fill(app, "Name", "Lager Listtest", "Straße", "Industriestr. 3", "Postleitzahl", "83435", "Ort", "Bad Reichenhall");
+                app.Fill("Name", "Lager Listtest", "Straße", "Industriestr. 3", "Postleitzahl", "83435", "Ort", "Bad Reichenhall");
                 app.Tap("toolbar: Speichern");
                 app.Send("back");
                 app.Tap("tab: Tickets");
@@ -251,14 +251,8 @@ namespace DorveRio.Tests
             app.Tap("tab: Kunden");
             app.Tap("toolbar: AddCustomer");
             app.Tap("AddressManuallyMessage");
-            Fill(app, "Name", name, "Straße", "Waldweg 2", "Postleitzahl", "83457", "Ort", "Bayerisch Gmain");
+            app.Fill("Name", name, "Straße", "Waldweg 2", "Postleitzahl", "83457", "Ort", "Bayerisch Gmain");
             Assert.Contains("(CustomerMainListPage)", app.Tap("toolbar: Speichern"));
-        }
-
-        static void Fill(AppProcess app, params string[] fields)
-        {
-            for (int i = 0; i < fields.Length; i += 2)
-                app.Send("type " + (int.Parse(Regex.Match(app.Screen, @"\[(\d+)\] label: " + fields[i] + "\n").Groups[1].Value) + 1) + " " + fields[i + 1]);
         }
 
         static string OpenSync(AppProcess app)
