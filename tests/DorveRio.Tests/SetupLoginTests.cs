@@ -52,7 +52,9 @@ namespace DorveRio.Tests
 
                 app.Tap("Benutzername");
                 app.Tap("Jonas Weber");
-                Assert.Contains("Steckdosen Keller", app.Type("entry \"Pin\"", "1234"));
+                Assert.Contains("(AppointmentMainListPage)", app.Type("entry \"Pin\"", "1234"));
+                // the downloaded appointment of this week's Monday, shown by the filter "all"
+                Assert.Contains("Steckdosen Keller", app.Tap("tap: Total"));
                 var customers = app.Tap("tab: Kunden");
                 Assert.Contains("Frau Maria Müller", customers);
                 Assert.Contains("Firma Meier GmbH & Co. KG", customers);
