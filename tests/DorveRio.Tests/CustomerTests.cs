@@ -147,6 +147,10 @@ namespace DorveRio.Tests
                 app.Tap("EmailHomeADressContact");
                 app.Type("entry", "lager@meier.example");
                 app.Tap("toolbar: Speichern");
+                // the contact of the unsaved address is edited in memory too
+                app.Tap("tap: lager@meier.example");
+                app.Type("entry", "lager@meier.example");
+                app.Tap("toolbar: Speichern");
                 app.Tap("toolbar: Speichern");
                 Assert.Contains("tap: Lieferanschrift Lager Nord   Industriestr. 3 83435 Bad Reichenhall", app.Screen);
                 Assert.Contains("tap: lager@meier.example Lager Nord", app.Screen);

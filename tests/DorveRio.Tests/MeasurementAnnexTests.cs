@@ -138,6 +138,7 @@ namespace DorveRio.Tests
         [Fact]
         public void MeasurementIsBookedWithADrawnCustomerSignature()
         {
+            string home;
             using (var app = new AppProcess())
             {
                 app.LoginDemo();
@@ -160,6 +161,21 @@ namespace DorveRio.Tests
                 Assert.DoesNotContain("Übernehmen & Buchen", sheet);
                 Assert.Contains("toolbar: Correction", sheet);
                 Assert.Matches("\"signature_customer\":true,\"signature_customer_image\":\"\\w", File.ReadAllText(AppProcess.RealmFile(app.Home)));
+                home = app.Home;
+            }
+            // a later sheet, after a restart, totals its own rows only
+            using (var app = new AppProcess(home))
+            {
+                app.Tap("SetupAssistant_Demo");
+                app.Tap("PIN_LOGIN");
+                app.Tap("tab: Tickets");
+                app.Tap(Incident);
+                TapAfter(app, "CIncidentOsmList", "Common_New");
+                app.Tap("tap: Hinzufügen");
+                app.Tap("row: 1.1.001");
+                app.Tap("MeasPosFormLdTitle");
+                app.Tap("row: Keller");
+                Assert.Matches(@"tap: 3 Stk\. - Keller\n\[\d+\] label: 3 Stk\.\n", app.Send("type 6 3"));
             }
         }
 

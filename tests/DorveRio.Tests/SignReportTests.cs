@@ -92,8 +92,10 @@ namespace DorveRio.Tests
             }
         }
 
-        [Fact]
-        public void FromAnAppointmentCompletesItAndTakesAFailureReason()
+        [Theory]
+        [InlineData("IncidentFinishedAppointmentComplete", true)]
+        [InlineData("IncidentFinished", false)]
+        public void FromAnAppointmentCompletesItWhenChosenAndTakesAFailureReason(string choice, bool completes)
         {
             using (var app = new AppProcess())
             {
@@ -108,7 +110,8 @@ namespace DorveRio.Tests
                 app.Tap("Speichern");
                 app.Tap("AM_Finalize");
                 Assert.Contains("IncidentFinishedAppointmentComplete", app.Tap("Signatur"));
-                app.Tap("IncidentFinishedAppointmentComplete");
+                // either choice finishes the incident; only the second completes the appointment
+                TapFirst(app, choice);
                 app.Tap("Speichern");
                 app.Tap("signature pad");
                 app.Tap("ButtonApply");
@@ -116,7 +119,7 @@ namespace DorveRio.Tests
                 app.Tap("Speichern");
                 Assert.Contains("(SelectListPage`1)", app.Tap("ButtonNoSignature"));
                 app.Tap("Kunde nicht im Hause");
-                Assert.Contains("Steckdosen - Keller | Erledigt", app.Screen);
+                Assert.Equal(completes, app.Screen.Contains("Steckdosen - Keller | Erledigt"));
                 app.Tap("Steckdosen - Keller");
                 app.Tap("V-2017/08/03-001-001");
                 Assert.Contains("GUI_SignTimeFlow_ClickFailureReason Keine Unterschrift da Kunde nicht im Hause", app.Screen);

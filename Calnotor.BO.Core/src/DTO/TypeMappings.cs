@@ -84,7 +84,7 @@ namespace Calnotor.BO.Core.DTO
 
             SourceType = srcType ?? throw new ArgumentNullException(nameof(srcType));
             TargetType = targetType ?? throw new ArgumentNullException(nameof(targetType));
-            // sofern nichts explizit gemappt wird, wird ein leere Instanz des Zieltyps erzeugt
+            // sofern nichts explizit gemappt wird, wird ein leere Instanz des Zieltyps erzeugt (für null bleibt das Ziel null)
             CustomMapping = customMapping ?? DefaultMapping;
 
             if(!srcType.GetTypeInfo().IsValueType)
@@ -126,7 +126,7 @@ namespace Calnotor.BO.Core.DTO
         private static object DefaultMapping(Mapper mapper, TypeMapping typeMapping, 
             object srcObj, object targetObj, MemberMappingArgs memberArgs) 
         {
-            if (targetObj==null) targetObj = Activator.CreateInstance(typeMapping.TargetType);
+            if (targetObj==null && srcObj!=null) targetObj = Activator.CreateInstance(typeMapping.TargetType);
 
             if (srcObj != null && !typeMapping.SourceType.GetTypeInfo().IsValueType)
             {

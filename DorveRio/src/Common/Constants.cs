@@ -22,11 +22,10 @@ namespace DorveRio.Common
         public const string ComplexTimeFormat = "c";
         public const string SimpleDateFormat = "dd'.'MM'.'yyyy";
         /// <summary>
-        /// Uses 24-hour "HH", while SimpleDateTimeFormat below uses 12-hour "hh" with no AM/PM
-        /// marker.
+        /// Uses 24-hour "HH", as SimpleDateTimeFormat below does.
         /// </summary>
         public const string FullDateFormat = "dd'.'MM'.'yyyy '-' HH':'mm':'ss";
-        public const string SimpleDateTimeFormat = "dd'.'MM'.'yyyy '-' hh':'mm";
+        public const string SimpleDateTimeFormat = "dd'.'MM'.'yyyy '-' HH':'mm";
 
         public const int LayoutSpacing = 5;
 

@@ -214,6 +214,27 @@ namespace DorveRio.Repositories
         }
 
         /// <summary>
+        /// The same total over the given items, such as the rows listed for one sheet.
+        /// </summary>
+        public static double GetOsmPosSum(IQueryable<osm_pos> osmPosList)
+        {
+            var qty_sum = 0.0;
+            foreach (var o in osmPosList)
+            {
+                if (o.boq_pos_id.pos_type == BoqPosType.Empl_Int || o.boq_pos_id.pos_type == BoqPosType.Empl_Ext)
+                {
+                    qty_sum += Math.Round(o.quantity / 3600, 2);
+                }
+                else
+                {
+                    qty_sum += o.quantity;
+                }
+            }
+
+            return qty_sum;
+        }
+
+        /// <summary>
         /// Adds raw quantities across all open incident sheets, without the seconds-to-hours
         /// conversion used in the sums above. A null incident gives 0.
         /// </summary>

@@ -145,14 +145,14 @@ namespace DorveRio.Repositories
 		}
 
 		/// <summary>
-		/// Unmanaged (unsaved) objects and objects in the Open state both return false; otherwise
-		/// the result is the closed_state_helper flag.
+		/// Unmanaged (unsaved) objects return false; otherwise true while the time flow is in the
+		/// Open state.
 		/// </summary>
 		public static bool IsOpenTimeFlow(time_flow timeFlowObj)
 		{
-			if (!timeFlowObj.IsManaged || timeFlowObj.closed_state == ClosedStateType.Open)
+			if (!timeFlowObj.IsManaged)
 				return false;
-			return timeFlowObj.closed_state_helper;
+			return timeFlowObj.closed_state == ClosedStateType.Open;
 		}
 
 		public static time_flow GetOpenTimeFlow(c_incident cIncidentObj)

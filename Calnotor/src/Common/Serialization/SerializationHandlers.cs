@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -18,11 +19,11 @@ namespace Calnotor.Common.Serialization
         }
 
         /// <summary>
-        /// Shared across all instances and keyed by serializer type; written under a lock, but the
-        /// first TryGetValue runs unlocked.
+        /// Shared across all instances and keyed by serializer type; written under a lock, and the
+        /// first TryGetValue runs unlocked, which the concurrent dictionary allows.
         /// </summary>
-        private static readonly Dictionary<Type, List<MethodInfoAttributes>> m_MethodCache =
-            new Dictionary<Type, List<MethodInfoAttributes>>();
+        private static readonly ConcurrentDictionary<Type, List<MethodInfoAttributes>> m_MethodCache =
+            new ConcurrentDictionary<Type, List<MethodInfoAttributes>>();
 
         private readonly List<SerializationHandler> handlers = new List<SerializationHandler>();
         private readonly Dictionary<Type, SerializationHandler> handlersCache = new Dictionary<Type, SerializationHandler>();
@@ -59,7 +60,7 @@ namespace Calnotor.Common.Serialization
                             };
                             methodsAttributes.Add(methodInfoWithAttribute);
                         }
-                        m_MethodCache.Add(serializerType, methodsAttributes);
+                        m_MethodCache.TryAdd(serializerType, methodsAttributes);
                     }
                 }
             }

@@ -355,9 +355,8 @@ namespace DorveRio.Ui.Pages
 
                 using (var transaction = repository.BeginWrite())
                 {
-                    // This loop removes items from the same list it is enumerating. That can throw
-                    // while the loop is running, so be careful when changing it.
-                    foreach (address_contact ac in m_AddressObject.address_contact_list)
+                    // The loop runs over a copy, as it removes items from the list itself.
+                    foreach (address_contact ac in m_AddressObject.address_contact_list.ToList())
                     {
                         m_AddressObject.address_contact_list.Remove(ac);
                     }
@@ -490,11 +489,9 @@ namespace DorveRio.Ui.Pages
                     {
                         if (objAddressCont != null)
                         {
-                            // The contact is changed only in memory when it belongs to a main
-                            // address that is not stored. For a non-main address held only in
-                            // memory, the write transaction below still runs, even though the
-                            // contact is not in the database.
-                            if (m_IsMainAddr && (m_AddressObject == null || !m_AddressObject.IsManaged))
+                            // The contact is changed only in memory when its address is not
+                            // stored, as when it was added.
+                            if (m_AddressObject == null || !m_AddressObject.IsManaged)
                             {
                                 contactItem.type = objAddressCont.type;
                                 contactItem.data = objAddressCont.data;

@@ -213,9 +213,9 @@ namespace DorveRio.Ui.Pages
         }
 
         /// <summary>
-        /// Saves the address first and then the customer with that address. Contacts are written
-        /// afterwards inside a single write transaction, and the transaction is committed once at
-        /// the end.
+        /// Saves the address first and then the customer with that address. The form's values and
+        /// the contacts are written afterwards inside a single write transaction, and the
+        /// transaction is committed once at the end.
         /// </summary>
         private void OnSaveButtonClicked()
         {
@@ -234,6 +234,10 @@ namespace DorveRio.Ui.Pages
 
             using (var trans = db.BeginWrite())
             {
+                m_CustomerObject.company_id = m_CompanyObject.GetSelectedObject();
+                m_CustomerObject.is_private = m_IsPrivatCustomer.IsChecked;
+                m_CustomerObject.note = m_Note.GetEditorText();
+                db.SaveObj(m_CustomerObject);
 
                 if(m_AddressId.address_contact_list != null && m_AddressId.address_contact_list.Count > 0)
                 {

@@ -150,22 +150,22 @@ namespace DorveRio.Ui.Pages
                         {
                             if (item == TranslationManager.GetTranslation(TranslationType.IncidentFinished))
                             {
-                                appointmentConsidered = true;
+                                isWorkDone = true;
                             }
                             else if (item == TranslationManager.GetTranslation(TranslationType.IncidentFinishedAppointmentComplete))
                             {
-                                isWorkDone = true;
+                                appointmentConsidered = true;
                             }
                         }
 
-                        // Choosing appointment completion also counts as finishing the incident,
-                        // so the appointment is then passed on and marked completed.
-                        if (isWorkDone)
+                        // Choosing appointment completion also counts as finishing the incident;
+                        // only then is the appointment passed on and marked completed.
+                        if (appointmentConsidered)
                         {
-                            appointmentConsidered = true;
+                            isWorkDone = true;
                         }
                        
-                        // The appointment is passed only when one of the two entries was picked;
+                        // The appointment is passed only when its completion was picked;
                         // otherwise null leaves its completion status unchanged.
                         ShowSignaturePage(page, timeFlowObj, isWorkDone, IsNoCustomerSign, appointmentConsidered ? AppointmentObj : null);
                     };

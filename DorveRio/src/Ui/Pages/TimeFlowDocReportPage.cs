@@ -167,14 +167,13 @@ namespace DorveRio.Ui.Pages
                     m_RecipientEMail.SetRightLabelText(emailList.First());
                 }
                 
-                // The PDF step is not awaited, and it reads from the web view before Source is set
-                // just below. The cached PDF may therefore be missing when Send or Save runs.
-                SavePdfDocToCache();
-               
                 var htmlSource = new HtmlWebViewSource();
                 htmlSource.Html = m_HtmlText;
 
                 m_WebView.Source = htmlSource;
+
+                // The PDF step is not awaited; it reads the web view once its Source is set.
+                SavePdfDocToCache();
 
 
                 #region End Part

@@ -548,7 +548,7 @@ namespace DorveRio.Ui.Pages
                 // and the employee is set once the selection is made.
                 time_flow_pos tf_pos = new time_flow_pos
                 {
-                    company_id = m_TimeFlow.company_id,
+                    company_id = m_TimeFlow?.company_id,
                     time_flow_id = m_TimeFlow,
                     employee_id = null,
                     time_type_id = m_TType.GetSelectedObject(),
@@ -815,11 +815,11 @@ namespace DorveRio.Ui.Pages
             time_flow tempTimeFlowObj = null;
             if (m_TimeFlowPosObj == null)
             {
-                if (m_TimeFlow != null)
+                if (m_CIncidentObj != null)
                 {
-                    // An unmanaged time_flow has not been stored yet. The incident must be
-                    // persisted before a time_flow referencing it is created.
-                    if (!m_TimeFlow.IsManaged)
+                    // A missing or unmanaged time_flow has not been stored yet. The incident must
+                    // be persisted before a time_flow referencing it is created.
+                    if (m_TimeFlow == null || !m_TimeFlow.IsManaged)
                     {
                         if (!m_CIncidentObj.IsManaged)
                             RepositoryItem.CIncident.SaveObject(m_CIncidentObj);

@@ -187,15 +187,14 @@ namespace DorveRio.Ui.Utilities
                 m_PhotoImages.Add(photoImage);
             }
 
-            // This single Image is created outside the template and every template call adds that
-            // same instance, so all carousel pages share one view.
-            var img = new Image() { Aspect = Aspect.AspectFit, VerticalOptions = LayoutOptions.Start };
-            img.SetBinding(Image.SourceProperty, nameof(PhotoImage.ImgSource));
             // pos is never changed in this method, so the carousel position always starts at zero.
             m_Pos = pos;
             m_PhotoView.ItemsSource = m_PhotoImages;
             m_PhotoView.ItemTemplate = new DataTemplate(() =>
             {
+                // Each carousel page gets its own Image bound to its photo.
+                var img = new Image() { Aspect = Aspect.AspectFit, VerticalOptions = LayoutOptions.Start };
+                img.SetBinding(Image.SourceProperty, nameof(PhotoImage.ImgSource));
                 var page = new StackLayout
                 {
                     Padding = new Thickness(15, 5)
@@ -237,7 +236,8 @@ namespace DorveRio.Ui.Utilities
                 TranslationManager.GetTranslation(TranslationType.NO)))
 
             {
-                OnDelete?.Invoke(m_FileRefObject);
+                // In the carousel the photo shown is deleted, not the one it was opened with.
+                OnDelete?.Invoke(m_PhotoImages != null && m_PhotoImages.Count > 0 ? m_PhotoImages[m_PhotoView.Position].Item : m_FileRefObject);
                 PopPage();
             }
         }

@@ -245,9 +245,9 @@ namespace DorveRio.Ui.Pages.OsmPage
         {
             if (osmPosList.Count() > 0)
             {
-                // The total is requested by time flow and position only. When m_TimeFlow is null,
-                // it is not limited to the incident the listed entries came from.
-                var quantitySum = OsmPosRepository.GetOsmPosSum(m_TimeFlow, m_BoqPosObject);
+                // The total is requested by time flow and position; without a time flow it is
+                // taken over the listed entries of the incident's sheet.
+                var quantitySum = m_TimeFlow != null ? OsmPosRepository.GetOsmPosSum(m_TimeFlow, m_BoqPosObject) : OsmPosRepository.GetOsmPosSum(osmPosList);
                 string summeQuantity = quantitySum + " " + posUnit;
 
                 foreach (osm_pos item in osmPosList)
