@@ -135,6 +135,22 @@ namespace DorveRio.Tests
             }
         }
 
+        /// <summary>
+        /// Opens a new sheet on the incident and enters quantity for position 1.1.001 in the
+        /// Keller; returns the position's page.
+        /// </summary>
+        static string NewSheetInKeller(AppProcess app, string quantity)
+        {
+            app.Tap("tab: Tickets");
+            app.Tap(Incident);
+            TapAfter(app, "CIncidentOsmList", "Common_New");
+            app.Tap("tap: Hinzufügen");
+            app.Tap("row: 1.1.001");
+            app.Tap("MeasPosFormLdTitle");
+            app.Tap("row: Keller");
+            return app.Send("type 6 " + quantity);
+        }
+
         [Fact]
         public void MeasurementIsBookedWithADrawnCustomerSignature()
         {
@@ -142,14 +158,7 @@ namespace DorveRio.Tests
             using (var app = new AppProcess())
             {
                 app.LoginDemo();
-                app.Tap("tab: Tickets");
-                app.Tap(Incident);
-                TapAfter(app, "CIncidentOsmList", "Common_New");
-                app.Tap("tap: Hinzufügen");
-                app.Tap("row: 1.1.001");
-                app.Tap("MeasPosFormLdTitle");
-                app.Tap("row: Keller");
-                Assert.Contains("tap: 5 Stk. - Keller", app.Send("type 6 5"));
+                Assert.Contains("tap: 5 Stk. - Keller", NewSheetInKeller(app, "5"));
                 app.Send("back");
                 app.Tap("Übernehmen & Buchen");
                 Assert.Contains("(SignaturePadProvider)", Answer(app, "Ja"));
@@ -168,14 +177,7 @@ namespace DorveRio.Tests
             {
                 app.Tap("SetupAssistant_Demo");
                 app.Tap("PIN_LOGIN");
-                app.Tap("tab: Tickets");
-                app.Tap(Incident);
-                TapAfter(app, "CIncidentOsmList", "Common_New");
-                app.Tap("tap: Hinzufügen");
-                app.Tap("row: 1.1.001");
-                app.Tap("MeasPosFormLdTitle");
-                app.Tap("row: Keller");
-                Assert.Matches(@"tap: 3 Stk\. - Keller\n\[\d+\] label: 3 Stk\.\n", app.Send("type 6 3"));
+                Assert.Matches(@"tap: 3 Stk\. - Keller\n\[\d+\] label: 3 Stk\.\n", NewSheetInKeller(app, "3"));
             }
         }
 

@@ -174,53 +174,26 @@ namespace DorveRio.Repositories
         /// </summary>
         public static double GetOsmPosSum(time_flow timeFlowObject, boq_pos boqPosObject)
         {
-            var osm_pos_objs = All().Where(t => t.boq_pos_id == boqPosObject
-                                                && t.time_flow_id == timeFlowObject);
-            var qty_sum = 0.0;
-            foreach (var o in osm_pos_objs)
-            {
-                // Per-item rounding means the total can differ slightly from rounding the summed
-                // seconds.
-                if (o.boq_pos_id.pos_type == BoqPosType.Empl_Int || o.boq_pos_id.pos_type == BoqPosType.Empl_Ext)
-                {
-                    qty_sum += Math.Round(o.quantity / 3600, 2);
-                }
-                else
-                {
-                    qty_sum += o.quantity;
-                }
-            }
-
-            return qty_sum;
+            return GetOsmPosSum(All().Where(t => t.boq_pos_id == boqPosObject
+                                                && t.time_flow_id == timeFlowObject));
         }
 
         public static double GetOsmPosSum(boq_pos boqPosObject)
         {
-            var osm_pos_objs = All().Where(t => t.boq_pos_id == boqPosObject);
-            var qty_sum = 0.0;
-            foreach (var o in osm_pos_objs)
-            {
-                if (o.boq_pos_id.pos_type == BoqPosType.Empl_Int || o.boq_pos_id.pos_type == BoqPosType.Empl_Ext)
-                {
-                    qty_sum += Math.Round(o.quantity / 3600, 2);
-                }
-                else
-                {
-                    qty_sum += o.quantity;
-                }
-            }
-
-            return qty_sum;
+            return GetOsmPosSum(All().Where(t => t.boq_pos_id == boqPosObject));
         }
 
         /// <summary>
-        /// The same total over the given items, such as the rows listed for one sheet.
+        /// The same total over the given items, such as the rows listed for one sheet; the sums
+        /// above are taken through it.
         /// </summary>
         public static double GetOsmPosSum(IQueryable<osm_pos> osmPosList)
         {
             var qty_sum = 0.0;
             foreach (var o in osmPosList)
             {
+                // Per-item rounding means the total can differ slightly from rounding the summed
+                // seconds.
                 if (o.boq_pos_id.pos_type == BoqPosType.Empl_Int || o.boq_pos_id.pos_type == BoqPosType.Empl_Ext)
                 {
                     qty_sum += Math.Round(o.quantity / 3600, 2);
